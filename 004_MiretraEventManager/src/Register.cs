@@ -1,0 +1,57 @@
+using System;
+using System.Threading;
+using Miretra.Logger;
+
+namespace Miretra.EventManager
+{
+	public class Register
+	{
+		private const string TAG = "EventRegister";
+		private delegate void ToHandleDelegate(EvBase appEvent);
+		private event ToHandleDelegate MakeHandleEvent;
+
+		private static readonly Register instance = new Register();
+		private static AutoResetEvent resumeRegisteringThread = new AutoResetEvent(false);
+
+		private int count = 0;
+
+		public Register()
+		{
+		}
+
+		public static Register Instance { get { return instance; } }
+		private void EventRegistrator(EvBase ev)
+		{
+			Log.Verbose(this.GetType().ToString(), "Register event count: " + count);
+
+			// Invoking a null event throws, so with no handlers only an error is logged.
+			if (MakeHandleEvent != null) {
+				MakeHandleEvent(ev);
+			} else {
+				Log.Error(this.GetType().ToString(), @"MakeHandleEvent is null!!!");
+			}
+		}
+
+		internal void UnregisterHandlers ()
+		{
+			MakeHandleEvent = null;
+			GC.Collect ();
+		}
+
+		internal void RegisterHandler (IEvHandler handler)
+		{
+			// A handler added twice runs twice per event.
+			MakeHandleEvent += handler.HandleAppEvent;
+		}
+
+		internal static void ProcessEvents()
+		{
+			// At most one queued event per call; an empty queue does nothing.
+			if (EvOperator.Instance.HasEvent()) {
+				EvBase eb = EvOperator.Instance.GetEvent();
+				instance.EventRegistrator(eb);
+			}
+		}
+
+	}
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Threading.Tasks;
+
+using GALRARIX.BusinessLogics;
+using GALRARIX.Cache;
+using GALRARIX.CommonClasses;
+using GALRARIX.DAL;
+using GALRARIX.DALs;
+using GALRARIX.DataContracts;
+using MD.Logger;
+using GALRARIX.ServiceFacade;
+using EventsAndModels;
+
+using GALRARIX.BusinessLogics.KayakoManager;
+
+namespace GALRARIX.BusinessLogics
+{
+    public class DeleteWaybillController : ControllerBase, IJobController
+    {
+        public DeleteWaybillController()
+        { }
+
+        protected override async Task DoWorkAsync(object[] oModel)
+        {
+            var model = GetModel<ModelDeleteWaybill>(oModel);
+
+            EnforceAuthenticated();
+
+            if (DemoMode())
+            {
+                using (var c = new GenericCache())
+                { 
+                    c.Delete(GenericEntityType.ReceiptWaybill, model.Id, 0);
+                    c.Delete(GenericEntityType.ReceiptWaybillDetail, model.Id, 0);
+                }
+            }
+            else
+            { 
+                var dal = new DeleteWaybillDAL();
+                var request = new DeleteWaybillRequestContract
+                    {
+                      Id = model.Id,
+                    };
+
+                await dal.GetData(request);
+
+                using (var c = new GenericCache())
+                {
+                    c.Delete(GenericEntityType.ReceiptWaybillDetail, model.Id, 0);
+
+                    #region ClearCashe
+                    c.DeleteForType(GenericEntityType.ReceiptWaybill, 0);
+                    #endregion
+                }
+
+                using (var c = new PageCache())
+                {
+                   c.DeleteForType(GenericEntityType.ReceiptWaybill, 0);
+                }
+
+                using (var c = new HashesCache())
+                { 
+                    c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Unsigned), 0);
+                    c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Canceled), 0);
+                    c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Executed), 0);
+                }
+            }
+
+            DebugDumpModelInfo(model);
+            ReplyToUI<EvPutDeleteWaybill>(model);
+        }
+
+        protected override void ErrorHandler(Exception exception, JobQueueItem item)
+        {
+            ReplyErrorToUi<EvPutDeleteWaybill>(item.Parameters[0], exception);
+        }
+    }
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using EventsAndModels;
+using GALRARIX.Cache;
+using GALRARIX.CommonClasses;
+using GALRARIX.DataContracts;
+
+namespace GALRARIX.BusinessLogics
+{
+	/// <summary>
+	/// Job that adds or replaces one line item in a cached waybill, act or bill and recomputes the
+	/// document's VAT totals.
+	/// </summary>
+	public class SaveDocItemController : ControllerBase, IJobController
+	{
+		protected override async Task DoWorkAsync(object[] oModel)
+		{
+			var m = GetModel<ModelSaveDocItem>(oModel);
+
+			EnforceAuthenticated();
+
+			if (m.DocItem == null)
+				throw new ArgumentNullException();
+
+			// Normalise empty fields before the item is stored.
+			m.DocItem = EmptyFieldsHelper.Process(m.DocItem);
+
+			var accountInfo = await FirmAccountInfoController.GetFirmAccountInfo(false);
+
+			// Without account info nothing is saved, but the UI still gets a reply carrying the
+			// unchanged model.
+			if (accountInfo != null)
+			{
+				using (var cache = new GenericCache())
+				{
+					switch (m.DocType)
+					{
+						case DocType.WAYBILL:
+							{
+								var wm = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillWithPrices, m.DocId);
+
+								if (wm == null)
+									throw new ObjectNotFoundException();
+
+								wm.DocItems = AddOrUpdateDocItem(wm.DocItems, m.DocItem, m.DocId, m.DocType);
+								// Per-item sums must be recalculated before the document totals,
+								// which are summed from them.
+								wm.DocItems = NdsHelper.CalculateDocItemsSums(wm.DocItems, wm.IsNds, wm.NdsMode, true);
+								wm.Sum = NdsHelper.CalculateDocumentSum(wm.DocItems);
+								wm.SumNDS = NdsHelper.CalculateDocumentSumNDS(wm.DocItems);
+								wm.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(wm.DocItems);
+								// Persist before replying so the UI and the cache agree on the new
+								// totals.
+								cache.AddOrUpdateEntry(GenericEntityType.WaybillWithPrices, m.DocId, wm);
+
+								m.Sum = wm.Sum;
+								m.SumNDS = wm.SumNDS;
+								m.SumWithNDS = wm.SumWithNDS;
+								m.Items = wm.DocItems;
+								break;
+							}
+
+						// Invoices and expenditure bills are acknowledged without changing any
+						// cache.
+						case DocType.INVOICE:
+							break;
+
+						case DocType.ACT:
+							{
+								var am = cache.GetValue<StatementInfo>(GenericEntityType.StatementWithPrices, m.DocId);
+
+								if (am == null)
+									throw new ObjectNotFoundException();
+
+								am.DocItems = AddOrUpdateDocItem(am.DocItems, m.DocItem, m.DocId, m.DocType);
+								am.DocItems = NdsHelper.CalculateDocItemsSums(am.DocItems, am.IsNds, am.NdsMode, true);
+								am.Sum = NdsHelper.CalculateDocumentSum(am.DocItems);
+								am.SumNDS = NdsHelper.CalculateDocumentSumNDS(am.DocItems);
+								am.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(am.DocItems);
+								cache.AddOrUpdateEntry(GenericEntityType.StatementWithPrices, m.DocId, am);
+
+								m.Sum = am.Sum;
+								m.SumNDS = am.SumNDS;
+								m.SumWithNDS = am.SumWithNDS;
+								m.Items = am.DocItems;
+								break;
+							}
+
+						case DocType.BILL:
+							{
+								var bm = cache.GetValue<BillInfo>(GenericEntityType.BillWithPrices, m.DocId);
+
+								if (bm == null)
+									throw new ObjectNotFoundException();
+
+								bm.DocItems = AddOrUpdateDocItem(bm.DocItems, m.DocItem, m.DocId, m.DocType);
+								bm.DocItems = NdsHelper.CalculateDocItemsSums(bm.DocItems, bm.IsNds, bm.NdsMode, true);
+								bm.Sum = NdsHelper.CalculateDocumentSum(bm.DocItems);
+								bm.SumNDS = NdsHelper.CalculateDocumentSumNDS(bm.DocItems);
+								bm.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(bm.DocItems);
+								cache.AddOrUpdateEntry(GenericEntityType.BillWithPrices, m.DocId, bm);
+
+								m.Sum = bm.Sum;
+								m.SumNDS = bm.SumNDS;
+								m.SumWithNDS = bm.SumWithNDS;
+								m.Items = bm.DocItems;
+								break;
+							}
+
+						case DocType.BILL_EXPENDITURE:
+							break;
+
+						case DocType.UNKNOWN:
+							throw new ObjectNotFoundException();
+					}
+				}
+			}
+
+			DebugDumpModelInfo(m);
+			ReplyToUI<EvPutSaveDocItem>(m);
+		}
+
+		public static int GetNewLocalId(IReadOnlyCollection<DocItem> docItems)
+		{
+			// Next id is the current maximum plus one, e.g. ids 1, 2, 5 give 6; gaps left by
+			// deletions are never reused. An empty or null list starts at 1.
+			return docItems == null || docItems.Count == 0 ? 1 : docItems.Select(docItem => docItem.LocalId).Max() + 1;
+		}
+
+		private static List<DocItem> AddOrUpdateDocItem(List<DocItem> docItems, DocItem docItem, int parentDocId, DocType parentDocType)
+		{
+			if (docItems == null)
+				docItems = new List<DocItem>();
+
+			docItem.ParentDocumentId = parentDocId;
+			docItem.ParentDocumentType = parentDocType;
+
+			// LocalId 0 marks a new item: it gets the next free id and goes to the end of the
+			// list.
+			if (docItem.LocalId == 0)
+			{
+				docItem.LocalId = GetNewLocalId(docItems);
+				docItems.Add(docItem);
+			}
+			else
+			{
+				// An item with a LocalId not in the list is appended under that same id, not given
+				// a new one.
+				var oldItem = docItems.FirstOrDefault(item => item.LocalId == docItem.LocalId);
+				if (oldItem != null)
+				{
+					// Replacing in place keeps the item's position, so the order of lines in the
+					// document stays stable.
+					var index = docItems.IndexOf(oldItem);
+					docItems.Remove(oldItem);
+					docItems.Insert(index, docItem);
+				}
+				else
+				    docItems.Add(docItem);
+			}
+			return docItems;
+		}
+
+		protected override void ErrorHandler(Exception exception, JobQueueItem item)
+		{
+			ReplyErrorToUi<EvPutSaveDocItem>(item.Parameters[0], exception);
+		}
+	}
+}

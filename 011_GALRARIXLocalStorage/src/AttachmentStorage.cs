@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Linq;
+using GALRARIX.CommonClasses;
+using GALRARIX.DataContracts;
+using SQLite;
+
+namespace GALRARIX.LocalStorage
+{
+	public class AttachmentStorage : LocalStorageBase<AttachmentEntity>
+	{
+		public AttachmentStorage ()
+			: base(typeof(AttachmentEntity))
+		{
+
+		}
+
+		public List<AttachmentEntity> GetAll()
+		{
+			var result=_connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name);
+			return result;
+		}
+
+		/// <summary>
+		/// Filters on ChatId, so each attachment row carries the chat it belongs to.
+		/// </summary>
+		public List<AttachmentEntity> GetAll(int chatId)
+		{
+			var result=_connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where ChatId = ?", chatId);
+			return result;
+		}
+			
+		/// <summary>
+		/// Private, so only this class can look up attachments by post.
+		/// </summary>
+		List<AttachmentEntity> GetForPost (int postId)
+		{
+			var result=_connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where PostId = ?", postId);
+			return result;
+		}
+
+		public void Add (AttachmentEntity entity)
+		{
+			_connection.Insert (entity);
+		}
+
+		public void AddAll (IEnumerable<AttachmentEntity> list)
+		{
+			_connection.InsertAll (list);
+		}
+
+		public override void ClearStorage()
+		{
+			base.ClearStorage();
+		}
+	}
+}
