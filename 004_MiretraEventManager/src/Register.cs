@@ -44,6 +44,29 @@ namespace Miretra.EventManager
 			MakeHandleEvent += handler.HandleAppEvent;
 		}
 
+		private static Thread registeringThread;
+
+		/// <summary>
+		/// Wakes the registering thread, started on the first call, which hands queued events to
+		/// the handlers one by one until the queue is empty.
+		/// </summary>
+		internal static void ResumeProcessing()
+		{
+			lock (instance) {
+				if (registeringThread == null) {
+					registeringThread = new Thread(() => {
+						while (true) {
+							resumeRegisteringThread.WaitOne();
+							while (EvOperator.Instance.HasEvent())
+								ProcessEvents();
+						}
+					}) { IsBackground = true, Name = TAG };
+					registeringThread.Start();
+				}
+			}
+			resumeRegisteringThread.Set();
+		}
+
 		internal static void ProcessEvents()
 		{
 			// At most one queued event per call; an empty queue does nothing.

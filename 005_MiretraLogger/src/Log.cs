@@ -15,7 +15,9 @@ namespace Miretra.Logger
 			DEBUG,
 			WARNING,
 			ERROR,
-			NONE
+			NONE,
+			Info = INFO,
+			Error = ERROR
 		};
 
 		/// <summary>

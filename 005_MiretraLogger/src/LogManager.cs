@@ -11,6 +11,8 @@ namespace Miretra.Logger
 		/// <param name="logLevel">Log level.</param>
 		public static void AddLogRecord(string newLogRecord, Log.LogLevel logLevel = Log.LogLevel.INFO)
 		{
+		    if (logLevel < Log.WriteLogLevel)
+		        return;
 		    Console.WriteLine(newLogRecord);
 		}
 

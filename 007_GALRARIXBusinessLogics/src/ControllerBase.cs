@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Reflection;
 using Miretra.EventManager;
 using Miretra.Logger;
-using Miretra.Logger.Log;
+using static Miretra.Logger.Log;
 using EventsAndModels;
 using GALRARIX.Cache;
 using GALRARIX.CommonClasses;
