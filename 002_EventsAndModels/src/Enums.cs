@@ -12,7 +12,11 @@ namespace EventsAndModels
         /// </summary>
         AllBills = 456,
         PaidBills = 6,
-        NotPaidBills = 4
+        NotPaidBills = 4,
+        /// <summary>
+        /// Bills not issued yet (drafts). Neither the paid nor the unpaid list means the same.
+        /// </summary>
+        Draft = 1
     }
 
     public enum ContractorSortingType
@@ -36,12 +40,24 @@ namespace EventsAndModels
         UnknownStatementListStatus = 0,
         AllStatements = 1,
         WithScanStatements = 2,
-        NotSignedStatements = 3
+        NotSignedStatements = 3,
+        /// <summary>
+        /// Payment-state lists of statements, apart from the signing-state lists above.
+        /// </summary>
+        Pending = 4,
+        Paid = 5,
+        Overdue = 6
     }
 
     public enum UnsortedSortingType
     {
-        DontCare = 0
+        DontCare = 0,
+        /// <summary>
+        /// Orders used as part of the list hash keys of bills, waybills and statements.
+        /// </summary>
+        CreationDate = 1,
+        Date = 2,
+        StatementIdDesc = 3
     }
 
     public enum WaybillListStatus
@@ -49,6 +65,11 @@ namespace EventsAndModels
         UnknownWaybillListStatus = 0,
         AllWaybills = 1,
         WithScanWaybills = 2,
-        NotSignedWaybills = 3
+        NotSignedWaybills = 3,
+        /// <summary>
+        /// End states of a waybill, apart from the signing-state lists above.
+        /// </summary>
+        Canceled = 4,
+        Executed = 5
     }
 }

@@ -15,9 +15,9 @@ namespace EventsAndModels
     {
 
         [ProtoBuf.ProtoMember(1)]
-        public GALRARIX.ServiceFacade.RequestHeader requestHeader;
+        public RequestHeader requestHeader;
         [ProtoBuf.ProtoMember(2)]
-        public GALRARIX.ServiceFacade.ResponseHeader responseHeader;
+        public ResponseHeader responseHeader;
 
         [ProtoBuf.ProtoMember(3)]
         public int PageFrom;

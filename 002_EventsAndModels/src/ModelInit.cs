@@ -28,5 +28,21 @@ namespace EventsAndModels
 		public bool IsUserAuthenticated;
 		[ProtoMember(8)]
 		public bool IsDataActual;
+		/// <summary>
+		/// Hashes of the banks and measure units dictionaries the UI holds; null means it holds none.
+		/// </summary>
+		[ProtoMember(9)]
+		public DictionaryHashesContract DictionaryHashes;
+		/// <summary>
+		/// Access token the UI already has; null lets the core use the stored one or ask for an
+		/// installation token.
+		/// </summary>
+		[ProtoMember(10)]
+		public GALRARIX.CommonClasses.AccessTokenContract Token;
+		/// <summary>
+		/// Set when the UI wants a reply to the initialisation; InitController passes it to ReplyToUi.
+		/// </summary>
+		[ProtoMember(11)]
+		public int? ReplyObject;
 	}
 }

@@ -8,11 +8,8 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Android.Graphics;
-using Android.Webkit;
 
 using GALRARIX.CommonClasses;
 using GALRARIX.ServiceFacade;
@@ -29,6 +26,8 @@ namespace GALRARIX.Mono.Android
     {
 		protected override void OnCreate (Bundle bundle)
 		{
+            base.OnCreate (bundle);
+            SetContentView (GALRARIX.Android.Resource.Layout.Main);
             // VersionName is stored in Persistents.AppVersion before anything else runs, so every
             // later step can read it.
             global::Android.Content.PM.PackageInfo version = PackageManager.GetPackageInfo(PackageName,0);
@@ -51,6 +50,7 @@ namespace GALRARIX.Mono.Android
             // InitBL runs on every OnCreate; the activity is NoHistory, so it leaves the back
             // stack as soon as the user navigates away from it.
             InitBL();
+            RunTestScenario1();
 		}
 
         /// <summary>
@@ -232,7 +232,7 @@ else Adapter.Add(appEvent.GetType().Name + " response:");
             return res;
             }
             
-        static ResponseHeader GetResponseHeader(object model) {
+        internal static ResponseHeader GetResponseHeader(object model) {
             if (model == null) return null;
             
             foreach (FieldInfo fi in model.GetType().GetFields()) {
@@ -272,6 +272,17 @@ else Adapter.Add(appEvent.GetType().Name + " response:");
                 }
             
             public void HandleAppEvent(EvBase appEvent) {
+// An error reply leaves Step as it was: the error is shown and the same step can be run again.
+ResponseHeader header = TestUISubscriber.GetResponseHeader(appEvent._responseData);
+if (header != null && header.errorCode != 0) {
+  Activity.RunOnUiThread(() => { 
+Adapter.Clear();
+Adapter.Add(appEvent.GetType().Name + " error " + header.errorCode + ": " + header.errorDescription);
+Button.Enabled = true;
+ } );
+  return;
+  }
+
 if (appEvent is EvPutInit) {
   Initialized = true;
   // Step is set outside RunOnUiThread, so the new value is already in place before the button is
@@ -472,18 +483,18 @@ Button.Enabled = true;
                 ModelSaveDocItem m = new ModelSaveDocItem() {
                     requestHeader = new RequestHeader(),
                     DocId = BillDraft.Id,
-                    DocType = DocType.ntBill,
+                    DocType = DocType.Bill,
                     DocItem = new DocItem() {
                         Id = 0,
                         LocalId = 0,
                         Price = 100,
                         PriceWithNDS = 118,
                         Count = 10,
-                        NdsType = NdsType.ntNDS18,
-                        Type = DocItemType.ditGoods,
+                        NdsType = NdsType.Nds18,
+                        Type = DocItemType.Good,
                         Name = "iPhone 6",
                         UnitName = "шт.",
-                        ParentDocumentType = DocType.ntBill,
+                        ParentDocumentType = DocType.Bill,
                         ParentDocumentId = 0,
                         }
                     };
@@ -495,18 +506,18 @@ Button.Enabled = true;
                 ModelSaveDocItem m = new ModelSaveDocItem() {
                     requestHeader = new RequestHeader(),
                     DocId = BillDraft.Id,
-                    DocType = DocType.ntBill,
+                    DocType = DocType.Bill,
                     DocItem = new DocItem() {
                         Id = 0,
                         LocalId = 0,
                         Price = 135,
                         PriceWithNDS = 148.5,
                         Count = 22,
-                        NdsType = NdsType.ntNDS10,
-                        Type = DocItemType.ditGoods,
+                        NdsType = NdsType.Nds10,
+                        Type = DocItemType.Good,
                         Name = "Nexus 6",
                         UnitName = "шт.",
-                        ParentDocumentType = DocType.ntBill,
+                        ParentDocumentType = DocType.Bill,
                         ParentDocumentId = 0,
                         }
                     };
@@ -525,7 +536,7 @@ Button.Enabled = true;
                 ModelSaveDocItem m = new ModelSaveDocItem() {
                     requestHeader = new RequestHeader(),
                     DocId = BillDraft.Id,
-                    DocType = DocType.ntBill,
+                    DocType = DocType.Bill,
                     DocItem = item
                     };
                     
@@ -537,7 +548,7 @@ Button.Enabled = true;
                 ModelDocumentSums m = new ModelDocumentSums() {
                     requestHeader = new RequestHeader(),
                     DocId = BillDraft.Id,
-                    DocType = DocType.ntBill,
+                    DocType = DocType.Bill,
                     NdsOn = true
                     };
                     
@@ -550,11 +561,11 @@ Button.Enabled = true;
                 var item = BillDraft.DocItems[1];
                 // Only the tax type changes; the item still carries PriceWithNDS 148.5, the value
                 // worked out at 10%.
-                item.NdsType = NdsType.ntNDS18;
+                item.NdsType = NdsType.Nds18;
                 ModelSaveDocItem m = new ModelSaveDocItem() {
                     requestHeader = new RequestHeader(),
                     DocId = BillDraft.Id,
-                    DocType = DocType.ntBill,
+                    DocType = DocType.Bill,
                     DocItem = item
                     };
                     
@@ -583,7 +594,7 @@ Button.Enabled = true;
                     PageFrom = 1,
                     PageTo = 1,
                     TextFilter = null,
-                    PaymentStatus = BillListStatus.bsAll,
+                    PaymentStatus = BillListStatus.AllBills,
                     ContractorId = 0,
                     ProjectId = 0
                     };

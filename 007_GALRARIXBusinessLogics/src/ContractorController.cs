@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using EventsAndModels;
 using GALRARIX.CommonClasses;
 using GALRARIX.LocalStorage;
-using GALRARIX.DAL;
 using GALRARIX.DALs;
 using GALRARIX.ServiceFacade;
 using GALRARIX.DataContracts;

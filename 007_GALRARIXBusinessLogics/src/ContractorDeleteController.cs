@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using EventsAndModels;
 using GALRARIX.CommonClasses;
 using GALRARIX.LocalStorage;
-using GALRARIX.DAL;
 using GALRARIX.DALs;
 using GALRARIX.ServiceFacade;
 using GALRARIX.DataContracts;
@@ -66,13 +65,13 @@ namespace GALRARIX.BusinessLogics
 				using (var hashCache = new HashesCache()) 
 				{
 					//invalidate 6 sortings kinds for obj_id == 0 and obj_type == 0
-					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.ContractorAscending.ToInt(), 0, 0);
+					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.Default.ToInt(), 0, 0);
 					// Every sorting keeps its own hash, so all six are reset to force a reload.
-					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.IdDescending.ToInt(), 0, 0);
-					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.IdAscending.ToInt(), 0, 0);
-					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.NameAscending.ToInt(), 0, 0);
-					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.NameDescending.ToInt(), 0, 0);
-					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.ContractorDescending.ToInt(), 0, 0);
+					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.ByBills.ToInt(), 0, 0);
+					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.ByActs.ToInt(), 0, 0);
+					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.ByWayBill.ToInt(), 0, 0);
+					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.ByDebitOperation.ToInt(), 0, 0);
+					hashCache.Reset(GenericEntityType.Contractor, ContractorSortingType.ByCreditOperation.ToInt(), 0, 0);
 				}
 			}
 

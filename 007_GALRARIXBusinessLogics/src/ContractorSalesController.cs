@@ -39,7 +39,7 @@ namespace GALRARIX.BusinessLogics
 							if(bill.ContractorId==model.ContractorId&&bill.BillDate>=model.BeginDate&&bill.BillDate<=model.EndDate){
 								// Only expected and paid bills are counted; bills with any other
 								// payment status add nothing.
-								if (bill.PaymentStatus == BillPaymentStatus.Expected) {
+								if (bill.PaymentStatus == BillPaymentStatus.NotPaid) {
 									model.ContractorSales.InvoiceSum+=bill.SumWithNDS;
 								} else if(bill.PaymentStatus==BillPaymentStatus.Paid) {
 									model.ContractorSales.PaidBillSum+=bill.SumWithNDS;

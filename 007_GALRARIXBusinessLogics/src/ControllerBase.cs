@@ -8,7 +8,7 @@ using static Miretra.Logger.Log;
 using EventsAndModels;
 using GALRARIX.Cache;
 using GALRARIX.CommonClasses;
-using GALRARIX.DAL;
+using GALRARIX.DALs;
 using GALRARIX.LocalStorage;
 using System.Linq;
 using System.Text;
@@ -362,7 +362,7 @@ namespace GALRARIX.BusinessLogics
 			return hdr != null && hdr.fromCache == true;
 		}
 
-		protected void ReplyToUI<EvType>(object Parameter, int ErrorCode, bool SetSuccessCode = true) 
+		protected void ReplyToUI<EvType>(object Parameter, int ErrorCode = 0, bool SetSuccessCode = true) 
 			where EvType : EvBase
 		{
 			//
@@ -380,6 +380,26 @@ namespace GALRARIX.BusinessLogics
 			var ev = (EvType)Activator.CreateInstance(
 				typeof(EvType),
 				new object[] { null, ErrorCode, GetHashCode(), Parameter });
+
+			LogManager.AddLogRecord("EV-BL: Sending event of type " + ev.GetType().Name, LogLevel.Info);
+			EvOperator.Instance.AddEvent(ev, false);
+		}
+
+		/// <summary>
+		/// For callers that name no event type: the reply is the EvPut event whose constructor takes
+		/// this model's type (every model has exactly one).
+		/// </summary>
+		protected void ReplyToUI(object Parameter, int ErrorCode = 0, bool SetSuccessCode = true)
+		{
+			var evType = typeof(EvPutInit).Assembly.GetTypes().First(t => t.Name.StartsWith("EvPut") &&
+				t.GetConstructor(new[] { typeof(object), typeof(int), typeof(int), Parameter.GetType() }) != null);
+
+			if (SetSuccessCode)
+			{
+				SetModelErrorCode(Parameter);
+			}
+
+			var ev = (EvBase)Activator.CreateInstance(evType, new object[] { null, ErrorCode, GetHashCode(), Parameter });
 
 			LogManager.AddLogRecord("EV-BL: Sending event of type " + ev.GetType().Name, LogLevel.Info);
 			EvOperator.Instance.AddEvent(ev, false);

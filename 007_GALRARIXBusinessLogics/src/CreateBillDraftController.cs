@@ -29,19 +29,19 @@ namespace GALRARIX.BusinessLogics
 
 			// A firm with an NDS payer tax system gets a bill with NDS included in prices;
 			// otherwise NDS is excluded.
-			bool isNdsInvoice = firmInfo.TaxetionSystem.Contains (TaxetionSystem.NdsPayer);
+			bool isNdsInvoice = firmInfo.TaxetionSystem.Contains (TaxetionSystem.OSNO);
 
 			BillInfo bill = new BillInfo ();
 			// Id 0 marks an unsaved draft; the save path replaces it and deletes this cache entry.
 			bill.Id = 0;
 			bill.BillDate = System.DateTime.Now;
 			bill.DocumentBaseId = 0;
-			bill.PaymentStatus = BillPaymentStatus.InProgress;
-			bill.Type = BillType.TransferContract;
+			bill.PaymentStatus = BillPaymentStatus.NotPaid;
+			bill.Type = BillType.BiilContract;
 			bill.IsOnline = false;
 			bill.DocItems = new List<DocItem> (); 
 			bill.IsNds = isNdsInvoice;
-			bill.NdsMode = isNdsInvoice ? NdsMode.IncludeNds : NdsMode.ExcludeNds;
+			bill.NdsMode = isNdsInvoice ? NdsMode.NdsInside : NdsMode.NdsNone;
 
 			if (DemoMode ()) {
 				System.Random rnd = new System.Random ();

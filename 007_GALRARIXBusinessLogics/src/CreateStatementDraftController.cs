@@ -5,16 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using EventsAndModels;
-using Miretra.Logger.CommonClasses;
-using Kayako4Client.DataContracts;
-using Kayako4Client.MobileDev;
-using KayakoManager.CommonClasses;
 using GALRARIX.Cache;
 using GALRARIX.CommonClasses;
 using GALRARIX.DALs;
-using GALRARIX.Logger;
-using GALRARIX.PlatformDependent;
-using GALRARIX.CommonClasses.Helpers;
 using GALRARIX.DataContracts;
 
 #endregion
@@ -49,8 +42,8 @@ namespace GALRARIX.BusinessLogics
                 Id = 0,
                 StatementDate = DateTime.Now,
                 DocumentBaseId = 0,
-                StatementStatus = StatementStatus.Draft,
-                StatementType = StatementType.Pick,
+                StatementStatus = StatementStatus.StatementDefault,
+                StatementType = StatementType.StatementOutcome,
                 DatePayment = DateTime.MinValue,
                 DateInvoice = DateTime.MinValue,
                 DocItems = new List<DocItem>()
@@ -60,7 +53,7 @@ namespace GALRARIX.BusinessLogics
             // treated as including NDS; otherwise NDS is not included.
             var isNDS = firmAccount.TaxetionSystem.Contains(TaxetionSystem.OSNO);
             statementDraft.IsNds = isNDS;
-            statementDraft.NdsMode = isNDS ? NdsMode.NDSIncludedInSum : NdsMode.NDSNotIncluded;
+            statementDraft.NdsMode = isNDS ? NdsMode.NdsInside : NdsMode.NdsNone;
 
             if (DemoMode())
             {
@@ -93,7 +86,7 @@ namespace GALRARIX.BusinessLogics
             else
             {
                 var dal = new GetNewNumberDAL();
-                var requestContract = new GetNewNumberRequestContract { DocType = ConversionHelper.ToInt(DocType.Act) };
+                var requestContract = new GetNewNumberRequestContract { DocType = ConversionHelper.ToInt(DocType.Statement) };
                 var newNumberContract = await dal.GetData(requestContract);
 
                 // With no new number from the server, no draft is cached and Statement is left
@@ -144,12 +137,12 @@ namespace GALRARIX.BusinessLogics
             draft.IsNds = billInfo.IsNds;
             draft.NdsMode = billInfo.NdsMode;
             draft.DocItems =
-                billInfo.DocItems.Where(docItem => docItem.Type == DocItemType.Work)
+                billInfo.DocItems.Where(docItem => docItem.Type == DocItemType.Service)
                         .ToList();
             //update DocIiem fields : ParentDocumentType, ParentDocumentId, Id, LocalId
             foreach (var docItem in draft.DocItems)
             {
-                docItem.ParentDocumentType = DocType.Act;
+                docItem.ParentDocumentType = DocType.Statement;
                 docItem.ParentDocumentId = draft.Id;
                 docItem.Id = 0;
                 // The list already holds the items being renumbered, so each call sees the local

@@ -1,7 +1,6 @@
 namespace GALRARIX.BusinessLogics
 {
     using System;
-    using EventManager;
     using GALRARIX.CommonClasses;
     using GALRARIX.DataContracts;
     using GALRARIX.LocalStorage;
@@ -31,21 +30,21 @@ namespace GALRARIX.BusinessLogics
             var firmAccountInfo = await FirmAccountInfoController.GetFirmAccountInfo(false);
             // The VAT flag comes from the firm's tax system and picks the price mode: prices
             // exclude VAT when it applies, and have no VAT otherwise.
-            var isNDS = firmAccountInfo.TaxetionSystem.Contains(TaxetionSystem.UsingWithNds);
+            var isNDS = firmAccountInfo.TaxetionSystem.Contains(TaxetionSystem.OSNO);
 
             var draft = new WaybillInfo
             {
                 Id = 0,
                 WaybillDate = DateTime.Now,
                 DocumentBaseId = 0,
-                WaybillStatus = WaybillStatus.NotSaved,
-                DirectionType = DirectionType.Outgoing,
+                WaybillStatus = WaybillStatus.WaybillDefault,
+                DirectionType = DirectionType.DirectionOutcome,
                 DocItems = new List<DocItem>(),
                 DatePayment = DateTime.MinValue,
                 DateInvoice = DateTime.MinValue,
-                WaybillType = WaybillType.Standart,
+                WaybillType = WaybillType.Sale,
                 IsNds = isNDS,
-                NdsMode = isNDS ? NdsMode.PriceExcludingNDS : NdsMode.PriceWithoutNDS,
+                NdsMode = isNDS ? NdsMode.NdsTop : NdsMode.NdsNone,
             };
 
             if (this.DemoMode())
@@ -76,7 +75,7 @@ namespace GALRARIX.BusinessLogics
 
                 var request = new GetNewNumberRequestContract
                 {
-                    DocType = ConversionHelper.ToInt(DocType.Waybill),
+                    DocType = ConversionHelper.ToInt(DocType.WayBill),
                 };
 
                 var answer = await dal.GetData(request);
@@ -127,7 +126,7 @@ namespace GALRARIX.BusinessLogics
             draft.DocItems = billInfo.DocItems.Where(docItem => docItem.Type == DocItemType.Good).ToList();
             foreach (var item in draft.DocItems)
             {
-                item.ParentDocumentType = DocType.Waybill;
+                item.ParentDocumentType = DocType.WayBill;
                 item.ParentDocumentId = draft.Id;
                 // Id 0 makes each item a new line of this draft, and LocalId is computed from the
                 // list being changed, so it takes into account the ids already given.

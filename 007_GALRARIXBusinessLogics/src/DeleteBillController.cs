@@ -52,11 +52,11 @@ namespace GALRARIX.BusinessLogics
 				using (HashesCache cache = new HashesCache ()) {
 					// One reset per status under creation-date order, matching the save path.
 					cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.CreationDate), 
-					              ConversionHelper.ToInt<BillListStatus>(BillListStatus.BillIssued));
+					              ConversionHelper.ToInt<BillListStatus>(BillListStatus.NotPaidBills));
 					cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.CreationDate), 
 					              ConversionHelper.ToInt<BillListStatus>(BillListStatus.Draft));
 					cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.CreationDate), 
-					              ConversionHelper.ToInt<BillListStatus>(BillListStatus.Payed));
+					              ConversionHelper.ToInt<BillListStatus>(BillListStatus.PaidBills));
 				}
 			}
 

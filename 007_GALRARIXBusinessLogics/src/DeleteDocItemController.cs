@@ -24,7 +24,7 @@ namespace GALRARIX.BusinessLogics
 			{
 				switch (m.DocType)
 				{
-					case DocType.WAYBILL:
+					case DocType.WayBill:
 						{
 							var wm = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillWithPrices, m.DocId);
 
@@ -46,10 +46,10 @@ namespace GALRARIX.BusinessLogics
 							break;
 						}
 
-					case DocType.INVOICE:
+					case DocType.Invoice:
 						break;
 
-					case DocType.ACT:
+					case DocType.Statement:
 						{
 							var am = cache.GetValue<StatementInfo>(GenericEntityType.StatementWithPrices, m.DocId);
 
@@ -69,7 +69,7 @@ namespace GALRARIX.BusinessLogics
 							break;
 						}
 
-					case DocType.BILL:
+					case DocType.Bill:
 						{
 							var bm = cache.GetValue<BillInfo>(GenericEntityType.BillWithPrices, m.DocId);
 
@@ -92,7 +92,7 @@ namespace GALRARIX.BusinessLogics
 					case DocType.BILL_EXPENDITURE:
 						break;
 
-					case DocType.UNKNOWN:
+					case DocType.UnknownDocType:
 						throw new ObjectNotFoundException();
 				}
 			}

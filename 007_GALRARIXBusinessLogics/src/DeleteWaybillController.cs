@@ -4,15 +4,10 @@ using System.Threading.Tasks;
 using GALRARIX.BusinessLogics;
 using GALRARIX.Cache;
 using GALRARIX.CommonClasses;
-using GALRARIX.DAL;
 using GALRARIX.DALs;
 using GALRARIX.DataContracts;
-using MD.Logger;
 using GALRARIX.ServiceFacade;
 using EventsAndModels;
-
-using GALRARIX.BusinessLogics.KayakoManager;
-
 namespace GALRARIX.BusinessLogics
 {
     public class DeleteWaybillController : ControllerBase, IJobController
@@ -60,7 +55,7 @@ namespace GALRARIX.BusinessLogics
 
                 using (var c = new HashesCache())
                 { 
-                    c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Unsigned), 0);
+                    c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.NotSignedWaybills), 0);
                     c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Canceled), 0);
                     c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Executed), 0);
                 }

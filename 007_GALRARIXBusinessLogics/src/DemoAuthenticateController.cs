@@ -5,7 +5,7 @@ using GALRARIX.CommonClasses;
 using GALRARIX.LocalStorage;
 using GALRARIX.DataContracts;
 using GALRARIX.Cache;
-using GALRARIX.DAL;
+using GALRARIX.DALs;
 
 namespace GALRARIX.BusinessLogics
 {

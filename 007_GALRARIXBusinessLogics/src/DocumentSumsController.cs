@@ -31,7 +31,7 @@ namespace GALRARIX.BusinessLogics
 			// the UI hold the same sums.
 			using (var cache = new GenericCache ()) {
 				switch (model.DocType) {
-					case DocType.Waybill:
+					case DocType.WayBill:
 						var waybill = cache.GetValue<WaybillInfo> (GenericEntityType.Waybill, model.DocId, 0);
 						if (waybill == null) {
 							throw new ObjectNotFoundException ();
@@ -40,14 +40,14 @@ namespace GALRARIX.BusinessLogics
 						// and gives every item without custom sums the 10% rate; items with custom
 						// sums keep their own rate.
 						if (!waybill.IsNds && model.NdsOn) {
-							waybill.NdsMode = NdsMode.ExcludedNDS;
+							waybill.NdsMode = NdsMode.NdsTop;
 							foreach (var item in waybill.DocItems) {
 								if (!item.IsCustomSums) {
-									item.NdsType = NdsType.NDS10;
+									item.NdsType = NdsType.Nds10;
 								}
 							}
 						} else if (waybill.IsNds && !model.NdsOn) {
-							waybill.NdsMode = NdsMode.WithoutNDS;
+							waybill.NdsMode = NdsMode.NdsNone;
 						} else {
 							waybill.NdsMode = model.NdsMode;
 						}
@@ -81,14 +81,14 @@ namespace GALRARIX.BusinessLogics
 							throw new ObjectNotFoundException ();
 						}
 						if (!statement.IsNds && model.NdsOn) {
-							statement.NdsMode = NdsMode.ExcludedNDS;
+							statement.NdsMode = NdsMode.NdsTop;
 							foreach (var item in statement.DocItems) {
 								if (!item.IsCustomSums) {
-									item.NdsType = NdsType.NDS10;
+									item.NdsType = NdsType.Nds10;
 								}
 							}
 						} else if (statement.IsNds && !model.NdsOn) {
-							statement.NdsMode = NdsMode.WithoutNDS;
+							statement.NdsMode = NdsMode.NdsNone;
 						} else {
 							statement.NdsMode = model.NdsMode;
 						}
@@ -111,14 +111,14 @@ namespace GALRARIX.BusinessLogics
 							throw new ObjectNotFoundException ();
 						}
 						if (!bill.IsNds && model.NdsOn) {
-							bill.NdsMode = NdsMode.ExcludedNDS;
+							bill.NdsMode = NdsMode.NdsTop;
 							foreach (var item in bill.DocItems) {
 								if (!item.IsCustomSums) {
-									item.NdsType = NdsType.NDS10;
+									item.NdsType = NdsType.Nds10;
 								}
 							}
 						} else if (bill.IsNds && !model.NdsOn) {
-							bill.NdsMode = NdsMode.WithoutNDS;
+							bill.NdsMode = NdsMode.NdsNone;
 						} else {
 							bill.NdsMode = model.NdsMode;
 						}
@@ -137,7 +137,7 @@ namespace GALRARIX.BusinessLogics
 					case DocType.ProformaInvoice:
 						break;
 					// A document without a type is reported as not found.
-					case DocType.None:
+					case DocType.UnknownDocType:
 						throw new ObjectNotFoundException ();
 				}
 			}

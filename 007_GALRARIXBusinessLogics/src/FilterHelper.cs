@@ -135,13 +135,13 @@ namespace GALRARIX.BusinessLogics
             }
             // Paid keeps only FullyPaid. NotPaid keeps every other payment status, including
             // partial payments. Any other list status returns the list unfiltered.
-            if (status == EventsAndModels.BillListStatus.Paid)
+            if (status == EventsAndModels.BillListStatus.PaidBills)
             {
-                return bills.Where(billInfo => billInfo.PaymentStatus == GALRARIX.DataContracts.BillPaymentStatus.FullyPaid).ToList();
+                return bills.Where(billInfo => billInfo.PaymentStatus == GALRARIX.DataContracts.BillPaymentStatus.Paid).ToList();
             }
-            if (status == EventsAndModels.BillListStatus.NotPaid)
+            if (status == EventsAndModels.BillListStatus.NotPaidBills)
             {
-                return bills.Where(billInfo => billInfo.PaymentStatus != GALRARIX.DataContracts.BillPaymentStatus.FullyPaid).ToList();
+                return bills.Where(billInfo => billInfo.PaymentStatus != GALRARIX.DataContracts.BillPaymentStatus.Paid).ToList();
             }
             return bills;
         }
@@ -237,15 +237,15 @@ namespace GALRARIX.BusinessLogics
             {
                 return null;
             }
-            // Approved maps to StatementStatus.Approved and InProcess maps to Created. Statements
+            // Approved maps to StatementStatus.StatementSigned and InProcess maps to Created. Statements
             // with any other status appear only when the list status is neither of these.
-            if (status == EventsAndModels.StatementListStatus.Approved)
+            if (status == EventsAndModels.StatementListStatus.WithScanStatements)
             {
-                return statements.Where(statementInfo => statementInfo.StatementStatus == GALRARIX.DataContracts.StatementStatus.Approved).ToList();
+                return statements.Where(statementInfo => statementInfo.StatementStatus == GALRARIX.DataContracts.StatementStatus.StatementSigned).ToList();
             }
-            if (status == EventsAndModels.StatementListStatus.InProcess)
+            if (status == EventsAndModels.StatementListStatus.NotSignedStatements)
             {
-                return statements.Where(statementInfo => statementInfo.StatementStatus == GALRARIX.DataContracts.StatementStatus.Created).ToList();
+                return statements.Where(statementInfo => statementInfo.StatementStatus == GALRARIX.DataContracts.StatementStatus.StatementDefault).ToList();
             }
             return statements;
         }
@@ -312,13 +312,13 @@ namespace GALRARIX.BusinessLogics
             }
             // Same mapping as for statements: Approved to Approved, InProcess to Created. Other
             // list statuses leave the list unfiltered.
-            if (status == EventsAndModels.WaybillListStatus.Approved)
+            if (status == EventsAndModels.WaybillListStatus.WithScanWaybills)
             {
-                return waybills.Where(waybill => waybill.WaybillStatus == GALRARIX.DataContracts.WaybillStatus.Approved).ToList();
+                return waybills.Where(waybill => waybill.WaybillStatus == GALRARIX.DataContracts.WaybillStatus.WaybillSigned).ToList();
             }
-            if (status == EventsAndModels.WaybillListStatus.InProcess)
+            if (status == EventsAndModels.WaybillListStatus.NotSignedWaybills)
             {
-                return waybills.Where(waybill => waybill.WaybillStatus == GALRARIX.DataContracts.WaybillStatus.Created).ToList();
+                return waybills.Where(waybill => waybill.WaybillStatus == GALRARIX.DataContracts.WaybillStatus.WaybillDefault).ToList();
             }
             return waybills;
         }

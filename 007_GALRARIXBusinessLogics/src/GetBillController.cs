@@ -67,7 +67,7 @@ namespace GALRARIX.BusinessLogics
 				GetBillContract GMCResult = await GMCDAL.GetData (request);
 
 				if (GMCResult != null) {
-					result = GMCResult.Info;
+					result = GMCResult.BillInfo;
 					using (GenericCache cache = new GenericCache ()) {
 						cache.AddOrUpdateEntry (GenericEntityType.Bill, result.Id, result);
 					}

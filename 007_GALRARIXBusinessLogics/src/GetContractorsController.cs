@@ -5,12 +5,10 @@ using System.Threading.Tasks;
 using GALRARIX.CommonClasses;
 using EventsAndModels;
 using GALRARIX.LocalStorage;
-using GALRARIX.DAL;
+using GALRARIX.DALs;
 using GALRARIX.ServiceFacade;
 using GALRARIX.DataContracts;
 using GALRARIX.Cache;
-using GALRARIX.CommonClasses.Logging;
-using GALRARIX.DALs;
 
 namespace GALRARIX.BusinessLogics
 {
@@ -73,7 +71,7 @@ namespace GALRARIX.BusinessLogics
 					{
 						// Without a text filter, the cached page for this sorting is shown at
 						// once, before any server check.
-						contractors = cache.GetPage<ContractorInfo>(GenericEntityType.Contractor, model.PageTo, model.Sorting.ToInt(), ItemStatusNone.All.ToInt(), 0);
+						contractors = cache.GetPage<ContractorInfo>(GenericEntityType.Contractor, model.PageTo, model.Sorting.ToInt(), ItemStatusNone.DontCare.ToInt(), 0);
 						model.Items = contractors;
 					}
 
@@ -187,7 +185,7 @@ namespace GALRARIX.BusinessLogics
 									//Add them to page cache
 									if (ids.Count > 0) 
 										using (var pagecache = new PageCache())
-											pagecache.AddPage(GenericEntityType.Contractor, pageDescriptor, model.Sorting.ToInt(), ItemStatusNone.All.ToInt(), ids);
+											pagecache.AddPage(GenericEntityType.Contractor, pageDescriptor, model.Sorting.ToInt(), ItemStatusNone.DontCare.ToInt(), ids);
 								}
 							}
 						}

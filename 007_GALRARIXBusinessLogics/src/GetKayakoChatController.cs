@@ -2,29 +2,18 @@ namespace GALRARIX.BusinessLogics
 {
     using System.Threading.Tasks;
     using CommonClasses;
-    using DataContracts.ServiceContracts;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromClient;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromServer;
     using GALRARIX.LocalStorage;
     using System.Collections.Generic;
     using BusinessLogics;
     using EventsAndModels;
     using Kayako;
     using KayakoRestApi.Core.Tickets;
-    using KayakoRestApi.Exceptions;
-    using GALRARIX.ModelObjects;
     using System;
     using System.IO;
     using System.Linq;
     using System.Net.NetworkInformation;
     using System.Threading;
-    using Miretra.EventManager.Extensions;
-    using Miretra.EventManager.Interfaces;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromClient.Email.Get;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromServer.Email.Get;
     using Miretra.Logger;
-    using Mapper;
-
     /// <summary>
     /// Job controller for a support chat: serves a page of posts from local storage first, tops it
     /// up from the helpdesk server, and keeps one shared polling timer for new posts.

@@ -2,15 +2,8 @@ namespace GALRARIX.BusinessLogics
 {
     using System;
     using System.Threading.Tasks;
-    using DataContracts.ServiceContracts.Core.FromClient;
-    using DataContracts.ServiceContracts.Core.FromClient.Request;
-    using DataContracts.ServiceContracts.Core.FromServer;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromClient.Get;
     using CommonClasses;
-    using ML.ApiCommon;
-    using ML.ApiCommon.Enums;
     using EventsAndModels;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromServer.Get;
     using Miretra.Logger;
     using Newtonsoft.Json.Linq;
 

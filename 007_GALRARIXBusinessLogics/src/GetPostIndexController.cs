@@ -28,7 +28,7 @@ namespace GALRARIX.BusinessLogics
                 if (query.House.IsNullOrEmpty()) query.House = null;
                 if (query.Building.IsNullOrEmpty()) query.Building = null;
                 // An unset building kind falls back to корпус so the request always carries one.
-                if (query.BuildingName == default(BuildingName)) query.BuildingName = BuildingName.корпус;
+                if (query.BuildingName == default(BuildingName)) query.BuildingName = BuildingName.Housing;
                 // Cleared before any throw so a failed job never hands back a stale index to the
                 // screen.
                 query.PostIndex = null;

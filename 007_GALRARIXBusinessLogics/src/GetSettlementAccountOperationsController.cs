@@ -72,14 +72,14 @@ namespace GALRARIX.BusinessLogics
                         // Only the PageTo page is read from the page cache, since pages are cached
                         // under the same unsorted, no-status key used below.
                         itemsInCache = cache.GetPage<OperationInfo>(GenericEntityType.SettlementAccountOperations, model.PageTo,
-                            ConversionHelper.ToInt(UnsortedSortingType.NotSorted), ConversionHelper.ToInt(ItemStatusNone.None),
+                            ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare),
                             model.Id);
                         model.Items = itemsInCache;
                     }
                     using (HashesCache hc = new HashesCache())
                     {
-                        HashInfo hashInfo = hc.Get(GenericEntityType.SettlementAccountOperations, ConversionHelper.ToInt(UnsortedSortingType.NotSorted),
-                            ConversionHelper.ToInt(ItemStatusNone.None), model.Id);
+                        HashInfo hashInfo = hc.Get(GenericEntityType.SettlementAccountOperations, ConversionHelper.ToInt(UnsortedSortingType.DontCare),
+                            ConversionHelper.ToInt(ItemStatusNone.DontCare), model.Id);
                         if (hashInfo != null)
                         {
                             // TotalPages comes from the item count stored with the hash, so the
@@ -109,7 +109,7 @@ namespace GALRARIX.BusinessLogics
                         // Both lookups are made before any network call, so the cache state
                         // decides whether the request is needed at all.
                         hash = hc.Get(GenericEntityType.SettlementAccountOperations, model.Id, 0, 0);
-                        hashUpToDate = hc.IsUpToDate(GenericEntityType.SettlementAccountOperations, ConversionHelper.ToInt(UnsortedSortingType.NotSorted), ConversionHelper.ToInt(ItemStatusNone.None), model.Id);
+                        hashUpToDate = hc.IsUpToDate(GenericEntityType.SettlementAccountOperations, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), model.Id);
                     }
                     GetSettlementAccountOperationsContract response = null;
 
@@ -191,7 +191,7 @@ namespace GALRARIX.BusinessLogics
                                         using (var cache2 = new PageCache())
                                         {
                                             cache2.AddPage(GenericEntityType.SettlementAccountOperations, p,
-                                                ConversionHelper.ToInt(UnsortedSortingType.NotSorted), ConversionHelper.ToInt(ItemStatusNone.None),
+                                                ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare),
                                                 model.Id, ids);
                                         }
                                     }
@@ -203,7 +203,7 @@ namespace GALRARIX.BusinessLogics
                             // The hash and total are saved even for a filtered reply, together
                             // with the unsorted, no-status key.
                             hc.Add(GenericEntityType.SettlementAccountOperations, new HashInfo() { Hash = response.Hash, TotalItems = response.TotalCount },
-                                ConversionHelper.ToInt(UnsortedSortingType.NotSorted), ConversionHelper.ToInt(ItemStatusNone.None), model.Id);
+                                ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), model.Id);
                         }
                     }
                 }

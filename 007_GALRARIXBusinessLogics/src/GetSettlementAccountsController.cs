@@ -55,7 +55,7 @@ namespace GALRARIX.BusinessLogics {
                     // Only page PageTo is read from the page cache; when a range is requested, the
                     // pages before it are not read here.
                     cachedPage = cache.GetPage<SettlementAccountInfo>(GenericEntityType.TradeSettlementAccount, model.PageTo,
-                        UnsortedSortingType.None.ToInt(), ItemStatusNone.None.ToInt());
+                        UnsortedSortingType.DontCare.ToInt(), ItemStatusNone.DontCare.ToInt());
                     model.Items = cachedPage;
                     HashInfo hi;
                     using (var hashCache = new HashesCache()) {
@@ -140,7 +140,7 @@ namespace GALRARIX.BusinessLogics {
                                         continue;
                                     using (var cache2 = new PageCache()) {
                                         cache2.AddPage(GenericEntityType.TradeSettlementAccount, i,
-                                            UnsortedSortingType.None.ToInt(), ItemStatusNone.None.ToInt(),
+                                            UnsortedSortingType.DontCare.ToInt(), ItemStatusNone.DontCare.ToInt(),
                                             ids);
                                     }
                                 }
@@ -175,7 +175,7 @@ namespace GALRARIX.BusinessLogics {
 
             using (var cache = new GenericCache())
                 cachedPage = cache.GetPage<SettlementAccountInfo>(GenericEntityType.TradeSettlementAccount, 1,
-                    UnsortedSortingType.None.ToInt(), ItemStatusNone.None.ToInt());
+                    UnsortedSortingType.DontCare.ToInt(), ItemStatusNone.DontCare.ToInt());
 			HashInfo savedHashInfo;
 			bool isHashActual;
 
@@ -224,7 +224,7 @@ namespace GALRARIX.BusinessLogics {
                     {
                         using (var cache2 = new PageCache())
                             cache2.AddPage(GenericEntityType.TradeSettlementAccount, 1,
-                                UnsortedSortingType.None.ToInt(), ItemStatusNone.None.ToInt(), ids);
+                                UnsortedSortingType.DontCare.ToInt(), ItemStatusNone.DontCare.ToInt(), ids);
                     }
                 }
                 using (var hashCache = new HashesCache())

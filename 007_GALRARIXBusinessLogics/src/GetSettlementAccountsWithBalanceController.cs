@@ -34,7 +34,7 @@ namespace GALRARIX.BusinessLogics
 						foreach (var item in cachedItems) {
 							// In demo mode every account is offered a fresh bank statement request
 							// whatever its cached status.
-							item.BankStatementRequestStatus=BankStatementRequestStatus.CreateNewRequest;
+							item.BankStatementRequestStatus=BankStatementRequestStatus.NoBankRequest;
 						}
 					}
 					model.Items = cachedItems;

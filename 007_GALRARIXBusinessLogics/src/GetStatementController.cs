@@ -3,15 +3,8 @@
 using System;
 using System.Threading.Tasks;
 using EventsAndModels;
-using Miretra.Logger.CommonClasses;
-using Kayako4Client.DataContracts;
-using Kayako4Client.MobileDev;
-using KayakoManager.CommonClasses;
 using GALRARIX.CommonClasses;
 using GALRARIX.DALs;
-using GALRARIX.Logger;
-using GALRARIX.PlatformDependent;
-using GALRARIX.CommonClasses.Helpers;
 using GALRARIX.Cache;
 using GALRARIX.DataContracts;
 

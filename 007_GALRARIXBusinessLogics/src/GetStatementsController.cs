@@ -34,7 +34,7 @@ namespace GALRARIX.BusinessLogics
             model.responseHeader.DataChanged = false;
             // A status is required, because it is part of the key of every cache and hash lookup
             // below.
-            if (model.StatementListStatus == StatementListStatus.None)
+            if (model.StatementListStatus == StatementListStatus.UnknownStatementListStatus)
             {
                 throw new ArgumentException();
             }
@@ -98,7 +98,7 @@ namespace GALRARIX.BusinessLogics
                     using (GenericCache cache = new GenericCache())
                     {
                         model.Items = cache.GetPage<StatementInfo>(GenericEntityType.Statements, model.PageTo,
-                            ConversionHelper.ToInt(UnsortedSortingType.NotSorted),
+                            ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                             ConversionHelper.ToInt(model.StatementListStatus),
                             model.ContractorId.HasValue ? model.ContractorId.Value : 0);
                     }
@@ -106,7 +106,7 @@ namespace GALRARIX.BusinessLogics
                     {
                         // The total from the stored hash lets the cached page show a page count
                         // before the server answers.
-                        HashInfo hashInfo = hc.Get(GenericEntityType.Statements, ConversionHelper.ToInt(UnsortedSortingType.NotSorted), ConversionHelper.ToInt(model.StatementListStatus), model.ContractorId.HasValue ? model.ContractorId.Value : 0);
+                        HashInfo hashInfo = hc.Get(GenericEntityType.Statements, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(model.StatementListStatus), model.ContractorId.HasValue ? model.ContractorId.Value : 0);
                         if (hashInfo != null)
                         {
                             model.TotalPages = PagesHelper.GetTotalPages(hashInfo.TotalItems, Persistents.ItemsOnPage);
@@ -141,8 +141,8 @@ namespace GALRARIX.BusinessLogics
                     {
                         using (HashesCache hc = new HashesCache())
                         {
-                            hash = hc.Get(GenericEntityType.Statements, ConversionHelper.ToInt(UnsortedSortingType.NotSorted), ConversionHelper.ToInt(model.StatementListStatus), model.ContractorId.HasValue ? model.ContractorId.Value : 0);
-                            hashUpToDate = hc.IsUpToDate(GenericEntityType.Statements, ConversionHelper.ToInt(UnsortedSortingType.NotSorted), ConversionHelper.ToInt(model.StatementListStatus), model.ContractorId.HasValue ? model.ContractorId.Value : 0);
+                            hash = hc.Get(GenericEntityType.Statements, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(model.StatementListStatus), model.ContractorId.HasValue ? model.ContractorId.Value : 0);
+                            hashUpToDate = hc.IsUpToDate(GenericEntityType.Statements, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(model.StatementListStatus), model.ContractorId.HasValue ? model.ContractorId.Value : 0);
                         }
                     }
                     GetStatementsContract response = null;
@@ -220,7 +220,7 @@ namespace GALRARIX.BusinessLogics
                                         using (var cache2 = new PageCache())
                                         {
                                             cache2.AddPage(GenericEntityType.Statements, p,
-                                                ConversionHelper.ToInt(UnsortedSortingType.NotSorted),
+                                                ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                                 ConversionHelper.ToInt(model.StatementListStatus),
                                                 model.ContractorId.HasValue ? model.ContractorId.Value : 0,
                                                 ids);
@@ -234,7 +234,7 @@ namespace GALRARIX.BusinessLogics
                             // The hash is stored under the status and contractor key, with 0
                             // standing for no contractor, to match the lookups above.
                             hc.Add(GenericEntityType.Statements, new HashInfo() { Hash = response.Hash, TotalItems = response.TotalCount },
-                                ConversionHelper.ToInt(UnsortedSortingType.NotSorted),
+                                ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                 ConversionHelper.ToInt(model.StatementListStatus),
                                 model.ContractorId.HasValue ? model.ContractorId.Value : 0);
                         }

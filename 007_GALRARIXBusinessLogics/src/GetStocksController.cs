@@ -56,8 +56,8 @@ namespace GALRARIX.BusinessLogics
                         // this holds just the last page.
                         cachedItems = cache.GetPage<StockInfo>(GenericEntityType.Stocks, 
                             m.PageTo, 
-                            ConversionHelper.ToInt(EventsAndModels.UnsortedSortingType.NONE), 
-                            ConversionHelper.ToInt(EventsAndModels.ItemStatusNone.NONE), 0);
+                            ConversionHelper.ToInt(EventsAndModels.UnsortedSortingType.DontCare), 
+                            ConversionHelper.ToInt(EventsAndModels.ItemStatusNone.DontCare), 0);
                         m.Items = cachedItems;
                     }
                     using (GALRARIX.Cache.HashesCache hashCache = new GALRARIX.Cache.HashesCache())
@@ -156,7 +156,7 @@ namespace GALRARIX.BusinessLogics
                                     // written.
                                     if (pageIds.Count > 0)
                                         using (GALRARIX.Cache.PageCache pageCache = new GALRARIX.Cache.PageCache())
-                                            pageCache.AddPage(GenericEntityType.Stocks, i, ConversionHelper.ToInt(EventsAndModels.UnsortedSortingType.NONE), ConversionHelper.ToInt(EventsAndModels.ItemStatusNone.NONE), pageIds);
+                                            pageCache.AddPage(GenericEntityType.Stocks, i, ConversionHelper.ToInt(EventsAndModels.UnsortedSortingType.DontCare), ConversionHelper.ToInt(EventsAndModels.ItemStatusNone.DontCare), pageIds);
                                 }
                             }
                         }

@@ -5,9 +5,7 @@ using System.Threading.Tasks;
 using GALRARIX.BusinessLogics;
 using GALRARIX.DataContracts;
 using GALRARIX.CommonClasses;
-using GALRARIX.DAL;
 using GALRARIX.DALs;
-using MD.Logger;
 using GALRARIX.ServiceFacade;
 using EventsAndModels;
 

@@ -1,7 +1,6 @@
 namespace GALRARIX.BusinessLogics
 {
     using System;
-    using EventManager;
     using GALRARIX.CommonClasses;
     using EventsAndModels;
     using DALs;

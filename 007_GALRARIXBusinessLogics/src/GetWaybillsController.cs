@@ -2,7 +2,6 @@ namespace GALRARIX.BusinessLogics
 {
     using System;
     using System.Collections.Generic;
-    using EventManager;
     using GALRARIX.CommonClasses;
     using GALRARIX.DataContracts;
     using GALRARIX.LocalStorage;
@@ -33,7 +32,7 @@ namespace GALRARIX.BusinessLogics
             model.Items = null;
             model.responseHeader.DataChanged = false;
 
-            if (model.WaybillStatus == WaybillListStatus.None)
+            if (model.WaybillStatus == WaybillListStatus.UnknownWaybillListStatus)
                 throw new ArgumentException();
 
             // A cached request is answered only for a single page; a page range with a cached
@@ -95,14 +94,14 @@ namespace GALRARIX.BusinessLogics
                     using (var cache = new GenericCache())
                     {
                         var allWaybillsFirstPage = cache.GetPage<WaybillInfo>(
-                             GenericEntityType.Waybill, model.PageTo, ConversionHelper.ToInt(UnsortedSortingType.AsIs),
+                             GenericEntityType.Waybill, model.PageTo, ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                               ConversionHelper.ToInt(model.WaybillStatus), 0);
                         waybills = FilterHelper.FilterWaybillsByContractor(allWaybillsFirstPage, model.ContractorId);
                         model.Items = waybills;
                     }
                     using (var c = new HashesCache())
                     {
-                        var hashInfo = c.Get(GenericEntityType.Waybill, ConversionHelper.ToInt(UnsortedSortingType.AsIs),
+                        var hashInfo = c.Get(GenericEntityType.Waybill, ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                ConversionHelper.ToInt(model.WaybillStatus), 0);
                         // TotalPages stays as it was when no hash is cached for this status.
                         if (hashInfo != null)
@@ -134,12 +133,12 @@ namespace GALRARIX.BusinessLogics
                         using (var cache = new HashesCache())
                         {
                             hashInfo = cache.Get(GenericEntityType.Waybill,
-                                               ConversionHelper.ToInt(UnsortedSortingType.AsIs),
+                                               ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                                ConversionHelper.ToInt(model.WaybillStatus),
                                                0);
                             isUpToDate =
                                 cache.IsUpToDate(GenericEntityType.Waybill,
-                                                 ConversionHelper.ToInt(UnsortedSortingType.AsIs),
+                                                 ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                                  ConversionHelper.ToInt(model.WaybillStatus),
                                                  0);
                         }
@@ -227,7 +226,7 @@ namespace GALRARIX.BusinessLogics
                                     // Список ключей на страницу
                                     using (var pageCache = new PageCache())
                                     {
-                                        pageCache.AddPage(GenericEntityType.Waybill, i, ConversionHelper.ToInt(UnsortedSortingType.AsIs),
+                                        pageCache.AddPage(GenericEntityType.Waybill, i, ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                             ConversionHelper.ToInt(model.WaybillStatus), ids);
                                     }
                                 }
@@ -239,7 +238,7 @@ namespace GALRARIX.BusinessLogics
                             // The hash is stored even for filtered answers, under the unfiltered
                             // status key.
                             c.Add(GenericEntityType.Waybill, new HashInfo { Hash = answer.Hash, TotalItems = answer.TotalCount },
-                                          ConversionHelper.ToInt(UnsortedSortingType.AsIs),
+                                          ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                           ConversionHelper.ToInt(model.WaybillStatus), 0);
                         }
                     }

@@ -51,7 +51,7 @@ namespace GALRARIX.BusinessLogics
 			{
 				using (var pagecache = new GenericCache())
 				{
-                    m.Items = pagecache.GetPage<ServiceGoodInfo>(GenericEntityType.ServiceGoodInfo, m.PageTo, ConversionHelper.ToInt(UnsortedSortingType.UNSORTED), ConversionHelper.ToInt(ItemStatusNone.DEFAULT));
+                    m.Items = pagecache.GetPage<ServiceGoodInfo>(GenericEntityType.ServiceGoodInfo, m.PageTo, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare));
 					cachedPage = m.Items != null;
 				}
 
@@ -97,7 +97,7 @@ namespace GALRARIX.BusinessLogics
                         TextFilter = m.TextFilter,
                         RecOnPage = PagesHelper.GetRecOnPage(m.PageFrom, m.PageTo, Persistents.ItemsOnPage),
                         RecOffset = PagesHelper.GetRecOffset(m.PageFrom, Persistents.ItemsOnPage),
-                        Type = ConversionHelper.ToInt(DocItemType.SERVICE_TYPE)
+                        Type = ConversionHelper.ToInt(DocItemType.Good)
                     };
 
                     // The hash is sent only when an unfiltered page was found locally, letting the
@@ -153,7 +153,7 @@ namespace GALRARIX.BusinessLogics
 								{
 									using (var pageCache = new PageCache())
 									{
-										pageCache.AddPage(GenericEntityType.ServiceGoodInfo, pageNumber, ConversionHelper.ToInt(UnsortedSortingType.UNSORTED), ConversionHelper.ToInt(ItemStatusNone.DEFAULT), items);
+										pageCache.AddPage(GenericEntityType.ServiceGoodInfo, pageNumber, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), items);
 									}
 								}
 							}

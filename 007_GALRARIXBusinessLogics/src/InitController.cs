@@ -40,45 +40,35 @@ namespace GALRARIX.BusinessLogics
         protected override async Task DoWorkAsync(object[] oModel)
         {
             var param = (ModelInit)oModel[0];
+            // The push token the UI sends is the one login, registration and token refresh pass on.
+            Persistents.PushToken = param.PushToken;
             // A missing hash set becomes an empty contract, so each dictionary hash is null and
             // both dictionaries are treated as stale.
             var dictionaryHashes = param.DictionaryHashes ?? new DictionaryHashesContract();
 
             // This only reads the local caches and queues cold refresh tasks. It runs before
-            // authorization because nothing here calls the server.
-            var needToUpdateData = CheckDataIsActual(dictionaryHashes);
+            // authorization because nothing here calls the server. True means both are current.
+            var dataIsActual = CheckDataIsActual(dictionaryHashes);
 
             if (!GALRARIX.CommonClasses.ApplicationContext.IsAuthorized())
             {
                 if (param.Token == null)
                 {
-                    // A stored token takes priority. A fresh installation token is requested only
-                    // when none is stored.
+                    // The stored token holds the refresh token of the last sign-in, which is
+                    // exchanged for a fresh access token. With none stored the user signs in.
                     var cachedToken = new SettingsStorage().Get<AccessTokenContract>(EntitiesCommonNames.AccessToken);
 
                     if (cachedToken != null)
                     {
                         GALRARIX.CommonClasses.ApplicationContext.SetAccessTokenContract(cachedToken);
-                    }
-                    else
-                    {
-                        var instController = new GetInstallationTokenController();
-                        // GetFreshToken is started before DoWorkAsync runs and is awaited only
-                        // after the result has been validated.
-                        var task = instController.GetFreshToken();
-                        await instController.DoWorkAsync(new object[] { new ModelGetInstallationToken() {
-                            ApplicationId = CommonClasses.ApplicationContext.ApplicationId,
-                            FirmId = CommonClasses.ApplicationContext.FirmId,
-                            UserId = CommonClasses.ApplicationContext.UserId,
-                            SupplierId = CommonClasses.ApplicationContext.SupplierId
-                            } });
-                        await instController.ValidateResult();
-                        await task;
-
-                        // The processed error is rethrown so that ErrorHandler reports it to the
-                        // UI.
-                        if (instController.HasError)
-                            throw instController.ProcessedError;
+                        try
+                        {
+                            await AuthHelper.RefreshTokenAsync(cachedToken.RefreshToken, Persistents.PushToken, WebServiceClient.GetHeaders());
+                        }
+                        catch (ServerErrorException)
+                        {
+                            // The server refused the stored token: the session stays signed out.
+                        }
                     }
                 }
                 else
@@ -89,7 +79,7 @@ namespace GALRARIX.BusinessLogics
             // whatever the dictionary state.
             bool mechantIsSet = CommonClasses.ApplicationContext.MerchantId.HasValue;
 
-            if (!mechantIsSet||needToUpdateData)
+            if (!mechantIsSet||dataIsActual)
             {
                 var dal = new ConfigurationDAL();
 
@@ -112,16 +102,13 @@ namespace GALRARIX.BusinessLogics
                     // hashes sent in the request.
                     dal.StoreConfiguration(configuration);
                 }
-
-                if (param.ReplyObject.HasValue)
-                    ReplyToUi(param.ReplyObject.Value, EntitiesCommonNames.Ok, null, null, true);
-
             }
-            else
+
             {
                 ConfigurationContract localConfig = null;
 
-                // The queued tasks are cold, so each one is started here before being awaited.
+                // The queued tasks are cold, so each one is started here before being awaited,
+                // whichever branch ran above; the list is then emptied so none starts twice.
                 if (InitializationTasks.Count > 0)
                 {
                     foreach(var task in InitializationTasks)
@@ -130,6 +117,7 @@ namespace GALRARIX.BusinessLogics
                     }
 
                     await Task.WhenAll(InitializationTasks);
+                    InitializationTasks.Clear();
                     
                     // After the refresh, the stored configuration is written back carrying the
                     // hashes received in this run.
@@ -138,11 +126,15 @@ namespace GALRARIX.BusinessLogics
 
                     new ConfigurationDAL().StoreConfiguration(localConfig);
                 }
-
-                if (param.ReplyObject.HasValue)
-                    ReplyToUi(param.ReplyObject.Value, EntitiesCommonNames.Ok, localConfig, null, true);
-
             }
+
+            // Storing the configuration resets the helpdesk settings, so the next chat job sets the
+            // helpdesk user again.
+            KayakoUsersController.isSet = false;
+            param.IsUserAuthenticated = GALRARIX.CommonClasses.ApplicationContext.IsAuthorized();
+            // Every other request is refused until an init has succeeded.
+            QueueController.Instance.Initialized();
+            ReplyToUI<EvPutInit>(param, EntitiesCommonNames.Ok, true);
 
         }
 
@@ -173,7 +165,7 @@ namespace GALRARIX.BusinessLogics
                 // waits for them.
                 InitializationTasks.Add(new Task(() =>
                 {
-                    UpdateBanksDictionary(banksHash);
+                    UpdateBanksDictionary(banksHash).Wait();
                 }));
             }
 
@@ -183,7 +175,7 @@ namespace GALRARIX.BusinessLogics
                 result = false;
                 InitializationTasks.Add(new Task(() =>
                 {
-                    UpdateMesuareUnitsDictionary(measureUnitsHash);
+                    UpdateMesuareUnitsDictionary(measureUnitsHash).Wait();
                 }));
             }
 

@@ -4,17 +4,9 @@ namespace GALRARIX.BusinessLogics
     using Miretra.Logger;
 
     using GALRARIX.CommonClasses;
-    using GALRARIX.DataContracts.ServiceContracts.Core;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromClient;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromClient.Get;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromServer;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromServer.Get;
     using GALRARIX.LocalStorage;
     using KayakoRestApi.Core.Users;
-    using ML.ApiCommon.Enums;
     using Kayako;
-    using ML.ApiCommon;
-
     /// <summary>
     /// Registers the last logged-in user with the helpdesk once per process; isSet keeps later
     /// calls from doing any work.

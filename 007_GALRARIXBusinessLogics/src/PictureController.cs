@@ -22,20 +22,20 @@ namespace GALRARIX.BusinessLogics
 			// not the image data.
 			using (var picturesStorage = new PicturesStorage ())
 			{
-		        string local_picture_path = await picturesStorage.GetPictureAsync (model);
+		        string local_picture_path = await picturesStorage.Get (model.Url, model.ForceLoad);
 
 		        // An empty path is reported as NoContent, so the form can tell a missing picture
 		        // apart from other errors.
 		        if (BasicTypesHelper.IsNullOrEmpty (local_picture_path))
 		        {
-		            throw new ServerErrorException ("", ServerErrorCodes.NoContent.ToInt ());
+		            throw new ServerErrorException ("", ServerErrorCodes.NoContent.ToInt (), "");
 		        }
 
 		        // new Uri needs an absolute path; a relative one throws and the reply goes out
 		        // through ErrorHandler.
-		        model.PictureUri = new Uri (local_picture_path);
+		        model.Path = new Uri (local_picture_path).LocalPath;
 
-			LogManager.AddLogRecord("EV-BL: Save picture for contractor {0} on disk to {1}", model.ContractorGuid, model.PictureUri);
+			LogManager.AddLogRecord("EV-BL: Save picture {0} on disk to {1}", model.Url, model.Path);
 
 		        ReplyToUI<EvPutPicture> (model);
 			}

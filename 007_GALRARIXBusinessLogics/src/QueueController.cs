@@ -85,8 +85,8 @@ namespace GALRARIX.BusinessLogics
 		        }
 		    }
 
-			// Iterates the queue list again outside the lock, so items added meanwhile by other
-			// threads can be seen here too.
+			// Walks the same snapshot again outside the lock and marks every matching item as
+			// cancelled, so one a worker already took does not start.
 			foreach (var item in queue)
 			{
 				if (item.Cancelable)

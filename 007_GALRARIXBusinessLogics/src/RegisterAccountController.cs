@@ -8,13 +8,8 @@ using GALRARIX.Cache;
 using GALRARIX.CommonClasses;
 using GALRARIX.DALs;
 using GALRARIX.LocalStorage;
-using MD.Logger;
 using GALRARIX.ServiceFacade;
 using EventsAndModels;
-using GALRARIX.DAL.ManualMapping;
-
-using GALRARIX.BusinessLogics.KayakoManager;
-
 namespace GALRARIX.BusinessLogics
 {
     public class RegisterAccountController : ControllerBase, IJobController
@@ -60,7 +55,7 @@ namespace GALRARIX.BusinessLogics
             request.TaxetionSystem.Add(model.TaxetionSystem.ToInt());
             if (model.IsENVD)
             {
-                request.TaxetionSystem.Add(TaxetionSystem.SingleTax.ToInt());
+                request.TaxetionSystem.Add(TaxetionSystem.ENVD.ToInt());
             }
             request.Phone = request.Phone.SanitizePhoneNumber();
 

@@ -20,7 +20,7 @@ namespace GALRARIX.BusinessLogics
             if (DemoMode())
             {
                 // для тестов в тестовом режиме возвращаем всегда успешный запрос
-                m.BankStatementRequestStatus = BankStatementRequestStatus.Success;
+                m.BankStatementRequestStatus = BankStatementRequestStatus.BankRequestPending;
                 m.RequestStatusMessage = "";
                 // Fixed demo estimate, so the UI always has a value to show.
                 m.BankStatementEstimate = 10;

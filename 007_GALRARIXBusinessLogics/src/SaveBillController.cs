@@ -125,11 +125,11 @@ namespace GALRARIX.BusinessLogics
 						// Hashes are reset for each status under creation-date order, one call per
 						// status.
 						cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.CreationDate), 
-						              ConversionHelper.ToInt<BillListStatus>(BillListStatus.BillIssued));
+						              ConversionHelper.ToInt<BillListStatus>(BillListStatus.NotPaidBills));
 						cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.CreationDate), 
 						              ConversionHelper.ToInt<BillListStatus>(BillListStatus.Draft));
 						cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.CreationDate), 
-						              ConversionHelper.ToInt<BillListStatus>(BillListStatus.Payed));
+						              ConversionHelper.ToInt<BillListStatus>(BillListStatus.PaidBills));
 					}
 				}
 			}

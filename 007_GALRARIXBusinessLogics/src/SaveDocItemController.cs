@@ -37,7 +37,7 @@ namespace GALRARIX.BusinessLogics
 				{
 					switch (m.DocType)
 					{
-						case DocType.WAYBILL:
+						case DocType.WayBill:
 							{
 								var wm = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillWithPrices, m.DocId);
 
@@ -64,10 +64,10 @@ namespace GALRARIX.BusinessLogics
 
 						// Invoices and expenditure bills are acknowledged without changing any
 						// cache.
-						case DocType.INVOICE:
+						case DocType.Invoice:
 							break;
 
-						case DocType.ACT:
+						case DocType.Statement:
 							{
 								var am = cache.GetValue<StatementInfo>(GenericEntityType.StatementWithPrices, m.DocId);
 
@@ -88,7 +88,7 @@ namespace GALRARIX.BusinessLogics
 								break;
 							}
 
-						case DocType.BILL:
+						case DocType.Bill:
 							{
 								var bm = cache.GetValue<BillInfo>(GenericEntityType.BillWithPrices, m.DocId);
 
@@ -112,7 +112,7 @@ namespace GALRARIX.BusinessLogics
 						case DocType.BILL_EXPENDITURE:
 							break;
 
-						case DocType.UNKNOWN:
+						case DocType.UnknownDocType:
 							throw new ObjectNotFoundException();
 					}
 				}

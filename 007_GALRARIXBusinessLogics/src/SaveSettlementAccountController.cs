@@ -55,8 +55,8 @@ namespace GALRARIX.BusinessLogics
             {
                 // Hashes are reset with no sort and zero status and id, matching the whole-type
                 // cache entries deleted above.
-                cache.Reset(GenericEntityType.FirmAttributes, ConversionHelper.ToInt(UnsortedSortingType.None), 0, 0);
-                cache.Reset(GenericEntityType.SettlementAccount, ConversionHelper.ToInt(UnsortedSortingType.None), 0, 0);
+                cache.Reset(GenericEntityType.FirmAttributes, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
+                cache.Reset(GenericEntityType.SettlementAccount, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
             }
             DebugDumpModelInfo(query);
             ReplyToUI<EvPutSaveSettlementAccount>(query);
@@ -104,11 +104,11 @@ namespace GALRARIX.BusinessLogics
             }
             using (var cache = new HashesCache())
             {
-                cache.Reset(GenericEntityType.FirmAttributes, ConversionHelper.ToInt(UnsortedSortingType.None), 0, 0);
-                cache.Reset(GenericEntityType.SettlementAccount, ConversionHelper.ToInt(UnsortedSortingType.None), 0, 0);
+                cache.Reset(GenericEntityType.FirmAttributes, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
+                cache.Reset(GenericEntityType.SettlementAccount, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
                 // The per-account hash is reset by the account id with no sort and no status,
                 // mirroring the entry removed above.
-                cache.Reset(GenericEntityType.SettlementAccountInfo, ConversionHelper.ToInt(UnsortedSortingType.None), ConversionHelper.ToInt(ItemStatusNone.None), query.Id);
+                cache.Reset(GenericEntityType.SettlementAccountInfo, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), query.Id);
             }
             DebugDumpModelInfo(query);
             ReplyToUI<EvPutDeleteSettlementAccount>(query);

@@ -4,15 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using EventsAndModels;
-using Miretra.Logger.CommonClasses;
-using Kayako4Client.DataContracts;
-using Kayako4Client.MobileDev;
-using KayakoManager.CommonClasses;
 using GALRARIX.CommonClasses;
 using GALRARIX.DALs;
-using GALRARIX.Logger;
-using GALRARIX.PlatformDependent;
-using GALRARIX.CommonClasses.Helpers;
 using GALRARIX.Cache;
 using GALRARIX.DataContracts;
 
@@ -252,7 +245,7 @@ namespace GALRARIX.BusinessLogics
             foreach (var docItem in docItems)
             {
                 docItem.ParentDocumentId = parentId;
-                docItem.ParentDocumentType = DocType.Act;
+                docItem.ParentDocumentType = DocType.Statement;
             }
             return docItems;
         }

@@ -6,14 +6,9 @@ using GALRARIX.BusinessLogics;
 using GALRARIX.Cache;
 using GALRARIX.DataContracts;
 using GALRARIX.CommonClasses;
-using GALRARIX.DAL;
 using GALRARIX.DALs;
-using MD.Logger;
 using GALRARIX.ServiceFacade;
 using EventsAndModels;
-
-using GALRARIX.BusinessLogics.KayakoManager;
-
 namespace GALRARIX.BusinessLogics
 {
     public class SaveWaybillController : ControllerBase, IJobController
@@ -127,7 +122,7 @@ namespace GALRARIX.BusinessLogics
 
                     using (var c = new HashesCache())
                     {
-                        c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Unsigned), 0);
+                        c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.NotSignedWaybills), 0);
                         c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Canceled), 0);
                         c.Reset(GenericEntityType.ReceiptWaybill, ConversionHelper.ToInt(UnsortedSortingType.Date), ConversionHelper.ToInt(WaybillListStatus.Executed), 0);
                     }
@@ -164,7 +159,7 @@ namespace GALRARIX.BusinessLogics
             foreach (var di in docItems)
             {
                 di.ParentDocumentId   = parentId;
-                di.ParentDocumentType = DocType.Waybill;
+                di.ParentDocumentType = DocType.WayBill;
             }
             return docItems;
         }

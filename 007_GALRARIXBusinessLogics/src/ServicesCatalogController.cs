@@ -51,7 +51,7 @@ namespace GALRARIX.BusinessLogics
 				// the stored hash; if no hash is stored, TotalPages keeps its incoming value.
 				if (BasicTypesHelper.IsNullOrEmpty (model.TextFilter)) {
 					using (var cache = new GenericCache()) {
-						cacheItems = cache.GetPage<ServiceGoodInfo>(GenericEntityType.SERVICE_GOOD, model.PageTo, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.None), ConversionHelper.ToInt<ItemStatusNone>(ItemStatusNone.None), 0);
+						cacheItems = cache.GetPage<ServiceGoodInfo>(GenericEntityType.SERVICE_GOOD, model.PageTo, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<ItemStatusNone>(ItemStatusNone.DontCare), 0);
 						model.Items = cacheItems;
 					}
 
@@ -132,7 +132,7 @@ namespace GALRARIX.BusinessLogics
 									var pageData = dataWithId.Select(a => a.Id).Skip((i-1)*Persistents.ItemsOnPage).Take(Persistents.ItemsOnPage).ToList();
 									if (pageData.Count>0) {
 										using (var pageCache = new PageCache ()) {
-											pageCache.AddPage (GenericEntityType.SERVICE_GOOD, i, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.None), ConversionHelper.ToInt<ItemStatusNone>(ItemStatusNone.None), pageData);
+											pageCache.AddPage (GenericEntityType.SERVICE_GOOD, i, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<ItemStatusNone>(ItemStatusNone.DontCare), pageData);
 										}
 									}
 								}

@@ -66,9 +66,9 @@ namespace GALRARIX.BusinessLogics
 					cache.DeleteForType(GenericEntityType.BILL_ALL, 0);
 				}
 				using (var cache = new HashesCache()) {
-					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.None), ConversionHelper.ToInt<BillListStatus>(BillListStatus.AllBills), 0);
-					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.None), ConversionHelper.ToInt<BillListStatus>(BillListStatus.Paid), 0);
-					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.None), ConversionHelper.ToInt<BillListStatus>(BillListStatus.NoPaid), 0);
+					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.AllBills), 0);
+					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.PaidBills), 0);
+					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.NotPaidBills), 0);
 				}
 			}
 

@@ -4,13 +4,7 @@ namespace GALRARIX.BusinessLogics
     using System.Threading.Tasks;
 
     using CommonClasses;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromClient;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromClient.Request;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromServer;
     using LocalStorage;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromClient.Set;
-    using GALRARIX.DataContracts.ServiceContracts.Core.FromServer.Set;
-    using ML.ApiCommon.Enums;
     using EventsAndModels;
 
     /// <summary>

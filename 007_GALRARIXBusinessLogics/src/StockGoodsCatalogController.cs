@@ -50,8 +50,8 @@ namespace GALRARIX.BusinessLogics
 					using (var cache = new GenericCache()) {
 						cacheItems = cache.GetPage<StockGoodInfo> (GenericEntityType.STOCK_GOOD, 
 							model.PageTo, 
-							ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.None), 
-							ConversionHelper.ToInt<ItemStatusNone> (ItemStatusNone.None), 0);
+							ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), 
+							ConversionHelper.ToInt<ItemStatusNone> (ItemStatusNone.DontCare), 0);
 						model.Items = cacheItems;
 					}
 
@@ -124,7 +124,7 @@ namespace GALRARIX.BusinessLogics
 									var pageData = dataWithId.Select(a => a.Id).Skip((i-1)*Persistents.ItemsOnPage).Take(Persistents.ItemsOnPage).ToList();
 									if (pageData.Count>0) {
 										using (var pageCache = new PageCache()) {
-											pageCache.AddPage (GenericEntityType.STOCK_GOOD, i, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.None), ConversionHelper.ToInt<ItemStatusNone>(ItemStatusNone.None), pageData);
+											pageCache.AddPage (GenericEntityType.STOCK_GOOD, i, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<ItemStatusNone>(ItemStatusNone.DontCare), pageData);
 										}
 									}
 								}

@@ -49,9 +49,9 @@ namespace GALRARIX.BusinessLogics {
                     }
                 }
                 else {
-                    // On a forced load the server result is returned as is and is not written back
-                    // to the cache; if it is null the method returns null and does not fall back
-                    // to the cached value.
+                    // On a forced load the server result is returned and written back to the
+                    // cache; if it is null the method returns null and does not fall back to the
+                    // cached value.
                     UserInfoContract info = await GetUserInfo(forceLoad: true);
                     if (info != null) {
                         model.UserInfo = info.UserInfo;
@@ -65,7 +65,7 @@ namespace GALRARIX.BusinessLogics {
             ReplyToUI<EvPutUserInfo>(model);
         }
         /// <summary>
-        /// Cache first by default. With forceLoad, the cached value is read but never used.
+        /// Cache first by default. With forceLoad, the server reply replaces the cached value.
         /// </summary>
         public static async Task<UserInfoContract> GetUserInfo(bool forceLoad = false) {
             using (var cache = new GenericCache()) {
@@ -73,9 +73,12 @@ namespace GALRARIX.BusinessLogics {
 
                 if (forceLoad) {
                     var dal = new UserInfoDAL();
-                    UserInfoContract info = await dal.GetData();
-                    if (info != null)
+                    UserInfoContract info = await dal.GetData(new UserInfoRequestContract());
+                    if (info != null) {
+                        // The single profile entry lives under key 0, where the cached reads look.
+                        cache.AddOrUpdateEntry(GenericEntityType.User, 0, info);
                         return info;
+                    }
                 }
                 else {
                     return cached;
@@ -134,8 +137,8 @@ namespace GALRARIX.BusinessLogics {
             ReplyToUI<EvPutFirmAccountInfo>(model);
         }
         /// <summary>
-        /// FirmAccountInfoContract is returned as FirmAccountInfo. A failed or null server reply
-        /// gives null and does not fall back to the cache.
+        /// The FirmAccountInfo inside the FirmAccountInfoContract is returned and cached. A failed or
+        /// null server reply gives null and does not fall back to the cache.
         /// </summary>
         public static async Task<FirmAccountInfo> GetFirmAccountInfo(bool forceLoad = false) {
             using (var cache = new GenericCache()) {
@@ -144,8 +147,10 @@ namespace GALRARIX.BusinessLogics {
                 if (forceLoad) {
                     var dal = new FirmAccountInfoDAL();
                     FirmAccountInfoContract info = await dal.GetData();
-                    if (info != null)
-                        return info;
+                    if (info != null) {
+                        cache.AddOrUpdateEntry(GenericEntityType.TradeFirmInfo, 0, info.FirmAccountInfo);
+                        return info.FirmAccountInfo;
+                    }
                 }
                 else {
                     return cached;

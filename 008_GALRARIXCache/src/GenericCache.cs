@@ -55,12 +55,12 @@ namespace GALRARIX.Cache
 
         private void AddInmem(TypeId key, GenericCacheEntity entity)
         {
-            AddInmem(key, 0, entity);
+            AddInmem(key, key.ParentId, entity);
         }
 
         /// <summary>
         /// The list key uses the parentId argument, not key.ParentId. The two-argument overload
-        /// passes 0, so every entry lands in the parent-0 list whatever its own parent.
+        /// passes key.ParentId, so every entry lands in the list of its own parent.
         /// </summary>
         private void AddInmem(TypeId key, long parentId, GenericCacheEntity entity)
         {
@@ -131,7 +131,7 @@ namespace GALRARIX.Cache
             }
         }
 
-        public T GetValue<T>(GenericEntityType type, long remoteId, long parentId = 0) where T : class 
+        public T GetValue<T>(GenericEntityType type, long remoteId = 0, long parentId = 0) where T : class 
         {                        
             lock( _lock_object )
             {

@@ -50,7 +50,7 @@ namespace GALRARIX.CommonClasses
 
         public const string BanksAndMeasureUnitsSecretKey = "BANKS_AND_MEASURE_UNITS_SECRET_KEY";
 
-        public const string GetTokenBaseUrl = "https://m.service.example";
+        public static string GetTokenBaseUrl => System.Environment.GetEnvironmentVariable("GALRARIX_SERVICE_URL")?.TrimEnd('/') ?? "https://m.service.example";
 
         public const string GetTokenRelativeUrl = "/Auth/LogOn";
 

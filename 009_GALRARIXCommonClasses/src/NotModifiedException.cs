@@ -29,7 +29,7 @@ namespace GALRARIX.CommonClasses
         /// </summary>
         public override string ErrorDescription
         {
-            get { return string.Format("Повторный запрос с теми же параметрами, до того, как предыдущий был выполнен."); ; }
+            get { return string.Format("Данные не изменились."); ; }
         }
     }
 }

@@ -4,7 +4,7 @@ namespace GALRARIX.CommonClasses {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public class Resource {
 		static Resource() {
-			Android.Runtime.ResourceIdManager.UpdateIdValues();
+			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 		}
 		
 		public Resource() {
@@ -13,7 +13,7 @@ namespace GALRARIX.CommonClasses {
 		public class Attribute {
 			
 			static Attribute() {
-				Android.Runtime.ResourceIdManager.UpdateIdValues();
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private Attribute() {
@@ -26,7 +26,7 @@ namespace GALRARIX.CommonClasses {
 			public static int library_name = 2130837504;
 			
 			static String() {
-				Android.Runtime.ResourceIdManager.UpdateIdValues();
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private String() {

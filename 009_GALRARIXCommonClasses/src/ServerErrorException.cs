@@ -13,7 +13,7 @@ namespace GALRARIX.CommonClasses
 
         public ServerErrorException() : base(false){ }
 
-        public ServerErrorException(string message, int errCode, string errDescription, bool fatal = false) :
+        public ServerErrorException(string message, int errCode, string errDescription = null, bool fatal = false) :
                                     base(message, fatal)
         {
             ServerErrorCode = errCode;

@@ -1,4 +1,5 @@
 using GALRARIX.ServiceFacade;
+using GALRARIX.LocalStorage;
 using System.Threading.Tasks;
 
 namespace GALRARIX.DALs
@@ -6,11 +7,39 @@ namespace GALRARIX.DALs
     public class ConfigurationDAL : GeneralDAL, IGeneralDAL
     {
      
-        public async Task<DataContracts.ConfigurationContract> GetData(DataContracts.ConfigurationRequestContract req)
+        public async Task<DataContracts.ConfigurationContract> GetLastConfiguration(DataContracts.ConfigurationRequestContract req)
         {
             // The reply passes through ThrowIfServerError, so a server-reported error becomes an
             // exception here.
             return ThrowIfServerError(await this.client.GetConfig(req).ConfigureAwait(false));
         }
+
+        /// <summary>
+        /// Keeps the configuration for the rest of the session; its chat settings (the helpdesk
+        /// address and keys) replace those in KayakoSettingsStorage, where the helpdesk jobs read
+        /// them.
+        /// </summary>
+        public void StoreConfiguration(DataContracts.ConfigurationContract configuration)
+        {
+            storedConfiguration = configuration;
+            if (configuration.ChatConfig != null)
+                using (var storage = new KayakoSettingsStorage())
+                    storage.Set(configuration.ChatConfig);
+        }
+
+        public StoredConfiguration GetStoredConfigurationWithoutDirecories()
+        {
+            return new StoredConfiguration { AllDictionaries = storedConfiguration };
+        }
+
+        private static DataContracts.ConfigurationContract storedConfiguration;
+    }
+
+    /// <summary>
+    /// The configuration last stored by StoreConfiguration (null before the first one).
+    /// </summary>
+    public class StoredConfiguration
+    {
+        public DataContracts.ConfigurationContract AllDictionaries { get; set; }
     }
 }

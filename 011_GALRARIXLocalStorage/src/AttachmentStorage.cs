@@ -30,6 +30,15 @@ namespace GALRARIX.LocalStorage
 		}
 			
 		/// <summary>
+		/// Attachments of the given posts.
+		/// </summary>
+		public List<AttachmentEntity> GetAll(int[] postIds)
+		{
+			var result=_connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where PostId in ("+string.Join(",", postIds.Select(id => "?"))+")", postIds.Cast<object>().ToArray());
+			return result;
+		}
+
+		/// <summary>
 		/// Private, so only this class can look up attachments by post.
 		/// </summary>
 		List<AttachmentEntity> GetForPost (int postId)

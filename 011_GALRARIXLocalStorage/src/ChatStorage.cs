@@ -21,6 +21,15 @@ namespace GALRARIX.LocalStorage
 			return result;
 		}
 
+		/// <summary>
+		/// Stored chats with the given chat (ticket) ids.
+		/// </summary>
+		public List<ChatEntity> GetAll(int[] chatIds)
+		{
+			var result=_connection.Query<ChatEntity>("Select * from "+typeof(ChatEntity).Name+" where ChatId in ("+string.Join(",", chatIds.Select(id => "?"))+")", chatIds.Cast<object>().ToArray());
+			return result;
+		}
+
 		public ChatEntity Get(int chatId)
 		{
 			List<ChatEntity> list = null;

@@ -77,8 +77,8 @@ namespace GALRARIX.LocalStorage
 			entity.RemoteId = remoteId;
 			entity.ParentId = parentId;
 
-			// The value returned by sqlite-net Insert is assigned to Id.
-			entity.Id = _connection.Insert (entity);
+			// sqlite-net Insert returns the row count and writes the new auto-increment key into Id.
+			_connection.Insert (entity);
 
 			return entity;
 		}
@@ -90,7 +90,7 @@ namespace GALRARIX.LocalStorage
 
 		public void Insert (ref GenericCacheEntity entity)
 		{
-			entity.Id = _connection.Insert (entity);
+			_connection.Insert (entity);
 		}
 		
 		public void Delete (GenericEntityType type, long remoteId)

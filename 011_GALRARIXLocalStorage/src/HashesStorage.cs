@@ -108,7 +108,11 @@ namespace GALRARIX.LocalStorage
         {
             var entry = GetInternal(type, sorting, itemStatus, parentId);
             // Returns null when the slice has no row or has duplicates.
-            return entry != null ?  entry.ConvertTo<HashInfo>() : null;
+            if (entry == null)
+                return null;
+            var info = entry.ConvertTo<HashInfo>();
+            info.TotalItems = entry.TotalPages;
+            return info;
         }
 
         /// <summary>

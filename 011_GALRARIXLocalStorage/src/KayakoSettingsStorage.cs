@@ -11,7 +11,7 @@ namespace GALRARIX.LocalStorage
 	/// Keeps at most one settings row: Set(chatConfig) wipes the table before inserting, and Get
 	/// returns the first row only.
 	/// </summary>
-	public class KayakoSettingsStorage : LocalStorageBase<PageEntity>
+	public class KayakoSettingsStorage : LocalStorageBase<KayakoSettingEntity>
 	{
 		public KayakoSettingsStorage ()
 			: base(typeof(KayakoSettingEntity))
@@ -79,7 +79,7 @@ namespace GALRARIX.LocalStorage
 			return result;
 		}
 
-		public void ClearStorage()
+		public override void ClearStorage()
 		{
 			_connection.Execute("Delete from "+typeof(KayakoSettingEntity).Name, new object[]{ });
 		}

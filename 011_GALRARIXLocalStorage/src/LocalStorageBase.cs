@@ -30,6 +30,13 @@ namespace GALRARIX.LocalStorage
 
 			_connection = SqliteConnectionPool.AcquireConnection();
 		}
+
+		/// <summary>
+		/// The entity type given by the storages is the model type T.
+		/// </summary>
+		public LocalStorageBase (Type entityType) : this()
+		{
+		}
 		
 		public void Dispose ()
 		{

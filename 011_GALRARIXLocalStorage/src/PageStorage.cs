@@ -54,8 +54,8 @@ namespace GALRARIX.LocalStorage
             entry.Page = page;
             entry.ItemStatus = itemStatus;
             entry.ParentId = parentId;
-            // Always inserts; a page already cached for the same key gets a second row, and
-            // GetPage returns whichever comes first.
+            // The page stored before for the same key is replaced, so GetPage finds the latest one.
+            _connection.Execute("delete from PageEntity where Page = ? and Type = ? and Sorting = ? and ItemStatus = ? and ParentId = ?", page, entry.Type, sorting, itemStatus, parentId);
             _connection.Insert(entry);
             return entry;
         }

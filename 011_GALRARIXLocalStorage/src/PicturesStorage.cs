@@ -74,7 +74,8 @@ namespace GALRARIX.LocalStorage
 				// name, for example 42.jpg.
 				entity.Path = "-";
 				
-				var id = _connection.Insert (entity);
+				_connection.Insert (entity);
+				var id = entity.Id;
 				
 				var name = id.ToString () + "." + GetUrlExtension (url);
 				

@@ -21,6 +21,16 @@ namespace GALRARIX.LocalStorage
 			return result;
 		}
 			
+		/// <summary>
+		/// Stored posts with the given server post ids.
+		/// </summary>
+		public List<PostEntity> GetAll(IEnumerable<int> postIds)
+		{
+			var ids = postIds.Cast<object>().ToArray();
+			var result=_connection.Query<PostEntity>("Select * from "+typeof(PostEntity).Name+" where PostId in ("+string.Join(",", ids.Select(id => "?"))+")", ids);
+			return result;
+		}
+
 		public List<PostEntity> GetRange(int chatId, int start, int count)
 		{
 			List<PostEntity> list = null;

@@ -69,6 +69,18 @@ namespace GALRARIX.LocalStorage
             }
         }
 
+        /// <summary>
+        /// Значение по имени. Токен доступа (EntitiesCommonNames.AccessToken) хранится частями в строке
+        /// настроек (RefreshToken, FirmId); без сохраненного RefreshToken токена нет (null).
+        /// </summary>
+        public T Get<T>(string key) where T : class, new()
+        {
+            var entity = Get();
+            if (key != EntitiesCommonNames.AccessToken || entity.RefreshToken.IsNullOrEmpty())
+                return null;
+            return entity.ConvertTo<T>();
+        }
+
         #endregion
 
         /// <summary>

@@ -14,6 +14,7 @@ namespace GALRARIX.LocalStorage
 		static object _lock_object = new object();
 		protected static EntityType value = null;
 		static bool _in_memory;
+		static int _generation;
 		
 		protected abstract EntityType GetDefault ();
 		
@@ -30,6 +31,16 @@ namespace GALRARIX.LocalStorage
 			// This static flag is shared, so the last constructed instance decides caching for
 			// every instance of the entity type.
 			_in_memory = StoreInMemory;
+
+			// After the pool was rebuilt on another file (demo mode on or off) the remembered row
+			// belongs to the old file, so it is read again.
+			lock (_lock_object) {
+				if (_generation != SqliteConnectionPool.Generation) {
+					pkey = -1;
+					value = null;
+					_generation = SqliteConnectionPool.Generation;
+				}
+			}
 		}
 		
 		protected bool HasValue()
@@ -50,7 +61,8 @@ namespace GALRARIX.LocalStorage
 			if (_in_memory)
 				value = def;
 			
-			pkey = _connection.Insert(def);
+			_connection.Insert(def);
+			pkey = getId(def);
 		}
 
 		

@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GALRARIX.CommonClasses;
-using Android.App;
-using Android.Content;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
-using Android.OS;
 using SQLite;
 using System.IO;
 using System.Threading;
@@ -34,6 +28,11 @@ namespace GALRARIX.LocalStorage
 				}
 			}
 		}
+		/// <summary>
+		/// Grows each time the pool is built, so storages that keep a row in memory can tell that
+		/// the database file may have changed (demo switch).
+		/// </summary>
+		public static int Generation { get; private set; }
 		static object GetDbFolder ()
 		{
 			var root = FileIoHelper.GetLocalFolder ();
@@ -359,6 +358,7 @@ namespace GALRARIX.LocalStorage
 				CreatePool (useDemo);
 
 				_initialized = true;
+				Generation++;
 			}
 		}
 		static void EnsureNotDemoDb ()

@@ -120,7 +120,14 @@ namespace GALRARIX.DataContracts
         Invoice = 2,
         Statement = 6,
         Bill = 13,
-        Project = 14
+        Project = 14,
+        /// <summary>
+        /// Document kinds the item and sum jobs tell apart but no earlier member names: a return
+        /// waybill, a proforma invoice and an expenditure bill. Numbers follow Project.
+        /// </summary>
+        ReturnWaybill = 15,
+        ProformaInvoice = 16,
+        BILL_EXPENDITURE = 17
 
     }
 
@@ -268,7 +275,11 @@ namespace GALRARIX.DataContracts
         BillReason,
         ProjectReason,
         OrderReason,
-        InvoiceReason
+        InvoiceReason,
+        /// <summary>
+        /// Implicitly 5. The only reason that keeps its ReasonNumber on save.
+        /// </summary>
+        OwnPower
     }
 
     [Serializable]

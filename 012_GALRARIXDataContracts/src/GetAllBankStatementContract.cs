@@ -1,7 +1,6 @@
 namespace GALRARIX.DataContracts {
     using System;
     using System.Runtime.Serialization;
-    using GALRARIX.Patterns.DataContracts.Interfaces;
     using ProtoBuf;
     using System.Diagnostics;
 

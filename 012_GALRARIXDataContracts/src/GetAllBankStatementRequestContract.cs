@@ -1,6 +1,5 @@
 namespace GALRARIX.DataContracts {
     using System.Runtime.Serialization;
-    using GALRARIX.Patterns.DataContracts.Interfaces;
     using ProtoBuf;
 
     /// <summary>

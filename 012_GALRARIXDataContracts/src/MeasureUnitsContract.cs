@@ -2,7 +2,6 @@ namespace GALRARIX.DataContracts {
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
-    using GALRARIX.Patterns.DataContracts.Interfaces;
     using ProtoBuf;
     using System.Diagnostics;
 

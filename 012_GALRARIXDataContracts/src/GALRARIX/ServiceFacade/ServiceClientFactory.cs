@@ -11,7 +11,8 @@ namespace GALRARIX.ServiceFacade
 		{
 			var client = new WebServiceClient
 			{
-				Endpoint = "https://m.service.example/",
+				// GALRARIX_SERVICE_URL (e.g. a local stand-in) overrides the service address.
+				Endpoint = (Environment.GetEnvironmentVariable("GALRARIX_SERVICE_URL")?.TrimEnd('/') ?? "https://m.service.example") + "/",
 			};
 			return client;
 		}

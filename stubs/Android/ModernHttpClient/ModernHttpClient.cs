@@ -1,0 +1,34 @@
+// Stand-in for ModernHttpClient (the native HTTP stack bridge): AwaitableOkHttp.EnqueueAsync sends a
+// queued HTTP call and completes with its response; NativeCookieHandler keeps the cookies handed
+// to the native cookie store.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace ModernHttpClient
+{
+	public static class AwaitableOkHttp
+	{
+		static readonly HttpClient client = new HttpClient();
+
+		public static Task<HttpResponseMessage> EnqueueAsync(HttpRequestMessage call)
+		{
+			if (call == null)
+				throw new ArgumentNullException("call");
+			return client.SendAsync(call);
+		}
+	}
+
+	public class NativeCookieHandler
+	{
+		readonly CookieContainer cookies = new CookieContainer();
+
+		public void SetCookies(IEnumerable<Cookie> cookies)
+		{
+			foreach (Cookie cookie in cookies)
+				this.cookies.Add(cookie);
+		}
+	}
+}

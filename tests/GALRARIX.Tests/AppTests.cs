@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using Android.Content;
+using Android.Support.V4.Content;
+using Android.Widget;
+using EventsAndModels;
+using GALRARIX.Mono.Android;
+using Xunit;
+
+namespace GALRARIX.Tests
+{
+	public class AppTests
+	{
+		// The launcher activity, started once per test process as the device starts it; what its
+		// screen showed right after OnCreate is kept before any test touches it.
+		class StartedApp
+		{
+			public readonly SplashScreenActivity Activity = new SplashScreenActivity();
+			public string ButtonText;
+			public bool ButtonEnabled;
+			public int ListItems = -1;
+
+			public StartedApp()
+			{
+				Activity.PerformCreate(null);
+				Activity.RunOnUiThreadAndWait(() => {
+					Button button = Activity.FindViewById<Button>(GALRARIX.Android.Resource.Id.runTestScenario1);
+					ListView list = Activity.FindViewById<ListView>(GALRARIX.Android.Resource.Id.resultListView);
+					ButtonText = button.Text;
+					ButtonEnabled = button.Enabled;
+					if (list.Adapter != null)
+						ListItems = list.Adapter.Count;
+				});
+			}
+		}
+
+		static readonly Lazy<StartedApp> app = new Lazy<StartedApp>(() => new StartedApp());
+
+		class Receiver : BroadcastReceiver
+		{
+			public readonly BlockingCollection<byte[]> Received = new BlockingCollection<byte[]>();
+			public override void OnReceive(Context context, Intent intent)
+			{
+				Received.Add(intent.GetByteArrayExtra("data"));
+			}
+		}
+
+		// OnCreate lays out the app's screen and starts the test scenario on it: the button
+		// offers step 0 and the result list is bound to an empty adapter.
+		[Fact]
+		public void StartShowsTheTestScenarioScreen()
+		{
+			StartedApp started = app.Value;
+
+			Assert.Equal("Run test scenario (step 0)", started.ButtonText);
+			Assert.True(started.ButtonEnabled);
+			Assert.Equal(0, started.ListItems);
+		}
+
+		// OnCreate wires the core to the broadcasts: a request sent as ConnectivityGetModelHello
+		// comes back, answered by the core, as ConnectivityPutModelHello carrying the same request.
+		[Fact]
+		public void StartWiresTheCoreToTheBroadcasts()
+		{
+			StartedApp started = app.Value;
+			LocalBroadcastManager broadcasts = LocalBroadcastManager.GetInstance(started.Activity);
+			Receiver receiver = new Receiver();
+			broadcasts.RegisterReceiver(receiver, new IntentFilter("ConnectivityPutModelHello"));
+			try
+			{
+				string tag = "app-test-" + Guid.NewGuid().ToString("N");
+				byte[] data;
+				using (MemoryStream ms = new MemoryStream())
+				{
+					ProtoBuf.Serializer.Serialize(ms, new ModelHello { requestHeader = new RequestHeader { Tag = tag } });
+					data = ms.ToArray();
+				}
+				broadcasts.SendBroadcast(new Intent("ConnectivityGetModelHello").PutExtra("data", data));
+
+				ModelHello reply = null;
+				DateTime deadline = DateTime.UtcNow.AddSeconds(20);
+				byte[] bytes;
+				while (reply == null && receiver.Received.TryTake(out bytes, deadline - DateTime.UtcNow > TimeSpan.Zero ? deadline - DateTime.UtcNow : TimeSpan.Zero))
+				{
+					ModelHello candidate = ProtoBuf.Serializer.Deserialize<ModelHello>(new MemoryStream(bytes));
+					if (candidate.requestHeader != null && candidate.requestHeader.Tag == tag)
+						reply = candidate;
+				}
+
+				Assert.NotNull(reply);
+				Assert.NotNull(reply.responseHeader);
+			}
+			finally
+			{
+				broadcasts.UnregisterReceiver(receiver);
+			}
+		}
+	}
+}
