@@ -57,8 +57,14 @@ namespace Miretra.EventManager
 					registeringThread = new Thread(() => {
 						while (true) {
 							resumeRegisteringThread.WaitOne();
-							while (EvOperator.Instance.HasEvent())
-								ProcessEvents();
+							while (EvOperator.Instance.HasEvent()) {
+								// A handler that throws must not stop the pump for every later event.
+								try {
+									ProcessEvents();
+								} catch (Exception e) {
+									LogManager.AddLogRecord("EV: handler error " + e, Log.LogLevel.ERROR);
+								}
+							}
 						}
 					}) { IsBackground = true, Name = TAG };
 					registeringThread.Start();

@@ -39,24 +39,24 @@ namespace GALRARIX.BusinessLogics
             // marked as not deleted.
             query.SettlementAccountInfo.Id = answ.Id;
             query.SettlementAccountInfo.IsDeleted = false;
-            // Firm attributes include the account list, so both entity types are dropped from the
-            // generic, page and hash caches after any save; leaving one would serve the old list.
+            // Both account lists (plain and with balances) are dropped from the generic, page and
+            // hash caches after any save; leaving one would serve the old list.
             using (var cache = new GenericCache())
             {
-                cache.DeleteForType(GenericEntityType.FirmAttributes, 0);
-                cache.DeleteForType(GenericEntityType.SettlementAccount, 0);
+                cache.DeleteForType(GenericEntityType.SettlementAccountWithBalance, 0);
+                cache.DeleteForType(GenericEntityType.TradeSettlementAccount, 0);
             }
             using (var cache = new PageCache())
             {
-                cache.DeleteForType(GenericEntityType.FirmAttributes, 0);
-                cache.DeleteForType(GenericEntityType.SettlementAccount, 0);
+                cache.DeleteForType(GenericEntityType.SettlementAccountWithBalance, 0);
+                cache.DeleteForType(GenericEntityType.TradeSettlementAccount, 0);
             }
             using (var cache = new HashesCache())
             {
                 // Hashes are reset with no sort and zero status and id, matching the whole-type
                 // cache entries deleted above.
-                cache.Reset(GenericEntityType.FirmAttributes, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
-                cache.Reset(GenericEntityType.SettlementAccount, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
+                cache.Reset(GenericEntityType.SettlementAccountWithBalance, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
+                cache.Reset(GenericEntityType.TradeSettlementAccount, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
             }
             DebugDumpModelInfo(query);
             ReplyToUI<EvPutSaveSettlementAccount>(query);
@@ -90,22 +90,22 @@ namespace GALRARIX.BusinessLogics
             // stays.
             using (var cache = new GenericCache())
             {
-                cache.DeleteForType(GenericEntityType.FirmAttributes, 0);
-                cache.DeleteForType(GenericEntityType.SettlementAccount, 0);
+                cache.DeleteForType(GenericEntityType.SettlementAccountWithBalance, 0);
+                cache.DeleteForType(GenericEntityType.TradeSettlementAccount, 0);
                 // Besides the lists, the single-account entry for this id is dropped so its
                 // details page cannot show the deleted account.
                 cache.DeleteForType(GenericEntityType.SettlementAccountInfo, query.Id);
             }
             using (var cache = new PageCache())
             {
-                cache.DeleteForType(GenericEntityType.FirmAttributes, 0);
-                cache.DeleteForType(GenericEntityType.SettlementAccount, 0);
+                cache.DeleteForType(GenericEntityType.SettlementAccountWithBalance, 0);
+                cache.DeleteForType(GenericEntityType.TradeSettlementAccount, 0);
                 cache.DeleteForType(GenericEntityType.SettlementAccountInfo, query.Id);
             }
             using (var cache = new HashesCache())
             {
-                cache.Reset(GenericEntityType.FirmAttributes, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
-                cache.Reset(GenericEntityType.SettlementAccount, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
+                cache.Reset(GenericEntityType.SettlementAccountWithBalance, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
+                cache.Reset(GenericEntityType.TradeSettlementAccount, ConversionHelper.ToInt(UnsortedSortingType.DontCare), 0, 0);
                 // The per-account hash is reset by the account id with no sort and no status,
                 // mirroring the entry removed above.
                 cache.Reset(GenericEntityType.SettlementAccountInfo, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), query.Id);
