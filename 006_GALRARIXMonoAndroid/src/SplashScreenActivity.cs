@@ -380,6 +380,7 @@ var m = (ModelDocumentSums)appEvent._responseData;
   BillDraft.SumNDS = m.SumNDS;
   BillDraft.SumWithNDS = m.SumWithNDS;
   BillDraft.DocItems = m.Items;
+  BillDraft.NdsMode = m.NdsMode;
   // The tax-change response always sets step 8, whatever Step held before it.
   Step = 8;
   
@@ -549,7 +550,8 @@ Button.Enabled = true;
                     requestHeader = new RequestHeader(),
                     DocId = BillDraft.Id,
                     DocType = DocType.Bill,
-                    NdsOn = true
+                    NdsOn = true,
+                    NdsMode = NdsMode.NdsTop
                     };
                     
                 EvGetDocumentSums ev = new EvGetDocumentSums(null, 0, 0, m);

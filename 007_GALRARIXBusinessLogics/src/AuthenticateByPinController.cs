@@ -31,8 +31,8 @@ namespace GALRARIX.BusinessLogics
 			{
 				SettingsEntity entity = settings.Get();
 
-				// Exact, case-sensitive string comparison against the stored PIN.
-				if (entity.Pin.Equals(model.Pin))
+				// Exact, case-sensitive string comparison against the stored PIN (none set: no match).
+				if (model.Pin.Equals(entity.Pin))
 				{
 					model.IsAuthenticated = true;
 				}

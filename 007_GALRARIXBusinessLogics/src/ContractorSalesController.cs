@@ -29,9 +29,9 @@ namespace GALRARIX.BusinessLogics
 					ProvidedServicesSum=0
 				};
 				using (var cache = new GenericCache ()) {
-					var bills = cache.GetList<BillInfo> (GenericEntityType.Bills, 0);
+					var bills = cache.GetList<BillInfo> (GenericEntityType.BillList, 0);
 					var statements = cache.GetList<StatementInfo> (GenericEntityType.Statements, 0);
-					var waybills = cache.GetList<WaybillInfo> (GenericEntityType.Waybills, 0);
+					var waybills = cache.GetList<WaybillInfo> (GenericEntityType.Waybill, 0);
 					if (bills != null && bills.Count > 0) {
 						foreach (var bill in bills) {
 							// Both period bounds are inclusive; a document dated exactly on

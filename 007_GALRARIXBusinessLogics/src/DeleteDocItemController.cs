@@ -26,7 +26,7 @@ namespace GALRARIX.BusinessLogics
 				{
 					case DocType.WayBill:
 						{
-							var wm = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillWithPrices, m.DocId);
+							var wm = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillFull, m.DocId);
 
 							if (wm == null)
 								throw new ObjectNotFoundException();
@@ -37,7 +37,7 @@ namespace GALRARIX.BusinessLogics
 							wm.Sum = NdsHelper.CalculateDocumentSum(wm.DocItems);
 							wm.SumNDS = NdsHelper.CalculateDocumentSumNDS(wm.DocItems);
 							wm.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(wm.DocItems);
-							cache.AddOrUpdateEntry(GenericEntityType.WaybillWithPrices, m.DocId, wm);
+							cache.AddOrUpdateEntry(GenericEntityType.WaybillFull, m.DocId, wm);
 
 							m.Sum = wm.Sum;
 							m.SumNDS = wm.SumNDS;
@@ -51,7 +51,7 @@ namespace GALRARIX.BusinessLogics
 
 					case DocType.Statement:
 						{
-							var am = cache.GetValue<StatementInfo>(GenericEntityType.StatementWithPrices, m.DocId);
+							var am = cache.GetValue<StatementInfo>(GenericEntityType.Statement, m.DocId);
 
 							if (am == null)
 								throw new ObjectNotFoundException();
@@ -60,7 +60,7 @@ namespace GALRARIX.BusinessLogics
 							am.Sum = NdsHelper.CalculateDocumentSum(am.DocItems);
 							am.SumNDS = NdsHelper.CalculateDocumentSumNDS(am.DocItems);
 							am.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(am.DocItems);
-							cache.AddOrUpdateEntry(GenericEntityType.StatementWithPrices, m.DocId, am);
+							cache.AddOrUpdateEntry(GenericEntityType.Statement, m.DocId, am);
 
 							m.Sum = am.Sum;
 							m.SumNDS = am.SumNDS;
@@ -71,7 +71,7 @@ namespace GALRARIX.BusinessLogics
 
 					case DocType.Bill:
 						{
-							var bm = cache.GetValue<BillInfo>(GenericEntityType.BillWithPrices, m.DocId);
+							var bm = cache.GetValue<BillInfo>(GenericEntityType.Bill, m.DocId);
 
 							if (bm == null)
 								throw new ObjectNotFoundException();
@@ -80,7 +80,7 @@ namespace GALRARIX.BusinessLogics
 							bm.Sum = NdsHelper.CalculateDocumentSum(bm.DocItems);
 							bm.SumNDS = NdsHelper.CalculateDocumentSumNDS(bm.DocItems);
 							bm.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(bm.DocItems);
-							cache.AddOrUpdateEntry(GenericEntityType.BillWithPrices, m.DocId, bm);
+							cache.AddOrUpdateEntry(GenericEntityType.Bill, m.DocId, bm);
 
 							m.Sum = bm.Sum;
 							m.SumNDS = bm.SumNDS;

@@ -40,7 +40,7 @@ namespace GALRARIX.BusinessLogics
                 {
                     // In demo mode the whole list is not reset, because there is no server to
                     // reload it from. Only this statement's list and detail entries are removed.
-                    cache.Delete(GenericEntityType.StatementInfo, model.Id);
+                    cache.Delete(GenericEntityType.Statements, model.Id);
                     cache.Delete(GenericEntityType.Statement, model.Id);
                 }
             }
@@ -60,11 +60,11 @@ namespace GALRARIX.BusinessLogics
                     cache.Delete(GenericEntityType.Statement, model.Id);
                     // Every cached list entry is dropped, not just this one, so the lists are
                     // reloaded from the server.
-                    cache.DeleteForType(GenericEntityType.StatementInfo);
+                    cache.DeleteForType(GenericEntityType.Statements);
                 }
                 using (var cache = new PageCache())
                 {
-                    cache.DeleteForType(GenericEntityType.StatementInfo);
+                    cache.DeleteForType(GenericEntityType.Statements);
                 }
                 using (var hashesCache = new HashesCache())
                 {

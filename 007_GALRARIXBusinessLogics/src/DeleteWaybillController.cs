@@ -25,8 +25,8 @@ namespace GALRARIX.BusinessLogics
             {
                 using (var c = new GenericCache())
                 { 
-                    c.Delete(GenericEntityType.ReceiptWaybill, model.Id, 0);
-                    c.Delete(GenericEntityType.ReceiptWaybillDetail, model.Id, 0);
+                    c.Delete(GenericEntityType.Waybill, model.Id, 0);
+                    c.Delete(GenericEntityType.WaybillFull, model.Id, 0);
                 }
             }
             else
@@ -41,16 +41,16 @@ namespace GALRARIX.BusinessLogics
 
                 using (var c = new GenericCache())
                 {
-                    c.Delete(GenericEntityType.ReceiptWaybillDetail, model.Id, 0);
+                    c.Delete(GenericEntityType.WaybillFull, model.Id, 0);
 
                     #region ClearCashe
-                    c.DeleteForType(GenericEntityType.ReceiptWaybill, 0);
+                    c.DeleteForType(GenericEntityType.Waybill, 0);
                     #endregion
                 }
 
                 using (var c = new PageCache())
                 {
-                   c.DeleteForType(GenericEntityType.ReceiptWaybill, 0);
+                   c.DeleteForType(GenericEntityType.Waybill, 0);
                 }
 
                 using (var c = new HashesCache())

@@ -32,7 +32,7 @@ namespace GALRARIX.BusinessLogics
 			using (var cache = new GenericCache ()) {
 				switch (model.DocType) {
 					case DocType.WayBill:
-						var waybill = cache.GetValue<WaybillInfo> (GenericEntityType.Waybill, model.DocId, 0);
+						var waybill = cache.GetValue<WaybillInfo> (GenericEntityType.WaybillFull, model.DocId, 0);
 						if (waybill == null) {
 							throw new ObjectNotFoundException ();
 						}
@@ -60,7 +60,7 @@ namespace GALRARIX.BusinessLogics
 						waybill.Sum = NdsHelper.CalculateDocumentSum (waybill.DocItems);
 						waybill.SumNDS = NdsHelper.CalculateDocumentSumNDS (waybill.DocItems);
 						waybill.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS (waybill.DocItems);
-						cache.AddOrUpdateEntry<WaybillInfo> (GenericEntityType.Waybill, model.DocId, waybill);
+						cache.AddOrUpdateEntry<WaybillInfo> (GenericEntityType.WaybillFull, model.DocId, waybill);
 						// The model is refreshed from the document so the UI sees the effective
 						// mode, which may differ from the one requested.
 						model.NdsMode = waybill.NdsMode;

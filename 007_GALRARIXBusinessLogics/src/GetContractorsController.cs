@@ -190,12 +190,12 @@ namespace GALRARIX.BusinessLogics
 							}
 						}
 
-						//Hash cache anyway updated
+						//Hash cache updated for the unfiltered list only
 						using (var hashCache = new HashesCache())
 						{
-							// Written whenever data changed, even for a filtered request, and it
-							// replaces the stored hash and total for this sorting.
-							hashCache.Add(GenericEntityType.Contractor, new HashInfo() { Hash = response.Hash, TotalItems = response.TotalCount }, model.Sorting.ToInt(), 0, 0);
+							// A filtered answer would replace the unfiltered list's hash and total.
+							if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
+								hashCache.Add(GenericEntityType.Contractor, new HashInfo() { Hash = response.Hash, TotalItems = response.TotalCount }, model.Sorting.ToInt(), 0, 0);
 						}
 
 					} //end of if cache update required

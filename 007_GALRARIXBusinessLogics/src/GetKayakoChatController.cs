@@ -22,8 +22,8 @@ namespace GALRARIX.BusinessLogics
     {
         private KayakoManager km;
         /// <summary>
-        /// Static, so every instance shares one timer; a request with startReq 0 replaces it
-        /// without disposing the previous one.
+        /// Static, so every instance shares one timer; a request with startReq 0 disposes it and
+        /// starts a new one.
         /// </summary>
         private static volatile Timer timer;
         /// <summary>
@@ -174,7 +174,7 @@ namespace GALRARIX.BusinessLogics
                                 if (sub == null)
                                 {
                                     var ticket = this.km.GetTicket(model.chatId);
-                                    model.ChatSubject = ticket?.Subject;
+                                    model.ChatSubject = this.km.Descreen(ticket?.Subject);
                                 }
 
                                 int newcount = this.km.GetTicketPostsCount(model.chatId);
@@ -195,20 +195,22 @@ namespace GALRARIX.BusinessLogics
                         if (model.startReq == 0)
                         {
                             Console.WriteLine("***Timer created***");
+                            timer?.Dispose();
                             timer = new Timer(this.CheckNewPosts, oModel, 0, tic);
                         }
                     }
             
                     if (model.stopTimer == -1)
                     {
-                        lock (lockObject)
+                        // Not under lockObject: a running callback may be waiting for it.
                         {
                             Console.WriteLine("***Timer dispose***");
                             // Disposing with a wait handle and blocking on it makes sure no
-                            // callback is still running once this returns.
+                            // callback is still running once this returns; a timer already
+                            // disposed (or none) signals nothing, so there is nothing to wait for.
                             WaitHandle handle = new AutoResetEvent(false);
-                            timer.Dispose(handle);
-                            handle.WaitOne();
+                            if (timer != null && timer.Dispose(handle))
+                                handle.WaitOne();
                         }
                     }
                 }

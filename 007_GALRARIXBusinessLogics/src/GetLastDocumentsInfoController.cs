@@ -36,7 +36,7 @@ namespace GALRARIX.BusinessLogics
                 {
                     // In demo mode a list missing from the cache leaves that part of the stub at
                     // zero count and an empty list.
-                    List<BillInfo> cachedBills = cache.GetList<BillInfo>((GALRARIX.CommonClasses.GenericEntityType.Bills));
+                    List<BillInfo> cachedBills = cache.GetList<BillInfo>((GALRARIX.CommonClasses.GenericEntityType.BillList));
                     if (cachedBills != null)
                     {
                         m.LastDocumentsInfo.BillCount = cachedBills.Count;
@@ -50,7 +50,7 @@ namespace GALRARIX.BusinessLogics
                         m.LastDocumentsInfo.StatementCount = cachedStatements.Count;
                         m.LastDocumentsInfo.LastStatements = GetLastStatements(cachedStatements);
                     }
-                    List<WaybillInfo> cachedWaybills = cache.GetList<WaybillInfo>(GALRARIX.CommonClasses.GenericEntityType.Waybills);
+                    List<WaybillInfo> cachedWaybills = cache.GetList<WaybillInfo>(GALRARIX.CommonClasses.GenericEntityType.Waybill);
                     if (cachedWaybills != null)
                     {
                         m.LastDocumentsInfo.WaybillCount = cachedWaybills.Count;

@@ -162,13 +162,14 @@ namespace GALRARIX.BusinessLogics
                         }
                         using (GALRARIX.Cache.HashesCache hashCache = new GALRARIX.Cache.HashesCache())
                         {
-                            // The hash is replaced even for a filtered first page, but the item
-                            // cache then stays empty after the delete above.
-                            hashCache.Add(GenericEntityType.Stocks, new HashInfo()
-                            {
-                                Hash = getDocumentsContract.Hash,
-                                TotalItems = getDocumentsContract.TotalCount
-                            }, 0, 0, 0);
+                            // Only the unfiltered list's hash and total are kept; a filtered
+                            // answer would replace them.
+                            if (GALRARIX.CommonClasses.BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
+                                hashCache.Add(GenericEntityType.Stocks, new HashInfo()
+                                {
+                                    Hash = getDocumentsContract.Hash,
+                                    TotalItems = getDocumentsContract.TotalCount
+                                }, 0, 0, 0);
                         }
                     }
                 }

@@ -204,8 +204,8 @@ namespace GALRARIX.BusinessLogics
                         using (var cache = new GenericCache())
                         {
                             // Only the unfiltered list is stored in the page cache, because its
-                            // keys have no slot for text or date filters.
-                            if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter) && model.BeginDate == DateTime.MinValue && model.EndDate == DateTime.MinValue)
+                            // keys have no slot for text, date or contractor filters.
+                            if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter) && model.BeginDate == DateTime.MinValue && model.EndDate == DateTime.MinValue && !model.ContractorId.HasValue)
                             {
                                 cache.AddList(GenericEntityType.Waybill, itemsWithIds);
                                 for (var i = model.PageFrom; i <= model.PageTo; ++i)

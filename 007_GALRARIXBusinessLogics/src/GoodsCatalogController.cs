@@ -163,8 +163,9 @@ namespace GALRARIX.BusinessLogics
 					using (var hashcache = new HashesCache())
 					{
 						// The hash and total are stored even when the list itself was not
-						// re-cached.
-						hashcache.Add(GenericEntityType.ServiceGoodInfo, new HashInfo{ Hash = response.Hash, TotalItems = response.TotalCount }, 0,0,0);
+						// re-cached, but only for the unfiltered list.
+						if (BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
+							hashcache.Add(GenericEntityType.ServiceGoodInfo, new HashInfo{ Hash = response.Hash, TotalItems = response.TotalCount }, 0,0,0);
 					}
 				}
 			}

@@ -56,14 +56,25 @@ namespace GALRARIX.BusinessLogics
                 {
                     // The stored token holds the refresh token of the last sign-in, which is
                     // exchanged for a fresh access token. With none stored the user signs in.
-                    var cachedToken = new SettingsStorage().Get<AccessTokenContract>(EntitiesCommonNames.AccessToken);
+                    // The storage is disposed at once: each undisposed one keeps a pooled connection.
+                    AccessTokenContract cachedToken;
+                    using (var settingsStorage = new SettingsStorage())
+                        cachedToken = settingsStorage.Get<AccessTokenContract>(EntitiesCommonNames.AccessToken);
 
                     if (cachedToken != null)
                     {
                         GALRARIX.CommonClasses.ApplicationContext.SetAccessTokenContract(cachedToken);
                         try
                         {
-                            await AuthHelper.RefreshTokenAsync(cachedToken.RefreshToken, Persistents.PushToken, WebServiceClient.GetHeaders());
+                            var refreshed = await AuthHelper.RefreshTokenAsync(cachedToken.RefreshToken, Persistents.PushToken, WebServiceClient.GetHeaders());
+
+                            // The exchange issues a new refresh token, which the next start uses.
+                            using (var settingsStorage = new SettingsStorage())
+                            {
+                                var settings = settingsStorage.Get();
+                                settings.RefreshToken = refreshed.RefreshToken;
+                                settingsStorage.Set(settings);
+                            }
                         }
                         catch (ServerErrorException)
                         {
@@ -142,6 +153,9 @@ namespace GALRARIX.BusinessLogics
         {
             // The first job parameter is the ModelInit the UI sent, and the error reply is
             // addressed through it.
+            // Refresh tasks queued by a failed init are dropped unstarted, so that nothing (demo
+            // sign-in) waits on them; the next init checks the dictionaries again.
+            InitializationTasks.Clear();
             ReplyErrorToUi<EvPutInit>(item.Parameters[0], exception);
         }
 

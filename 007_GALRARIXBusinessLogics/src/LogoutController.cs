@@ -30,12 +30,19 @@ namespace GALRARIX.BusinessLogics
 	        bool demoMode = DemoMode ();
 			SqliteConnectionPool.DemoMode = false;
 
+	        // A demo session has no server session, so no logout request is sent. The request is
+	        // sent while the access token is still held, so that the server ends this session.
+	        if (!demoMode)
+	        {
+	            LogoutContract logoutResult = await LogoutController.Logout();
+			}
+
 	        using (var settingsStorage = new SettingsStorage())
 	        {
 	            SettingsEntity settingsEntity = settingsStorage.Get();
 
-	            // Local tokens are dropped before the server call, so the user is signed out
-	            // locally even if that call fails.
+	            // Local tokens are dropped even if the server call failed (LogoutAsync swallows
+	            // its errors), so the user is always signed out locally.
 	            settingsEntity.RefreshToken = null;
                 settingsStorage.Set(settingsEntity);
 
@@ -44,12 +51,6 @@ namespace GALRARIX.BusinessLogics
 
 	            CacheBase<SettingsStorage>.ClearAllCaches();
 	        }
-         
-	        // A demo session has no server session, so no logout request is sent.
-	        if (!demoMode)
-	        {
-	            LogoutContract logoutResult = await LogoutController.Logout();
-			}
          
 		    // Makes the chat user be set again at the next sign-in.
 		    KayakoUsersController.isSet = false;

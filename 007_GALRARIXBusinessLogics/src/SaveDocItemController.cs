@@ -39,7 +39,7 @@ namespace GALRARIX.BusinessLogics
 					{
 						case DocType.WayBill:
 							{
-								var wm = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillWithPrices, m.DocId);
+								var wm = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillFull, m.DocId);
 
 								if (wm == null)
 									throw new ObjectNotFoundException();
@@ -53,7 +53,7 @@ namespace GALRARIX.BusinessLogics
 								wm.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(wm.DocItems);
 								// Persist before replying so the UI and the cache agree on the new
 								// totals.
-								cache.AddOrUpdateEntry(GenericEntityType.WaybillWithPrices, m.DocId, wm);
+								cache.AddOrUpdateEntry(GenericEntityType.WaybillFull, m.DocId, wm);
 
 								m.Sum = wm.Sum;
 								m.SumNDS = wm.SumNDS;
@@ -69,7 +69,7 @@ namespace GALRARIX.BusinessLogics
 
 						case DocType.Statement:
 							{
-								var am = cache.GetValue<StatementInfo>(GenericEntityType.StatementWithPrices, m.DocId);
+								var am = cache.GetValue<StatementInfo>(GenericEntityType.Statement, m.DocId);
 
 								if (am == null)
 									throw new ObjectNotFoundException();
@@ -79,7 +79,7 @@ namespace GALRARIX.BusinessLogics
 								am.Sum = NdsHelper.CalculateDocumentSum(am.DocItems);
 								am.SumNDS = NdsHelper.CalculateDocumentSumNDS(am.DocItems);
 								am.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(am.DocItems);
-								cache.AddOrUpdateEntry(GenericEntityType.StatementWithPrices, m.DocId, am);
+								cache.AddOrUpdateEntry(GenericEntityType.Statement, m.DocId, am);
 
 								m.Sum = am.Sum;
 								m.SumNDS = am.SumNDS;
@@ -90,7 +90,7 @@ namespace GALRARIX.BusinessLogics
 
 						case DocType.Bill:
 							{
-								var bm = cache.GetValue<BillInfo>(GenericEntityType.BillWithPrices, m.DocId);
+								var bm = cache.GetValue<BillInfo>(GenericEntityType.Bill, m.DocId);
 
 								if (bm == null)
 									throw new ObjectNotFoundException();
@@ -100,7 +100,7 @@ namespace GALRARIX.BusinessLogics
 								bm.Sum = NdsHelper.CalculateDocumentSum(bm.DocItems);
 								bm.SumNDS = NdsHelper.CalculateDocumentSumNDS(bm.DocItems);
 								bm.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(bm.DocItems);
-								cache.AddOrUpdateEntry(GenericEntityType.BillWithPrices, m.DocId, bm);
+								cache.AddOrUpdateEntry(GenericEntityType.Bill, m.DocId, bm);
 
 								m.Sum = bm.Sum;
 								m.SumNDS = bm.SumNDS;

@@ -106,12 +106,12 @@ namespace GALRARIX.BusinessLogics
                     //обновление записи в списке документов in Cache
                     var cachedDocument = cache.GetValue<StatementInfo>(GenericEntityType.Statement, model.Statement.Id);
                     // The list entry is the same statement without items. It is stored under
-                    // StatementInfo, which is what GenerateNewStatementId checks for collisions.
+                    // Statements, the list type, which is what GenerateNewStatementId checks for collisions.
                     if (cachedDocument != null)
                     {
                         cachedDocument.DocItems = null;
 
-                        cache.AddOrUpdateEntry(GenericEntityType.StatementInfo, cachedDocument.Id, cachedDocument);
+                        cache.AddOrUpdateEntry(GenericEntityType.Statements, cachedDocument.Id, cachedDocument);
                     }
                 }
             }
@@ -170,14 +170,14 @@ namespace GALRARIX.BusinessLogics
                         cache.AddOrUpdateEntry(GenericEntityType.Statement, model.Statement.Id, model.Statement);
 
                         //invalidate cache for statements list
-                        cache.DeleteForType(GenericEntityType.StatementInfo);
+                        cache.DeleteForType(GenericEntityType.Statements);
                     }
                     // List pages are cached separately from entries, so both must be cleared or a
                     // stale list could still be shown.
                     using (var cache = new PageCache())
                     {
                         //invalidate cache for statements list
-                        cache.DeleteForType(GenericEntityType.StatementInfo);
+                        cache.DeleteForType(GenericEntityType.Statements);
                     }
                     using (var hashesCache = new HashesCache())
                     {
@@ -221,7 +221,7 @@ namespace GALRARIX.BusinessLogics
                     //generate id
                     result = random.Next(1, 1000000);
                     //check if document with this Id is present in the cache
-                    var statementWithTheSameId = cache.GetValue<StatementInfo>(GenericEntityType.StatementInfo, result);
+                    var statementWithTheSameId = cache.GetValue<StatementInfo>(GenericEntityType.Statements, result);
                     if (statementWithTheSameId == null)
                     {
                         break;

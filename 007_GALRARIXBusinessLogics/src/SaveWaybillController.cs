@@ -39,7 +39,7 @@ namespace GALRARIX.BusinessLogics
             {
                 using (var c = new GenericCache())
                 {
-                    var waybill = c.GetValue<WaybillInfo>(GenericEntityType.ReceiptWaybillDetail, model.Waybill.Id);
+                    var waybill = c.GetValue<WaybillInfo>(GenericEntityType.WaybillFull, model.Waybill.Id);
                     if (waybill == null)
                         throw new ObjectNotFoundException();
                     waybill.DocItems = NdsHelper.CalculateDocItemsSums(waybill.DocItems, waybill.IsNds, waybill.NdsMode, true);
@@ -55,19 +55,19 @@ namespace GALRARIX.BusinessLogics
 
                     if (model.Waybill.Id == 0)
                     {
-                        c.Delete(GenericEntityType.ReceiptWaybillDetail, 0, 0);
+                        c.Delete(GenericEntityType.WaybillFull, 0, 0);
                         model.Waybill.Id = GenerateNewWaybillId();
                     }
 
                     model.Waybill.DocItems = UpdateDocItemsParentId(model.Waybill.DocItems, model.Waybill.Id);
 
-                    c.AddOrUpdateEntry(GenericEntityType.ReceiptWaybillDetail, model.Waybill.Id, model.Waybill);
+                    c.AddOrUpdateEntry(GenericEntityType.WaybillFull, model.Waybill.Id, model.Waybill);
 
-                    var fullWaybill = c.GetValue<WaybillInfo>(GenericEntityType.ReceiptWaybillDetail, model.Waybill.Id);
+                    var fullWaybill = c.GetValue<WaybillInfo>(GenericEntityType.WaybillFull, model.Waybill.Id);
                     if (fullWaybill != null)
                     {
                         fullWaybill.DocItems = null;
-                        c.AddOrUpdateEntry(GenericEntityType.ReceiptWaybill, fullWaybill.Id, fullWaybill);
+                        c.AddOrUpdateEntry(GenericEntityType.Waybill, fullWaybill.Id, fullWaybill);
                     }
                 }
             }
@@ -75,7 +75,7 @@ namespace GALRARIX.BusinessLogics
             {
                 using (var c = new GenericCache())
                 {
-                    var waybill = c.GetValue<WaybillInfo>(GenericEntityType.ReceiptWaybillDetail, model.Waybill.Id);
+                    var waybill = c.GetValue<WaybillInfo>(GenericEntityType.WaybillFull, model.Waybill.Id);
                     if (waybill == null)
                         throw new ObjectNotFoundException();
                     waybill.DocItems = NdsHelper.CalculateDocItemsSums(waybill.DocItems, waybill.IsNds, waybill.NdsMode, true);
@@ -89,7 +89,7 @@ namespace GALRARIX.BusinessLogics
                     model.Waybill.SumNDS   = waybill.SumNDS;
                     model.Waybill.SumWithNDS = waybill.SumWithNDS;
 
-                    c.AddOrUpdateEntry(GenericEntityType.ReceiptWaybillDetail, model.Waybill.Id, model.Waybill);
+                    c.AddOrUpdateEntry(GenericEntityType.WaybillFull, model.Waybill.Id, model.Waybill);
                 }
 
                 var dal = new SaveWaybillDAL();
@@ -106,18 +106,18 @@ namespace GALRARIX.BusinessLogics
                     using (var c = new GenericCache())
                     {
                         if (model.Waybill.Id == 0)
-                            c.Delete(GenericEntityType.ReceiptWaybillDetail, 0, 0);
+                            c.Delete(GenericEntityType.WaybillFull, 0, 0);
                         model.Waybill.Id = result.Id;
                         model.Waybill.DocItems = UpdateDocItemsParentId(model.Waybill.DocItems, model.Waybill.Id);
                                 
-                        c.AddOrUpdateEntry(GenericEntityType.ReceiptWaybillDetail, model.Waybill.Id, model.Waybill);
+                        c.AddOrUpdateEntry(GenericEntityType.WaybillFull, model.Waybill.Id, model.Waybill);
 
-                        c.DeleteForType(GenericEntityType.ReceiptWaybill, 0);
+                        c.DeleteForType(GenericEntityType.Waybill, 0);
                     }
 
                     using (var c = new PageCache())
                     {
-                        c.DeleteForType(GenericEntityType.ReceiptWaybill, 0);
+                        c.DeleteForType(GenericEntityType.Waybill, 0);
                     }
 
                     using (var c = new HashesCache())
@@ -143,7 +143,7 @@ namespace GALRARIX.BusinessLogics
                 while (true)
                 {
                     newId = random.Next(1, 1000000);
-                    var detail = c.GetValue<WaybillInfo>(GenericEntityType.ReceiptWaybill, newId);
+                    var detail = c.GetValue<WaybillInfo>(GenericEntityType.Waybill, newId);
                     if (detail == null)
                         break;
                 }

@@ -138,9 +138,11 @@ namespace GALRARIX.BusinessLogics
 								}
 							}
 						}
-						// The new hash and total are stored even when the list was only cleared.
+						// The new hash and total are stored even when the list was only cleared,
+						// but only for the unfiltered list.
 						using (var cache = new HashesCache()) {
-							cache.Add (GenericEntityType.SERVICE_GOOD, new HashInfo{Hash = data.Hash, TotalItems = data.TotalCount}, 0, 0, 0);
+							if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
+								cache.Add (GenericEntityType.SERVICE_GOOD, new HashInfo{Hash = data.Hash, TotalItems = data.TotalCount}, 0, 0, 0);
 						}
 
 					}

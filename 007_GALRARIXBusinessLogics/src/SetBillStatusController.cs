@@ -26,15 +26,15 @@ namespace GALRARIX.BusinessLogics
 			// present.
 			if (DemoMode ()) {
 				using (var cache = new GenericCache()) {
-					var billInfo = cache.GetValue<BillInfo>(GenericEntityType.BILL_ALL, model.DocId, 0);
+					var billInfo = cache.GetValue<BillInfo>(GenericEntityType.BillList, model.DocId, 0);
 					if (billInfo != null) {
 						billInfo.PaymentStatus = model.PaymentStatus;
-						cache.AddOrUpdateEntry<BillInfo>(GenericEntityType.BILL_ALL, model.DocId, billInfo);
+						cache.AddOrUpdateEntry<BillInfo>(GenericEntityType.BillList, model.DocId, billInfo);
 					}
-					billInfo = cache.GetValue<BillInfo>(GenericEntityType.BILL_CURRENT, model.DocId, 0);
+					billInfo = cache.GetValue<BillInfo>(GenericEntityType.Bill, model.DocId, 0);
 					if (billInfo != null) {
 						billInfo.PaymentStatus = model.PaymentStatus;
-						cache.AddOrUpdateEntry<BillInfo>(GenericEntityType.BILL_CURRENT, model.DocId, billInfo);
+						cache.AddOrUpdateEntry<BillInfo>(GenericEntityType.Bill, model.DocId, billInfo);
 					}
 
 				}
@@ -51,24 +51,24 @@ namespace GALRARIX.BusinessLogics
 				using (var cache = new GenericCache()) {
 					// The current-bill entry is patched directly, so it shows the new status
 					// without reloading.
-					var billInfo = cache.GetValue<BillInfo>(GenericEntityType.BILL_CURRENT, model.DocId, 0);
+					var billInfo = cache.GetValue<BillInfo>(GenericEntityType.Bill, model.DocId, 0);
 					if (billInfo != null) {
 						billInfo.PaymentStatus = model.PaymentStatus;
-						cache.AddOrUpdateEntry<BillInfo>(GenericEntityType.BILL_CURRENT, model.DocId, billInfo);
+						cache.AddOrUpdateEntry<BillInfo>(GenericEntityType.Bill, model.DocId, billInfo);
 					}
 
 					// The all-bills list, its pages and its hashes for the all, paid and unpaid
 					// views are dropped, since the status change can move the bill between these
 					// lists and the next load must fetch them from the server.
-					cache.DeleteForType(GenericEntityType.BILL_ALL, 0);
+					cache.DeleteForType(GenericEntityType.BillList, 0);
 				}
 				using (var cache = new PageCache()) {
-					cache.DeleteForType(GenericEntityType.BILL_ALL, 0);
+					cache.DeleteForType(GenericEntityType.BillList, 0);
 				}
 				using (var cache = new HashesCache()) {
-					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.AllBills), 0);
-					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.PaidBills), 0);
-					cache.Reset (GenericEntityType.BILL_ALL, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.NotPaidBills), 0);
+					cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.AllBills), 0);
+					cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.PaidBills), 0);
+					cache.Reset (GenericEntityType.BillList, ConversionHelper.ToInt<UnsortedSortingType>(UnsortedSortingType.DontCare), ConversionHelper.ToInt<BillListStatus>(BillListStatus.NotPaidBills), 0);
 				}
 			}
 

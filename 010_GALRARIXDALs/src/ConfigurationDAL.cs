@@ -15,13 +15,25 @@ namespace GALRARIX.DALs
         }
 
         /// <summary>
-        /// Keeps the configuration for the rest of the session; its chat settings (the helpdesk
+        /// Keeps the configuration for the rest of the session and its paging and version values in
+        /// the settings; its chat settings (the helpdesk
         /// address and keys) replace those in KayakoSettingsStorage, where the helpdesk jobs read
         /// them.
         /// </summary>
         public void StoreConfiguration(DataContracts.ConfigurationContract configuration)
         {
             storedConfiguration = configuration;
+            using (var settings = new SettingsStorage())
+            {
+                // The settings reply (GetSettings) is read from these columns.
+                var entity = settings.Get();
+                entity.ConfigDate = configuration.ConfigDate;
+                entity.APIVersion = configuration.APIVersion;
+                entity.ItemsOnPage = configuration.ItemsOnPage;
+                entity.MaxPagesLoad = configuration.ItemsOnPage > 0 ? configuration.MaxItemsLoad / configuration.ItemsOnPage : 0;
+                entity.RefreshTokenExpiration = configuration.RefreshTokenExpiration;
+                settings.Set(entity);
+            }
             if (configuration.ChatConfig != null)
                 using (var storage = new KayakoSettingsStorage())
                     storage.Set(configuration.ChatConfig);

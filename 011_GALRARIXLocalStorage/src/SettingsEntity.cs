@@ -23,5 +23,15 @@ namespace GALRARIX.LocalStorage
 		public string Pin { get; set; }
 
 		public bool IsDemoMode { get; set; }
+
+		public DateTime ConfigDate { get; set; }
+
+		public string APIVersion { get; set; }
+
+		public int ItemsOnPage { get; set; }
+
+		public int MaxPagesLoad { get; set; }
+
+		public int RefreshTokenExpiration { get; set; }
 	}
 }

@@ -15,7 +15,7 @@ namespace Server
 	public partial class ServiceStandIn
 	{
 		/// <summary>How many documents of each kind GetLastDocumentsInfo lists.</summary>
-		private const int LastDocumentsCount = 5;
+		private const int LastDocumentsCount = 3;
 
 		/// <summary>Seconds the (simulated) bank takes to prepare a requested statement.</summary>
 		private const int BankStatementSeconds = 60;
@@ -195,8 +195,8 @@ namespace Server
 			}, signedIn: false);
 			On<GetPostIndexRequestContract, GetPostIndexContract>("Address/GetPostIndex", (r, a) => new GetPostIndexContract { PostIndex = Directories.PostIndex(r.Code, r.House) ?? throw new Fault(ServerErrorCodes.InvalidObject, "Адрес не найден") }, signedIn: false);
 
-			// Helpdesk stand-in: its calls (tickets, posts, attachments) are added here, under the
-			// HelpdeskPath that the configuration reply names in ChatConfig.
+			// Helpdesk stand-in: its calls (users, tickets, posts, attachments) are answered under the
+			// HelpdeskPath that the configuration reply names in ChatConfig (Helpdesk.cs).
 		}
 
 		#region Configuration and dictionaries
@@ -355,8 +355,8 @@ namespace Server
 		}
 
 		/// <summary>
-		/// Sums of the contractor's documents dated within the period: bills issued, bills paid,
-		/// acts (services provided) and waybills (goods provided).
+		/// Sums of the contractor's documents dated within the period: bills awaiting payment, bills
+		/// paid (as the app's demo branch counts them), acts (services provided) and waybills (goods provided).
 		/// </summary>
 		private GetContractorSalesContract ContractorSales(GetContractorSalesRequestContract r, Account account)
 		{
@@ -368,7 +368,7 @@ namespace Server
 			{
 				ContractorSales = new ContractorSales
 				{
-					InvoiceSum = bills.Sum(b => b.SumWithNDS),
+					InvoiceSum = bills.Where(b => b.PaymentStatus == BillPaymentStatus.NotPaid).Sum(b => b.SumWithNDS),
 					PaidBillSum = bills.Where(b => b.PaymentStatus == BillPaymentStatus.Paid).Sum(b => b.SumWithNDS),
 					ProvidedServicesSum = account.Statements.Where(s => s.ContractorId == r.Id && within(s.StatementDate)).Sum(s => s.SumWithNDS),
 					ProvidedGoodsSum = account.Waybills.Where(w => w.ContractorId == r.Id && within(w.WaybillDate)).Sum(w => w.SumWithNDS)

@@ -1,4 +1,4 @@
-// Stand-in for the accounting web service (and, later, the helpdesk server) that the app's
+// Stand-in for the accounting web service (and the helpdesk server, Helpdesk.cs) that the app's
 // WebServiceClient and AuthHelper talk to. One small HTTP server on 127.0.0.1 with in-memory data:
 // JSON bodies in the shape of the project's own data contracts (GALRARIX.DataContracts), every reply
 // computed from what it has been sent. Host, dispatch, sign-in and the test API live here; the
@@ -7,7 +7,8 @@
 // URL scheme (relative to the base address, which the app reads from GALRARIX_SERVICE_URL):
 //   Auth/LogOn, Auth/Refresh, Auth/LogOff                          (Constants.Get/Refresh/LogoutRelativeUrl)
 //   <Area>/<WebServiceClient method name>, e.g. Bills/GetBills      (see WebServiceClient)
-//   helpdesk/...                                                    (reserved for the helpdesk stand-in)
+//   helpdesk/...                                                    (the helpdesk stand-in, Helpdesk.cs)
+//   pictures/<name>                                                 (a plain GET of a picture, Pictures.cs)
 // Every call is a POST of the request contract as JSON with the service's HTTP Basic credentials
 // (Constants.ServiceLogin/ServicePassword; wrong ones get HTTP 401) and, once signed in, the
 // access token in the WebServiceClient.AccessTokenHeader header. Errors of the service itself are
@@ -117,7 +118,7 @@ namespace Server
 				{
 					Answer(context);
 				}
-				catch (Exception e) when (e is HttpListenerException || e is IOException)
+				catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException)
 				{
 					// The client went away; nothing to answer.
 				}
@@ -127,6 +128,16 @@ namespace Server
 		private void Answer(HttpListenerContext context)
 		{
 			var path = context.Request.Url.AbsolutePath.Trim('/');
+			if (path.StartsWith(HelpdeskPath))
+			{
+				AnswerHelpdesk(context, path.Substring(HelpdeskPath.Length));
+				return;
+			}
+			if (path.StartsWith(PicturesPath))
+			{
+				AnswerPicture(context, path.Substring(PicturesPath.Length));
+				return;
+			}
 			var response = context.Response;
 			Func<string, Account, string> route;
 			if (!routes.TryGetValue(path, out route))
