@@ -34,15 +34,9 @@ namespace EventsAndModels
 		[ProtoMember(9)]
 		public DictionaryHashesContract DictionaryHashes;
 		/// <summary>
-		/// Access token the UI already has; null lets the core use the stored one or ask for an
-		/// installation token.
+		/// Access token the UI already has; null lets the core use the stored one.
 		/// </summary>
 		[ProtoMember(10)]
 		public GALRARIX.CommonClasses.AccessTokenContract Token;
-		/// <summary>
-		/// Set when the UI wants a reply to the initialisation; InitController passes it to ReplyToUi.
-		/// </summary>
-		[ProtoMember(11)]
-		public int? ReplyObject;
 	}
 }

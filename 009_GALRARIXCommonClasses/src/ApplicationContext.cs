@@ -7,10 +7,8 @@ namespace GALRARIX.CommonClasses
 	/// </summary>
 	public static class ApplicationContext
 	{
-		public static int? ApplicationId { get; set; }
 		public static int? UserId { get; set; }
 		public static int? MerchantId { get; set; }
-		public static int? SupplierId { get; set; }
 		public static int ConnectionType { get; set; }
 
 		/// <summary>
