@@ -163,10 +163,14 @@ namespace GALRARIX.Tests
 			Ok(new ModelInit());
 		}
 
-		/// <summary>Init, then the demo sign-in: the session works on the demo database.</summary>
+		/// <summary>
+		/// Init, then the demo sign-in on a fresh copy of the demo database (a sign-out first leaves
+		/// demo mode, so the sign-in copies it anew).
+		/// </summary>
 		public static void SignInDemo()
 		{
 			Init();
+			Ok(new ModelLogout());
 			Ok(new ModelDemoAuthenticate());
 		}
 
