@@ -96,5 +96,34 @@ namespace GALRARIX.Tests
 				broadcasts.UnregisterReceiver(receiver);
 			}
 		}
+
+		// The start, as a person runs it: a request typed as "<ModelName> <json>" comes back as its
+		// reply line, and "click" runs the scenario's next step.
+		[Fact]
+		public void StartAnswersARequestTypedAtIt()
+		{
+			var start = new System.Diagnostics.ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll"))
+			{
+				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
+			};
+			start.Environment["GALRARIX_SERVICE_URL"] = App.Service.BaseUrl;
+			start.Environment["HOME"] = Directory.CreateTempSubdirectory().FullName;
+			using (var host = System.Diagnostics.Process.Start(start))
+			{
+				host.ErrorDataReceived += (o, e) => { };
+				host.BeginErrorReadLine();
+				host.StandardInput.WriteLine("ModelInit {\"requestHeader\":{\"Tag\":\"init\"}}");
+				host.StandardInput.WriteLine("ModelInit {\"requestHeader\":{\"Tag\":\"init\"}}");
+				host.StandardInput.WriteLine("ModelDemoAuthenticate {\"requestHeader\":{\"Tag\":\"demo\"}}");
+				host.StandardInput.WriteLine("ModelHello {\"requestHeader\":{\"Tag\":\"typed\"}}");
+				host.StandardInput.WriteLine("click");
+				host.StandardInput.Close();
+				string output = host.StandardOutput.ReadToEnd();
+				Assert.True(host.WaitForExit(60000));
+				Assert.Contains("ConnectivityPutModelHello {\"requestHeader\":{\"viewID\":0,\"requestID\":0,\"fromCache\":false,\"Tag\":\"typed\",\"forceUpdate\":false},\"responseHeader\":{\"errorCode\":0,", output);
+				// Init and the demo sign-in typed above moved the scenario on to its step 2.
+				Assert.Contains("ListView [\"GetBills complete\"]", output);
+			}
+		}
 	}
 }
