@@ -133,7 +133,7 @@ namespace GALRARIX.BusinessLogics
             {
                 return null;
             }
-            // Paid keeps only FullyPaid. NotPaid keeps every other payment status, including
+            // Paid keeps only Paid. NotPaid keeps every other payment status, including
             // partial payments. Any other list status returns the list unfiltered.
             if (status == EventsAndModels.BillListStatus.PaidBills)
             {
@@ -237,8 +237,8 @@ namespace GALRARIX.BusinessLogics
             {
                 return null;
             }
-            // Approved maps to StatementStatus.StatementSigned and InProcess maps to Created. Statements
-            // with any other status appear only when the list status is neither of these.
+            // With scan maps to StatementStatus.StatementSigned and not signed to StatementDefault.
+            // Statements with any other status appear only when the list status is neither of these.
             if (status == EventsAndModels.StatementListStatus.WithScanStatements)
             {
                 return statements.Where(statementInfo => statementInfo.StatementStatus == GALRARIX.DataContracts.StatementStatus.StatementSigned).ToList();
@@ -310,8 +310,8 @@ namespace GALRARIX.BusinessLogics
             {
                 return null;
             }
-            // Same mapping as for statements: Approved to Approved, InProcess to Created. Other
-            // list statuses leave the list unfiltered.
+            // Same mapping as for statements: with scan to WaybillSigned, not signed to WaybillDefault.
+            // Other list statuses leave the list unfiltered.
             if (status == EventsAndModels.WaybillListStatus.WithScanWaybills)
             {
                 return waybills.Where(waybill => waybill.WaybillStatus == GALRARIX.DataContracts.WaybillStatus.WaybillSigned).ToList();

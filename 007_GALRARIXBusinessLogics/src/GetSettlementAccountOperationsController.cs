@@ -198,10 +198,11 @@ namespace GALRARIX.BusinessLogics
                                 }
                             }
                         }
+                        // A filtered reply does not replace the hash and total of the account's list.
+                        if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
                         using (HashesCache hc = new HashesCache())
                         {
-                            // The hash and total are saved even for a filtered reply, together
-                            // with the unsorted, no-status key.
+                            // The hash and total are saved with the unsorted, no-status key.
                             hc.Add(GenericEntityType.SettlementAccountOperations, new HashInfo() { Hash = response.Hash, TotalItems = response.TotalCount },
                                 ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), model.Id);
                         }

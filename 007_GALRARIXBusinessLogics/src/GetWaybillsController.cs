@@ -233,10 +233,11 @@ namespace GALRARIX.BusinessLogics
                             }
                         }
                         // нужно записать в кеш еще и хэш для списка
+                        // The hash and total belong to the unfiltered list of this status, so a
+                        // filtered answer does not replace them.
+                        if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter) && model.BeginDate == DateTime.MinValue && model.EndDate == DateTime.MinValue && !model.ContractorId.HasValue)
                         using (var c = new HashesCache())
                         {
-                            // The hash is stored even for filtered answers, under the unfiltered
-                            // status key.
                             c.Add(GenericEntityType.Waybill, new HashInfo { Hash = answer.Hash, TotalItems = answer.TotalCount },
                                           ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                           ConversionHelper.ToInt(model.WaybillStatus), 0);

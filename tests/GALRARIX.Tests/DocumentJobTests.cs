@@ -201,6 +201,9 @@ namespace GALRARIX.Tests
 				dynamic page2 = kind.List(All, null, null, default(DateTime), false, 2);
 				Assert.Equal(2, page2.TotalPages);
 				Assert.Equal("М-1", Names(page2));
+				// A filtered answer leaves the whole list's page count.
+				Assert.Equal(1, kind.List(All, "ю-", null, default(DateTime), false, 1).TotalPages);
+				Assert.Equal(2, kind.List(All, null, null, default(DateTime), true, 1).TotalPages);
 			}
 			finally
 			{

@@ -154,6 +154,10 @@ namespace GALRARIX.Tests
 				var page2 = Operations(a.Id, page: 2);
 				Assert.Equal(new[] { "Операция 3" }, page2.Items.Select(o => o.OperationName));
 				Assert.Equal(2, page2.TotalPages);
+				// A filtered answer leaves the account's page count.
+				Assert.Equal(2, Operations(a.Id).TotalPages);
+				Assert.Equal(1, Operations(a.Id, "операция 1").TotalPages);
+				Assert.Equal(2, App.Ok(new ModelGetSettlementAccountOperations { requestHeader = new RequestHeader { fromCache = true }, Id = a.Id, PageFrom = 1, PageTo = 1 }).TotalPages);
 			}
 			finally
 			{

@@ -1,6 +1,7 @@
 // Stand-in for ModernHttpClient (the native HTTP stack bridge): AwaitableOkHttp.EnqueueAsync sends a
 // queued HTTP call and completes with its response; NativeCookieHandler keeps the cookies handed
-// to the native cookie store.
+// to the native cookie store. The app's start calls both with null only to warm the library up: a
+// null call queues nothing and null cookies add none.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -16,7 +17,7 @@ namespace ModernHttpClient
 		public static Task<HttpResponseMessage> EnqueueAsync(HttpRequestMessage call)
 		{
 			if (call == null)
-				throw new ArgumentNullException("call");
+				return Task.FromResult<HttpResponseMessage>(null);
 			return client.SendAsync(call);
 		}
 	}
@@ -27,6 +28,8 @@ namespace ModernHttpClient
 
 		public void SetCookies(IEnumerable<Cookie> cookies)
 		{
+			if (cookies == null)
+				return;
 			foreach (Cookie cookie in cookies)
 				this.cookies.Add(cookie);
 		}
