@@ -196,10 +196,11 @@ namespace GALRARIX.LocalStorage
 				if (!_initialized)
 					return;
 				
-				int overall = 0;
+				// Takes back every permit, so this blocks until every borrowed connection has been
+				// released into the list.
+				for (int i = 0; i < 10; ++i)
+					_semaphore.WaitOne ();
 				
-				// The list is swapped under the lock so that connections released during teardown
-				// go into the new list and are not disposed here.
 				LinkedList<SQLiteConnection> free_connections = _free_connections;
 				lock (_lock_object) {
 					_free_connections = new LinkedList<SQLiteConnection> ();                    
@@ -207,13 +208,7 @@ namespace GALRARIX.LocalStorage
 				
 				foreach (var connection in free_connections) {
 					DestroyConnection (connection);
-					overall++;
 				}
-				
-				// Takes back the permits held by borrowed connections, so this blocks until every
-				// one of them is released.
-				for (int i = 0; i < 10 - overall; ++i)
-					_semaphore.WaitOne ();
 				
 				_initialized = false;
 			}

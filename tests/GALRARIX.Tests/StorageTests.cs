@@ -185,6 +185,36 @@ namespace GALRARIX.Tests
 			}
 		}
 
+		// A switch of database waits until the connections in use are back, then every connection
+		// of the pool works on the other database.
+		[Fact]
+		public void DemoSwitchWaitsForTheConnectionsInUse()
+		{
+			var held = new GenericCache();
+			var switched = System.Threading.Tasks.Task.Run(() => SqliteConnectionPool.DemoMode = true);
+			try
+			{
+				Assert.False(switched.Wait(500));
+			}
+			finally
+			{
+				held.Dispose();
+			}
+			Assert.True(switched.Wait(10000));
+			CacheBase<GenericCacheStorage>.ClearAllInmemory();
+			try
+			{
+				var caches = Enumerable.Range(0, 10).Select(i => new GenericCache()).ToList();
+				Assert.Equal(100001, caches[9].GetValue<FirmAccountInfo>(GenericEntityType.TradeFirmInfo).FirmId);
+				caches.ForEach(c => c.Dispose());
+			}
+			finally
+			{
+				SqliteConnectionPool.DemoMode = false;
+				CacheBase<GenericCacheStorage>.ClearAllInmemory();
+			}
+		}
+
 		[Fact]
 		public void DemoModeGivesAFreshDemoCopyAndBringsTheRealDatabaseBack()
 		{
