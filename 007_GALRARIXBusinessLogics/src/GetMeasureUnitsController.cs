@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using GALRARIX.CommonClasses;
 using GALRARIX.DataContracts;
-using GALRARIX.DALs;
 using GALRARIX.Cache;
-using GALRARIX.LocalStorage;
 using EventsAndModels;
 
 namespace GALRARIX.BusinessLogics
@@ -37,17 +35,7 @@ namespace GALRARIX.BusinessLogics
 
             if (!DemoMode() && (units == null || model.requestHeader.forceUpdate))
             {
-                var request = new MeasureUnitsRequestContract();
-                request.Signature = MD5.GetMd5String("SIGNATURE_SECRET_PLACEHOLDER" + SettingsStorage.GetDeviceUniqueId());
-
-                units = await new MeasureUnitsDAL().GetMesuareUnitsDictionary(request);
-
-                // Stored the way InitController stores it, so the dictionary check finds it.
-                using (var cache = new GenericCache())
-                {
-                    cache.DeleteForType(GenericEntityType.MesuareUnitsDictionary);
-                    cache.AddOrUpdateEntry<MeasureUnitsContract>(GenericEntityType.MesuareUnitsDictionary, 1, units);
-                }
+                units = await InitController.LoadMesuareUnitsDictionary();
                 model.responseHeader.DataChanged = true;
             }
 

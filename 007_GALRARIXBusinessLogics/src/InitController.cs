@@ -236,12 +236,7 @@ namespace GALRARIX.BusinessLogics
             try
             {
                 System.Console.WriteLine("Updating banks dictionary");
-                var banksDal = new BanksDAL();
-
-                var banksRequest = new BanksRequestContract();
-                banksRequest.Signature = MD5.GetMd5String("SIGNATURE_SECRET_PLACEHOLDER" + SettingsStorage.GetDeviceUniqueId());
-                
-                var banks = await banksDal.GetData(banksRequest);
+                var banks = await LoadBanksDictionary();
 
                 if (banks != null)
                 {
@@ -249,14 +244,6 @@ namespace GALRARIX.BusinessLogics
                     // a stored list is never replaced by an empty one.
                     if (banks.Items != null && banks.Items.Count > 0)
                     {
-                        using (var cache = new GenericCache())
-                        {
-                            // The old entries for this type are deleted first, so only the single
-                            // entry under key 1 remains.
-                            cache.DeleteForType(GenericEntityType.BanksDictionary);
-                            cache.AddOrUpdateEntry<BanksContract>(GenericEntityType.BanksDictionary, 1, banks);
-                        }
-                        
                         // The hash is stored only after the data is cached. If the fetch fails or
                         // returns no items, the old hash stays and the next check asks for the
                         // data again.
@@ -284,6 +271,32 @@ namespace GALRARIX.BusinessLogics
             {
                 System.Console.WriteLine("Updating banks dictionary exception: " + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// Fetches the banks dictionary (signed with the device id); when it has items it replaces
+        /// the cached one. Server errors are thrown to the caller.
+        /// </summary>
+        public async static Task<BanksContract> LoadBanksDictionary()
+        {
+            var banksDal = new BanksDAL();
+
+            var banksRequest = new BanksRequestContract();
+            banksRequest.Signature = MD5.GetMd5String("SIGNATURE_SECRET_PLACEHOLDER" + SettingsStorage.GetDeviceUniqueId());
+            
+            var banks = await banksDal.GetData(banksRequest);
+
+            if (banks != null && banks.Items != null && banks.Items.Count > 0)
+            {
+                using (var cache = new GenericCache())
+                {
+                    // The old entries for this type are deleted first, so only the single
+                    // entry under key 1 remains.
+                    cache.DeleteForType(GenericEntityType.BanksDictionary);
+                    cache.AddOrUpdateEntry<BanksContract>(GenericEntityType.BanksDictionary, 1, banks);
+                }
+            }
+            return banks;
         }
 
         /// <summary>
@@ -324,25 +337,12 @@ namespace GALRARIX.BusinessLogics
             try
             {
                 System.Console.WriteLine("Updating measure units dictionary");
-                var dal = new MeasureUnitsDAL();
-
-                var request = new MeasureUnitsRequestContract();
-                request.Signature = MD5.GetMd5String("SIGNATURE_SECRET_PLACEHOLDER" + SettingsStorage.GetDeviceUniqueId());
-                
-                var mesuareUnits = await dal.GetMesuareUnitsDictionary(request);
+                var mesuareUnits = await LoadMesuareUnitsDictionary();
 
                 if (mesuareUnits != null)
                 {
                     if (mesuareUnits.Items != null && mesuareUnits.Items.Count > 0)
                     {
-                        using (var cache = new GenericCache())
-                        {
-                            // The cache for this type is replaced as a whole under key 1, and only
-                            // when the server returned items.
-                            cache.DeleteForType(GenericEntityType.MesuareUnitsDictionary);
-                            cache.AddOrUpdateEntry<MeasureUnitsContract>(GenericEntityType.MesuareUnitsDictionary, 1, mesuareUnits);
-                        }
-
                         if (hash != null)
                         {
                             using (var cache = new HashesCache())
@@ -367,6 +367,32 @@ namespace GALRARIX.BusinessLogics
             {
                 System.Console.WriteLine("Updating measure units dictionary exception: " + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// Fetches the measure units dictionary (signed with the device id); when it has items it
+        /// replaces the cached one. Server errors are thrown to the caller.
+        /// </summary>
+        public async static Task<MeasureUnitsContract> LoadMesuareUnitsDictionary()
+        {
+            var dal = new MeasureUnitsDAL();
+
+            var request = new MeasureUnitsRequestContract();
+            request.Signature = MD5.GetMd5String("SIGNATURE_SECRET_PLACEHOLDER" + SettingsStorage.GetDeviceUniqueId());
+            
+            var mesuareUnits = await dal.GetMesuareUnitsDictionary(request);
+
+            if (mesuareUnits != null && mesuareUnits.Items != null && mesuareUnits.Items.Count > 0)
+            {
+                using (var cache = new GenericCache())
+                {
+                    // The cache for this type is replaced as a whole under key 1, and only
+                    // when the server returned items.
+                    cache.DeleteForType(GenericEntityType.MesuareUnitsDictionary);
+                    cache.AddOrUpdateEntry<MeasureUnitsContract>(GenericEntityType.MesuareUnitsDictionary, 1, mesuareUnits);
+                }
+            }
+            return mesuareUnits;
         }
 
         /// <summary>
