@@ -365,6 +365,28 @@ namespace GALRARIX.BusinessLogics
 		protected void ReplyToUI<EvType>(object Parameter, int ErrorCode = 0, bool SetSuccessCode = true) 
 			where EvType : EvBase
 		{
+			SendReplyEvent(typeof(EvType), Parameter, ErrorCode, SetSuccessCode);
+		}
+
+		/// <summary>
+		/// For callers that name no event type: the reply is the EvPut event whose constructor takes
+		/// this model's type (every model has exactly one).
+		/// </summary>
+		protected void ReplyToUI(object Parameter, int ErrorCode = 0, bool SetSuccessCode = true)
+		{
+			var evType = replyEventTypes.GetOrAdd(Parameter.GetType(), modelType =>
+				typeof(EvPutInit).Assembly.GetTypes().First(t => t.Name.StartsWith("EvPut") &&
+					t.GetConstructor(new[] { typeof(object), typeof(int), typeof(int), modelType }) != null));
+
+			SendReplyEvent(evType, Parameter, ErrorCode, SetSuccessCode);
+		}
+
+		/// <summary>The reply event type of each model type, found once.</summary>
+		private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, Type> replyEventTypes =
+			new System.Collections.Concurrent.ConcurrentDictionary<Type, Type>();
+
+		private void SendReplyEvent(Type EvType, object Parameter, int ErrorCode, bool SetSuccessCode)
+		{
 			//
 			// if SetSuccessCode is true then we are sure this object (thsi->Parameter) is a subclass of 'resulting' EventModel,
 			// so we know it has ResponseHeader and may set it
@@ -377,29 +399,9 @@ namespace GALRARIX.BusinessLogics
 
 			// EvType must have a public constructor taking these four arguments in this order, or
 			// CreateInstance throws at run time.
-			var ev = (EvType)Activator.CreateInstance(
-				typeof(EvType),
+			var ev = (EvBase)Activator.CreateInstance(
+				EvType,
 				new object[] { null, ErrorCode, GetHashCode(), Parameter });
-
-			LogManager.AddLogRecord("EV-BL: Sending event of type " + ev.GetType().Name, LogLevel.Info);
-			EvOperator.Instance.AddEvent(ev, false);
-		}
-
-		/// <summary>
-		/// For callers that name no event type: the reply is the EvPut event whose constructor takes
-		/// this model's type (every model has exactly one).
-		/// </summary>
-		protected void ReplyToUI(object Parameter, int ErrorCode = 0, bool SetSuccessCode = true)
-		{
-			var evType = typeof(EvPutInit).Assembly.GetTypes().First(t => t.Name.StartsWith("EvPut") &&
-				t.GetConstructor(new[] { typeof(object), typeof(int), typeof(int), Parameter.GetType() }) != null);
-
-			if (SetSuccessCode)
-			{
-				SetModelErrorCode(Parameter);
-			}
-
-			var ev = (EvBase)Activator.CreateInstance(evType, new object[] { null, ErrorCode, GetHashCode(), Parameter });
 
 			LogManager.AddLogRecord("EV-BL: Sending event of type " + ev.GetType().Name, LogLevel.Info);
 			EvOperator.Instance.AddEvent(ev, false);
