@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading.Tasks;
 
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace GALRARIX.CommonClasses
@@ -38,8 +37,8 @@ namespace GALRARIX.CommonClasses
 
 		/// <summary>
 		/// Sends request as JSON to url and reads the reply as T (the contracts' DataMember names are
-		/// the JSON names). A POST carries the request as its body; useGet sends a GET with the
-		/// request's members as query parameters instead. login/password are the service's own HTTP
+		/// the JSON names). A POST carries the request as its body (every caller passes useGet
+		/// false, and no GET call of the service exists). login/password are the service's own HTTP
 		/// Basic credentials; headers (WebServiceClient.GetHeaders) carry the user's access token.
 		/// An HTTP error status raises HttpRequestException, a reply that is not JSON
 		/// JsonException, no answer within Constants.ServiceTimeout TimeoutException.
@@ -47,9 +46,7 @@ namespace GALRARIX.CommonClasses
 		public static async Task<T> InvokeJsonSvc<T>(string url, object request, bool useGet, Dictionary<string, string> headers, string login, string password)
 		{
 			string json = JsonConvert.SerializeObject(request, JsonSettings);
-			var message = useGet
-				? new HttpRequestMessage(HttpMethod.Get, url + ToQuery(json))
-				: new HttpRequestMessage(HttpMethod.Post, url) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
+			var message = new HttpRequestMessage(HttpMethod.Post, url) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
 
 			if (login != null)
 				message.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(login + ":" + password)));
@@ -94,19 +91,6 @@ namespace GALRARIX.CommonClasses
 					throw new TimeoutException("No answer from " + message.RequestUri + " within " + timeout, e);
 				}
 			}
-		}
-
-		/// <summary>
-		/// "?name=value&amp;..." from the scalar members of a JSON object ("" for anything else).
-		/// </summary>
-		private static string ToQuery(string json)
-		{
-			var members = JToken.Parse(json) as JObject;
-			if (members == null)
-				return "";
-			var pairs = members.Properties().Where(p => p.Value is JValue && p.Value.Type != JTokenType.Null)
-				.Select(p => Uri.EscapeDataString(p.Name) + "=" + Uri.EscapeDataString(((JValue)p.Value).ToString(System.Globalization.CultureInfo.InvariantCulture)));
-			return "?" + string.Join("&", pairs);
 		}
 	}
 }
