@@ -341,8 +341,7 @@ namespace Server
 		/// <summary>MD5 of the JSON of a list: equal lists give equal hashes.</summary>
 		private static string HashOf(object value)
 		{
-			var bytes = System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(value, NetHelper.JsonSettings)));
-			return Convert.ToHexString(bytes).ToLowerInvariant();
+			return MD5.GetMd5String(JsonConvert.SerializeObject(value, NetHelper.JsonSettings));
 		}
 
 		/// <summary>
