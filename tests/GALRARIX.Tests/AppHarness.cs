@@ -94,33 +94,19 @@ namespace GALRARIX.Tests
 		/// <summary>Sends the model as its broadcast and returns the reply carrying the same tag.</summary>
 		public static T Send<T>(T model, int seconds = 30) where T : class
 		{
-			LocalBroadcastManager broadcasts = LocalBroadcastManager.GetInstance(Start());
-			Environment.SetEnvironmentVariable("GALRARIX_SERVICE_URL", service.BaseUrl);
 			string tag = Guid.NewGuid().ToString("N");
 			FieldInfo header = typeof(T).GetField("requestHeader");
 			if (header.GetValue(model) == null)
 				header.SetValue(model, new RequestHeader());
 			((RequestHeader)header.GetValue(model)).Tag = tag;
 
-			Receiver receiver = new Receiver();
-			broadcasts.RegisterReceiver(receiver, new IntentFilter("ConnectivityPut" + typeof(T).Name));
-			try
+			using (var replies = new Replies<T>())
 			{
-				broadcasts.SendBroadcast(new Intent("ConnectivityGet" + typeof(T).Name).PutExtra("data", Bytes(model)));
-				DateTime deadline = DateTime.UtcNow.AddSeconds(seconds);
-				byte[] bytes;
-				while (receiver.Received.TryTake(out bytes, Max(deadline - DateTime.UtcNow)))
-				{
-					T reply = ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(bytes));
-					RequestHeader got = (RequestHeader)header.GetValue(reply);
-					if (got != null && got.Tag == tag)
-						return reply;
-				}
-				throw new TimeoutException("no reply to " + typeof(T).Name);
-			}
-			finally
-			{
-				broadcasts.UnregisterReceiver(receiver);
+				Post(typeof(T).Name, Bytes(model));
+				T reply = replies.Next(tag, seconds);
+				if (reply == null)
+					throw new TimeoutException("no reply to " + typeof(T).Name);
+				return reply;
 			}
 		}
 

@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
-using Android.Content;
-using Android.Support.V4.Content;
 using Android.Widget;
 using EventsAndModels;
 using GALRARIX.Mono.Android;
@@ -37,15 +34,6 @@ namespace GALRARIX.Tests
 
 		static readonly Lazy<StartedApp> app = new Lazy<StartedApp>(() => new StartedApp());
 
-		class Receiver : BroadcastReceiver
-		{
-			public readonly BlockingCollection<byte[]> Received = new BlockingCollection<byte[]>();
-			public override void OnReceive(Context context, Intent intent)
-			{
-				Received.Add(intent.GetByteArrayExtra("data"));
-			}
-		}
-
 		// OnCreate lays out the app's screen and starts the test scenario on it: the button
 		// offers step 0 and the result list is bound to an empty adapter.
 		[Fact]
@@ -64,37 +52,9 @@ namespace GALRARIX.Tests
 		public void StartWiresTheCoreToTheBroadcasts()
 		{
 			StartedApp started = app.Value;
-			LocalBroadcastManager broadcasts = LocalBroadcastManager.GetInstance(started.Activity);
-			Receiver receiver = new Receiver();
-			broadcasts.RegisterReceiver(receiver, new IntentFilter("ConnectivityPutModelHello"));
-			try
-			{
-				string tag = "app-test-" + Guid.NewGuid().ToString("N");
-				byte[] data;
-				using (MemoryStream ms = new MemoryStream())
-				{
-					ProtoBuf.Serializer.Serialize(ms, new ModelHello { requestHeader = new RequestHeader { Tag = tag } });
-					data = ms.ToArray();
-				}
-				broadcasts.SendBroadcast(new Intent("ConnectivityGetModelHello").PutExtra("data", data));
+			ModelHello reply = App.Send(new ModelHello(), 20);
 
-				ModelHello reply = null;
-				DateTime deadline = DateTime.UtcNow.AddSeconds(20);
-				byte[] bytes;
-				while (reply == null && receiver.Received.TryTake(out bytes, deadline - DateTime.UtcNow > TimeSpan.Zero ? deadline - DateTime.UtcNow : TimeSpan.Zero))
-				{
-					ModelHello candidate = ProtoBuf.Serializer.Deserialize<ModelHello>(new MemoryStream(bytes));
-					if (candidate.requestHeader != null && candidate.requestHeader.Tag == tag)
-						reply = candidate;
-				}
-
-				Assert.NotNull(reply);
-				Assert.NotNull(reply.responseHeader);
-			}
-			finally
-			{
-				broadcasts.UnregisterReceiver(receiver);
-			}
+			Assert.NotNull(reply.responseHeader);
 		}
 
 		// The start, as a person runs it: a request typed as "<ModelName> <json>" comes back as its
