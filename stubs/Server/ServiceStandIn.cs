@@ -118,9 +118,9 @@ namespace Server
 				{
 					Answer(context);
 				}
-				catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException)
+				catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException || e is InvalidOperationException)
 				{
-					// The client went away; nothing to answer.
+					// The client went away or the listener was closed mid-answer; nothing to answer.
 				}
 			}
 		}
