@@ -143,6 +143,7 @@ namespace GALRARIX.BusinessLogics
             // helpdesk user again.
             KayakoUsersController.isSet = false;
             param.IsUserAuthenticated = GALRARIX.CommonClasses.ApplicationContext.IsAuthorized();
+            param.IsDataActual = dataIsActual;
             // Every other request is refused until an init has succeeded.
             QueueController.Instance.Initialized();
             ReplyToUI<EvPutInit>(param, EntitiesCommonNames.Ok, true);

@@ -72,7 +72,7 @@ namespace GALRARIX.CommonClasses
 			return item;
 		}
 
-		public static List<DocItem> CalculateDocItemsSums(List<DocItem> items, bool isNds, NdsMode ndsMode, bool recalc = false)
+		public static List<DocItem> CalculateDocItemsSums(List<DocItem> items, bool isNds, NdsMode ndsMode, bool recalc = true)
 		{
 			return items.Select(item => CalculateDocItemSums(item, isNds, ndsMode, recalc)).ToList();
 		}

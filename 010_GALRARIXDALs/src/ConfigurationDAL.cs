@@ -1,3 +1,4 @@
+using GALRARIX.CommonClasses;
 using GALRARIX.ServiceFacade;
 using GALRARIX.LocalStorage;
 using System.Threading.Tasks;
@@ -15,14 +16,15 @@ namespace GALRARIX.DALs
         }
 
         /// <summary>
-        /// Keeps the configuration for the rest of the session and its paging and version values in
-        /// the settings; its chat settings (the helpdesk
+        /// Keeps the configuration for the rest of the session, its paging for the list controllers
+        /// and its paging and version values in the settings; its chat settings (the helpdesk
         /// address and keys) replace those in KayakoSettingsStorage, where the helpdesk jobs read
         /// them.
         /// </summary>
         public void StoreConfiguration(DataContracts.ConfigurationContract configuration)
         {
             storedConfiguration = configuration;
+            Persistents.ItemsOnPage = configuration.ItemsOnPage;
             using (var settings = new SettingsStorage())
             {
                 // The settings reply (GetSettings) is read from these columns.

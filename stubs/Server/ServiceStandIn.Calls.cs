@@ -213,8 +213,8 @@ namespace Server
 			{
 				ConfigDate = DateTime.Now,
 				APIVersion = "1",
-				ItemsOnPage = Constants.ItemsOnPageDefault,
-				MaxItemsLoad = Constants.ItemsOnPageDefault * Constants.MaxPagesLoadDefault,
+				ItemsOnPage = ItemsOnPage,
+				MaxItemsLoad = ItemsOnPage * Constants.MaxPagesLoadDefault,
 				RefreshTokenExpiration = AccessTokenLifetime * 24 * 30,
 				DictionaryHashes = new DictionaryHashesContract { BanksHash = HashOf(Directories.Banks), MeasureUnitsHash = HashOf(Directories.MeasureUnits) },
 				HashExpirationMillis = AccessTokenLifetime * 1000L,

@@ -48,6 +48,9 @@ namespace Server
 		private readonly List<SentMail> outbox = new List<SentMail>();
 		private int lastId;
 
+		/// <summary>Rows per page that the configuration reply gives.</summary>
+		public int ItemsOnPage = Constants.ItemsOnPageDefault;
+
 		/// <summary>"http://127.0.0.1:port/" once started.</summary>
 		public string BaseUrl { get; private set; }
 

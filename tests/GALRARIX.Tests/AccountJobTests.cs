@@ -37,7 +37,9 @@ namespace GALRARIX.Tests
 		{
 			App.SignInServer();
 			string b = Guid.NewGuid().ToString("N"), m = Guid.NewGuid().ToString("N");
-			Assert.True(InitWith(b, m).IsUserAuthenticated);
+			var init = InitWith(b, m);
+			Assert.True(init.IsUserAuthenticated);
+			Assert.False(init.IsDataActual);
 			Assert.StartsWith(App.Service.BaseUrl, new ConfigurationDAL().GetStoredConfigurationWithoutDirecories().AllDictionaries.ChatConfig.KayakoAPIURL);
 			Assert.Equal(3, Cached<BanksContract>(GenericEntityType.BanksDictionary).Items.Count);
 			Assert.Equal(6, Cached<MeasureUnitsContract>(GenericEntityType.MesuareUnitsDictionary).Items.Count);
@@ -51,9 +53,9 @@ namespace GALRARIX.Tests
 				cache.AddOrUpdateEntry(GenericEntityType.BanksDictionary, 1, new BanksContract { Items = new List<BankInfo> { new BankInfo { Name = "marker" } } });
 				cache.AddOrUpdateEntry(GenericEntityType.MesuareUnitsDictionary, 1, new MeasureUnitsContract { Items = new List<MeasureUnitInfo> { new MeasureUnitInfo { Name = "marker" } } });
 			}
-			InitWith(b, m);
+			Assert.True(InitWith(b, m).IsDataActual);
 			Assert.Equal("marker", Cached<BanksContract>(GenericEntityType.BanksDictionary).Items.Single().Name);
-			InitWith(b + "2", m);
+			Assert.False(InitWith(b + "2", m).IsDataActual);
 			Assert.Equal(3, Cached<BanksContract>(GenericEntityType.BanksDictionary).Items.Count);
 			Assert.Equal("marker", Cached<MeasureUnitsContract>(GenericEntityType.MesuareUnitsDictionary).Items.Single().Name);
 		}
@@ -155,7 +157,10 @@ namespace GALRARIX.Tests
 		{
 			App.SignInDemo();
 			App.Ok(new ModelHello());
-			Assert.True(App.Ok(new ModelGetSettings()).IsDemoMode);
+			var settings = App.Ok(new ModelGetSettings());
+			Assert.True(settings.IsDemoMode);
+			Assert.Equal(new object[] { "1", 20, 10 }, new object[] { settings.APIVersion, settings.ItemsOnPage, settings.MaxPagesLoad });
+			Assert.NotEqual(default(DateTime), settings.ConfigDate);
 			Assert.Equal("Демо-пользователь", App.Ok(new ModelUserInfo()).UserInfo.UserName);
 			Assert.NotEqual(0, App.Ok(new ModelFirmAccountInfo()).FirmAccountInfo.FirmId);
 			Assert.Equal(3, App.Ok(new ModelBanksList { PageFrom = 1, PageTo = 1 }).Items.Count);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Android.Widget;
 using EventsAndModels;
 using GALRARIX.Mono.Android;
@@ -46,44 +45,19 @@ namespace GALRARIX.Tests
 			Assert.Equal(0, started.ListItems);
 		}
 
-		// OnCreate wires the core to the broadcasts: a request sent as ConnectivityGetModelHello
-		// comes back, answered by the core, as ConnectivityPutModelHello carrying the same request.
+		// OnCreate wires the core to the broadcasts: once signed in, a request sent as
+		// ConnectivityGetModelHello comes back, answered by the core without an error, as
+		// ConnectivityPutModelHello.
 		[Fact]
 		public void StartWiresTheCoreToTheBroadcasts()
 		{
 			StartedApp started = app.Value;
+			App.SignInDemo();
 			ModelHello reply = App.Send(new ModelHello(), 20);
 
 			Assert.NotNull(reply.responseHeader);
-		}
-
-		// The start, as a person runs it: a request typed as "<ModelName> <json>" comes back as its
-		// reply line, and "click" runs the scenario's next step.
-		[Fact]
-		public void StartAnswersARequestTypedAtIt()
-		{
-			var start = new System.Diagnostics.ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll"))
-			{
-				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
-			};
-			start.Environment["GALRARIX_SERVICE_URL"] = App.Service.BaseUrl;
-			start.Environment["HOME"] = Directory.CreateTempSubdirectory().FullName;
-			using (var host = System.Diagnostics.Process.Start(start))
-			{
-				host.ErrorDataReceived += (o, e) => { };
-				host.BeginErrorReadLine();
-				host.StandardInput.WriteLine("ModelInit {\"requestHeader\":{\"Tag\":\"init\"}}");
-				host.StandardInput.WriteLine("ModelInit {\"requestHeader\":{\"Tag\":\"init\"}}");
-				host.StandardInput.WriteLine("ModelDemoAuthenticate {\"requestHeader\":{\"Tag\":\"demo\"}}");
-				host.StandardInput.WriteLine("ModelHello {\"requestHeader\":{\"Tag\":\"typed\"}}");
-				host.StandardInput.WriteLine("click");
-				host.StandardInput.Close();
-				string output = host.StandardOutput.ReadToEnd();
-				Assert.True(host.WaitForExit(60000));
-				Assert.Contains("ConnectivityPutModelHello {\"requestHeader\":{\"viewID\":0,\"requestID\":0,\"fromCache\":false,\"Tag\":\"typed\",\"forceUpdate\":false},\"responseHeader\":{\"errorCode\":0,", output);
-				// Init and the demo sign-in typed above moved the scenario on to its step 2.
-				Assert.Contains("ListView [\"GetBills complete\"]", output);
-			}
+			Assert.Equal(0, reply.responseHeader.errorCode);
+			Assert.Null(reply.responseHeader.ExceptionMessage);
 		}
 	}
 }

@@ -147,13 +147,19 @@ namespace GALRARIX.Tests
 				Assert.Equal(bill.Name, read.Name);
 				Assert.Single(read.DocItems);
 
-				// A line added to the saved bill goes into it when the bill is saved again.
-				Line(bill.Id, Item(DocItemType.Service, "Доставка", 1, 500, 590, NdsType.Nds18));
+				// A line added to the saved bill goes into it, with its hand-entered sums, when the
+				// bill is saved again.
+				var delivery = Item(DocItemType.Service, "Доставка", 1, 700, 700, NdsType.WithoutNds);
+				delivery.IsCustomSums = true;
+				delivery.Sum = 650; delivery.SumWithNDS = 650;
+				Line(bill.Id, delivery);
 				read.Name += "-2";
 				var saved = App.Ok(new ModelSaveBill { Bill = read }).Bill;
 				Assert.Equal(bill.Id, saved.Id);
 				Assert.Equal(2, saved.DocItems.Count);
-				Sums(3500, server ? 0 : 630, server ? 3500 : 4130, saved);
+				Sums(650, 0, 650, saved.DocItems[1]);
+				Sums(3650, server ? 0 : 540, server ? 3650 : 4190, saved);
+				Sums(3650, server ? 0 : 540, server ? 3650 : 4190, App.Ok(new ModelGetBill { Id = bill.Id }).Bill);
 				Assert.Equal(read.Name, Bills().Single(b => b.Id == bill.Id).Name);
 
 				Assert.Equal((int)ErrorCode.ObjectNotFound, App.Error(new ModelSaveBill { Bill = new BillInfo { Id = 424242 } }));

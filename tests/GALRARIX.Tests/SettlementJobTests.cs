@@ -139,10 +139,12 @@ namespace GALRARIX.Tests
 		{
 			string user = App.SignInServer();
 			int firm = FirmId();
-			int saved = Persistents.ItemsOnPage;
-			Persistents.ItemsOnPage = 2;
+			// The configuration's paging reaches the settings and the lists.
+			App.Service.ItemsOnPage = 2;
 			try
 			{
+				App.Init();
+				Assert.Equal(2, App.Ok(new ModelGetSettings()).ItemsOnPage);
 				var a = Save(firm, "40702810900000000001");
 				Save(firm, "40702810900000000002");
 				Save(firm, "40702810900000000003");
@@ -161,7 +163,8 @@ namespace GALRARIX.Tests
 			}
 			finally
 			{
-				Persistents.ItemsOnPage = saved;
+				App.Service.ItemsOnPage = Constants.ItemsOnPageDefault;
+				App.Init();
 			}
 		}
 
@@ -207,6 +210,9 @@ namespace GALRARIX.Tests
 		{
 			App.SignInDemo();
 			Assert.Equal(2, Accounts().Count);
+			var balances = WithBalance();
+			Assert.Equal(Accounts().Select(a => a.Id), balances.Select(a => a.Id));
+			Assert.All(balances, a => Assert.Equal(BankStatementRequestStatus.NoBankRequest, a.BankStatementRequestStatus));
 			var request = App.Ok(new ModelRequestBankStatementForSettlementAccount { Id = 1 });
 			Assert.Equal(BankStatementRequestStatus.BankRequestPending, request.BankStatementRequestStatus);
 			Assert.Equal(10, request.BankStatementEstimate);
