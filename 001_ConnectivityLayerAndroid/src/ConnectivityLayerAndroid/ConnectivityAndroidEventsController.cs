@@ -14,13 +14,14 @@ namespace ConnectivityLayerAndroid
 	{
 		/// <summary>
 		/// Static, so the most recently constructed instance's context is used by all instances.
+		/// It is the application's context, which outlives the activity that constructs this.
 		/// </summary>
 		private static Context context;
 
         public ConnectivityAndroidEventsController(Context c_context)
         {
             // Регистрируем контекст android
-            context = c_context;
+            context = c_context.ApplicationContext;
         }
 
         //Отправляем событие для передачи в платформу

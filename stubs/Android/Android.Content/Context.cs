@@ -1,5 +1,6 @@
-// Stand-in for Android.Content.Context (Mono.Android): the app's package name and package manager.
-// Both come from the app's manifest, AndroidManifest.xml beside the assembly that declares the
+// Stand-in for Android.Content.Context (Mono.Android): the app's package name, package manager and
+// application context.
+// The first two come from the app's manifest, AndroidManifest.xml beside the assembly that declares the
 // concrete context (the activity), as an APK carries it at its root.
 using System.IO;
 using Android.Content.PM;
@@ -23,6 +24,12 @@ namespace Android.Content
 		public virtual string PackageName
 		{
 			get { return PackageManager.ManifestPackage; }
+		}
+
+		// No Application object runs here: a context stands for its application's own.
+		public virtual Context ApplicationContext
+		{
+			get { return this; }
 		}
 	}
 }
