@@ -108,7 +108,7 @@ namespace GALRARIX.BusinessLogics
                     {
                         // Both lookups are made before any network call, so the cache state
                         // decides whether the request is needed at all.
-                        hash = hc.Get(GenericEntityType.SettlementAccountOperations, model.Id, 0, 0);
+                        hash = hc.Get(GenericEntityType.SettlementAccountOperations, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), model.Id);
                         hashUpToDate = hc.IsUpToDate(GenericEntityType.SettlementAccountOperations, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), model.Id);
                     }
                     GetSettlementAccountOperationsContract response = null;
