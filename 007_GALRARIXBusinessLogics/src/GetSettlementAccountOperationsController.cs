@@ -170,13 +170,13 @@ namespace GALRARIX.BusinessLogics
                         }
                         using (var genericCache = new GenericCache())
                         {
-                            // Old rows for this account are removed first so operations the server
-                            // no longer returns do not survive in the cache.
-                            genericCache.DeleteForType(GenericEntityType.SettlementAccountOperations, model.Id);
-                            // With a text filter the old rows are still deleted, but the filtered
-                            // result is not stored as the account's list.
+                            // A later page or a filtered result is not stored as the account's list,
+                            // and the rows already kept for it stay.
                             if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
                             {
+                                // Old rows for this account are removed first so operations the server
+                                // no longer returns do not survive in the cache.
+                                genericCache.DeleteForType(GenericEntityType.SettlementAccountOperations, model.Id);
                                 genericCache.AddList(GenericEntityType.SettlementAccountOperations, itemsWithId);
                                 //строим кеш для страниц от первой до запрошенной (относится к списку периодов)
                                 for (int p = model.PageFrom; p <= model.PageTo; p++)
@@ -198,8 +198,8 @@ namespace GALRARIX.BusinessLogics
                                 }
                             }
                         }
-                        // A filtered reply does not replace the hash and total of the account's list.
-                        if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
+                        // A filtered reply or a later page does not replace the hash and total of the account's list.
+                        if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
                         using (HashesCache hc = new HashesCache())
                         {
                             // The hash and total are saved with the unsorted, no-status key.

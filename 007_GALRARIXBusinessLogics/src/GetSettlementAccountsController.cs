@@ -112,9 +112,8 @@ namespace GALRARIX.BusinessLogics {
 
                     // Если данные действительно обновились, обновить кэш
                     if (model.responseHeader.DataChanged && response != null) {
-                        // For any page other than 1 this list stays empty, so a forced refresh of
-                        // a later page clears the cached accounts and stores nothing but the new
-                        // hash.
+                        // For any page other than 1 this list stays empty, and a forced refresh of
+                        // a later page leaves the cached accounts and their hash as they were.
                         var cachedItems = new List<DataWithId<SettlementAccountInfo>>();
 
                         if (model.PageTo == 1)
@@ -122,12 +121,11 @@ namespace GALRARIX.BusinessLogics {
                                 cachedItems.Add(new DataWithId<SettlementAccountInfo>() { Id = item.Id, Data = item });
 
                         using (var cache = new GenericCache()) {
-                            // Old rows are deleted first so accounts removed on the server do not
-                            // linger next to new ones.
-                            cache.DeleteForType(GenericEntityType.TradeSettlementAccount);
-
                             // Кэшируем только первую страницу
                             if (model.PageTo == 1) {
+                                // Old rows are deleted first so accounts removed on the server do not
+                                // linger next to new ones.
+                                cache.DeleteForType(GenericEntityType.TradeSettlementAccount);
                                 cache.AddList(GenericEntityType.TradeSettlementAccount, cachedItems);
 
                                 // Ids are split into pages of ItemsOnPage; with ItemsOnPage 20,
@@ -148,9 +146,10 @@ namespace GALRARIX.BusinessLogics {
                         }
                         // The hash and total are saved after the items, so a failure while writing
                         // items leaves the old hash marked as current for the old data.
-                        using (var hashCache = new HashesCache())
-                            hashCache.Add(GenericEntityType.TradeSettlementAccount,
-                                new HashInfo {Hash = response.Hash, TotalItems = response.TotalCount});
+                        if (model.PageTo == 1)
+                            using (var hashCache = new HashesCache())
+                                hashCache.Add(GenericEntityType.TradeSettlementAccount,
+                                    new HashInfo {Hash = response.Hash, TotalItems = response.TotalCount});
                     }
                 }
             }

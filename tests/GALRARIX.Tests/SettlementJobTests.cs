@@ -25,9 +25,9 @@ namespace GALRARIX.Tests
 			return App.Ok(new ModelSaveSettlementAccount { SettlementAccountInfo = new SettlementAccountInfo { FirmId = firmId, BankId = 1, SettlementNumber = number, IsPrimary = primary } }).SettlementAccountInfo;
 		}
 
-		static List<SettlementAccountInfo> Accounts(bool fromCache = false, int page = 1)
+		static List<SettlementAccountInfo> Accounts(bool fromCache = false, int page = 1, bool force = false)
 		{
-			var model = new ModelGetSettlementAccounts { requestHeader = new RequestHeader { fromCache = fromCache }, PageFrom = page, PageTo = page };
+			var model = new ModelGetSettlementAccounts { requestHeader = new RequestHeader { fromCache = fromCache, forceUpdate = force }, PageFrom = page, PageTo = page };
 			return App.Ok(model).Items ?? new List<SettlementAccountInfo>();
 		}
 
@@ -36,9 +36,9 @@ namespace GALRARIX.Tests
 			return App.Ok(new ModelGetSettlementAccountsWithBalance { requestHeader = new RequestHeader { fromCache = fromCache } }).Items ?? new List<SettlementAccountInfoWithBalance>();
 		}
 
-		static ModelGetSettlementAccountOperations Operations(int id, string filter = null, int page = 1)
+		static ModelGetSettlementAccountOperations Operations(int id, string filter = null, int page = 1, bool force = false)
 		{
-			return App.Ok(new ModelGetSettlementAccountOperations { Id = id, TextFilter = filter, PageFrom = page, PageTo = page });
+			return App.Ok(new ModelGetSettlementAccountOperations { requestHeader = new RequestHeader { forceUpdate = force }, Id = id, TextFilter = filter, PageFrom = page, PageTo = page });
 		}
 
 		[Fact]
@@ -153,13 +153,21 @@ namespace GALRARIX.Tests
 
 				Assert.Equal(2, Accounts().Count);
 				Assert.Equal(new[] { "40702810900000000003" }, Accounts(page: 2).Select(i => i.SettlementNumber));
+				// A forced later page leaves the kept first page.
+				Accounts(page: 2, force: true);
+				Assert.Equal(2, Accounts(fromCache: true).Count);
 				var page2 = Operations(a.Id, page: 2);
 				Assert.Equal(new[] { "Операция 3" }, page2.Items.Select(o => o.OperationName));
 				Assert.Equal(2, page2.TotalPages);
 				// A filtered answer leaves the account's page count.
 				Assert.Equal(2, Operations(a.Id).TotalPages);
 				Assert.Equal(1, Operations(a.Id, "операция 1").TotalPages);
-				Assert.Equal(2, App.Ok(new ModelGetSettlementAccountOperations { requestHeader = new RequestHeader { fromCache = true }, Id = a.Id, PageFrom = 1, PageTo = 1 }).TotalPages);
+				// A forced filtered answer or later page leaves the account's kept first page.
+				Operations(a.Id, "операция 1", force: true);
+				Operations(a.Id, page: 2, force: true);
+				var kept = App.Ok(new ModelGetSettlementAccountOperations { requestHeader = new RequestHeader { fromCache = true }, Id = a.Id, PageFrom = 1, PageTo = 1 });
+				Assert.Equal(2, kept.TotalPages);
+				Assert.Equal(new[] { "Операция 1", "Операция 2" }, kept.Items?.Select(o => o.OperationName));
 			}
 			finally
 			{
