@@ -229,8 +229,8 @@ namespace GALRARIX.BusinessLogics
                                 }
                             }
                         }
-                        // A text or date filtered answer does not replace the hash and total of the list.
-                        if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter) && model.BeginDate == DateTime.MinValue && model.EndDate == DateTime.MinValue)
+                        // A text or date filtered answer or a later page does not replace the hash and total of the list.
+                        if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter) && model.BeginDate == DateTime.MinValue && model.EndDate == DateTime.MinValue)
                         using (HashesCache hc = new HashesCache())
                         {
                             // The hash is stored under the status and contractor key, with 0

@@ -234,8 +234,8 @@ namespace GALRARIX.BusinessLogics
                         }
                         // нужно записать в кеш еще и хэш для списка
                         // The hash and total belong to the unfiltered list of this status, so a
-                        // filtered answer does not replace them.
-                        if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter) && model.BeginDate == DateTime.MinValue && model.EndDate == DateTime.MinValue && !model.ContractorId.HasValue)
+                        // filtered answer or a later page does not replace them.
+                        if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter) && model.BeginDate == DateTime.MinValue && model.EndDate == DateTime.MinValue && !model.ContractorId.HasValue)
                         using (var c = new HashesCache())
                         {
                             c.Add(GenericEntityType.Waybill, new HashInfo { Hash = answer.Hash, TotalItems = answer.TotalCount },
