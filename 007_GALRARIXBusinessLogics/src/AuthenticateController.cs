@@ -120,9 +120,9 @@ namespace GALRARIX.BusinessLogics
 			if (!attachments.Any ())
 				return;
 
-			// Each stored attachment path is deleted without any check here; a failing delete
-			// throws and ends sign-in through ErrorHandler.
-			attachments.ForEach (a => File.Delete (a.Path));
+			// Only files still present are deleted: a path whose file or folder is gone, or an
+			// empty one, is skipped, so the attachment table is still cleared after this.
+			attachments.ForEach (a => { if (File.Exists (a.Path)) File.Delete (a.Path); });
 		}
 
 		protected override void ErrorHandler(System.Exception exception, JobQueueItem item)

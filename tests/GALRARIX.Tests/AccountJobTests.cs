@@ -102,7 +102,12 @@ namespace GALRARIX.Tests
 			Assert.Equal(NotAuthorized, App.Error(new ModelAuthenticate { UserName = user, Password = "" }));
 			var wrong = App.Send(new ModelAuthenticate { UserName = user, Password = "wrong" });
 			Assert.Equal((int)ServerErrorCodes.IncorrectLoginOrPassword, wrong.responseHeader.ServerErrorCode);
+			// A stored chat attachment whose folder is gone is dropped by the sign-in, not stopping it.
+			using (var attachments = new AttachmentStorage())
+				attachments.Add(new AttachmentEntity { Path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "a.png") });
 			Assert.False(string.IsNullOrEmpty(App.Ok(new ModelAuthenticate { UserName = user, Password = "secret" }).AccessToken));
+			using (var attachments = new AttachmentStorage())
+				Assert.Empty(attachments.GetAll());
 			App.Ok(new ModelHello());
 			var settings = App.Ok(new ModelGetSettings());
 			Assert.Equal(user, settings.LastLoginName);
