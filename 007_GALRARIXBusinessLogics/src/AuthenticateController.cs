@@ -68,6 +68,8 @@ namespace GALRARIX.BusinessLogics
 			// leak into the new session.
 			CacheBase<SettingsStorage>.ClearAllCaches ();
 			ClearChatCaches ();
+			// The helpdesk user is looked up again for this account at its first chat job.
+			KayakoUsersController.isSet = false;
 
             model.AccessToken = result.AccessToken;
             Console.WriteLine("before send to ui");

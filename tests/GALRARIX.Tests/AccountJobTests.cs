@@ -120,6 +120,15 @@ namespace GALRARIX.Tests
 			int firm = App.Ok(new ModelFirmAccountInfo()).FirmAccountInfo.FirmId;
 			Assert.Equal(Persistents.FirmId, firm);
 			Assert.Equal(firm, App.Ok(new ModelFirmAccountInfo { requestHeader = new RequestHeader { fromCache = true } }).FirmAccountInfo.FirmId);
+
+			// Another account signed in without a sign-out gets its own helpdesk user, not these chats.
+			App.Service.SetChatEnabled(user, true);
+			App.Ok(new ModelCreateKayakoChat { Chat = new NewKayakoChat { Subject = "a", Content = "b" } });
+			string other = "other" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			App.Service.AddAccount(other, other + "@example.org", "secret", "+79990000000");
+			App.Service.SetChatEnabled(other, true);
+			App.Ok(new ModelAuthenticate { UserName = other, Password = "secret" });
+			Assert.Null(App.Ok(new ModelGetKayakoChats()).Items);
 		}
 
 		[Fact]
