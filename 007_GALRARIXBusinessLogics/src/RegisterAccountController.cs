@@ -76,6 +76,8 @@ namespace GALRARIX.BusinessLogics
             }
 
             CacheBase<SettingsStorage>.ClearAllCaches();
+            // The helpdesk user is looked up again for the new account at its first chat job.
+            KayakoUsersController.isSet = false;
 
             model.AccessToken = result.AccessToken;
             if (!Persistents.AccessToken.IsNullOrEmpty())
