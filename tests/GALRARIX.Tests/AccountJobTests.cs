@@ -102,7 +102,12 @@ namespace GALRARIX.Tests
 			Assert.Equal(NotAuthorized, App.Error(new ModelAuthenticate { UserName = user, Password = "" }));
 			var wrong = App.Send(new ModelAuthenticate { UserName = user, Password = "wrong" });
 			Assert.Equal((int)ServerErrorCodes.IncorrectLoginOrPassword, wrong.responseHeader.ServerErrorCode);
+			// A stored chat attachment whose folder is gone is dropped by the sign-in, not stopping it.
+			using (var attachments = new AttachmentStorage())
+				attachments.Add(new AttachmentEntity { Path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "a.png") });
 			Assert.False(string.IsNullOrEmpty(App.Ok(new ModelAuthenticate { UserName = user, Password = "secret" }).AccessToken));
+			using (var attachments = new AttachmentStorage())
+				Assert.Empty(attachments.GetAll());
 			App.Ok(new ModelHello());
 			var settings = App.Ok(new ModelGetSettings());
 			Assert.Equal(user, settings.LastLoginName);
@@ -115,12 +120,24 @@ namespace GALRARIX.Tests
 			int firm = App.Ok(new ModelFirmAccountInfo()).FirmAccountInfo.FirmId;
 			Assert.Equal(Persistents.FirmId, firm);
 			Assert.Equal(firm, App.Ok(new ModelFirmAccountInfo { requestHeader = new RequestHeader { fromCache = true } }).FirmAccountInfo.FirmId);
+
+			// Another account signed in without a sign-out gets its own helpdesk user, not these chats.
+			App.Service.SetChatEnabled(user, true);
+			App.Ok(new ModelCreateKayakoChat { Chat = new NewKayakoChat { Subject = "a", Content = "b" } });
+			string other = "other" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			App.Service.AddAccount(other, other + "@example.org", "secret", "+79990000000");
+			App.Service.SetChatEnabled(other, true);
+			App.Ok(new ModelAuthenticate { UserName = other, Password = "secret" });
+			Assert.Null(App.Ok(new ModelGetKayakoChats()).Items);
 		}
 
 		[Fact]
 		public void RegisterAccount_ValidatesAndSignsIn()
 		{
-			App.Init();
+			// Registered while another account with the chat is signed in.
+			string paid = App.SignInServer();
+			App.Service.SetChatEnabled(paid, true);
+			App.Ok(new ModelCreateKayakoChat { Chat = new NewKayakoChat { Subject = "a", Content = "b" } });
 			string user = "reg" + Guid.NewGuid().ToString("N").Substring(0, 8), email = user + "@example.org";
 			var model = new ModelRegisterAccount { UserName = user, Email = email, Password = "pw", LegalType = LegalType.Company, TaxetionSystem = TaxetionSystem.USN, IsENVD = true };
 			Assert.Equal((int)ErrorCode.InvalidArgument, App.Error(model));
@@ -128,6 +145,7 @@ namespace GALRARIX.Tests
 			Assert.False(string.IsNullOrEmpty(App.Ok(model).AccessToken));
 			Assert.Equal(email, App.Ok(new ModelGetSettings()).LastLoginName);
 			Assert.Equal(new[] { TaxetionSystem.USN, TaxetionSystem.ENVD }, App.Ok(new ModelFirmAccountInfo()).FirmAccountInfo.TaxetionSystem);
+			Assert.Equal(1400, App.Response(App.Send(new ModelGetKayakoChats())).ServerErrorCode);   // no helpdesk user of its own
 			Assert.NotEqual(0, App.Error(model));   // the account exists now
 			App.Ok(new ModelLogout());
 			App.Ok(new ModelAuthenticate { UserName = email, Password = "pw" });
