@@ -93,9 +93,9 @@ namespace GALRARIX.BusinessLogics
             }
             catch (Exception)
             {
-                // Runs on a timer thread, so this exception is not caught by the job queue's
-                // ErrorHandler.
-                throw new ServerErrorException("", 1202, "Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", false);
+                // Runs on a timer thread, where the job queue's ErrorHandler does not catch it and
+                // a throw would end the process, so the error is sent to the UI from here.
+                ReplyErrorToUi<EvPutGetKayakoChat>(model[0], new ServerErrorException("", 1202, "Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", false));
             }
             finally
             {

@@ -175,6 +175,18 @@ namespace GALRARIX.Tests
 			// The jobs after the stops are still answered.
 			Assert.Equal("Answered", App.Ok(new ModelGetKayakoChats { TextFilter = "важно" }).Items.Single().Status);
 
+			// The helpdesk unreachable for a poll: the chat gets its page from the cache, then the
+			// poller's error, and the app goes on.
+			App.Service.Stop();
+			using (var replies = new App.Replies<ModelGetKayakoChat>())
+			{
+				App.Post(nameof(ModelGetKayakoChat), App.Bytes(new ModelGetKayakoChat { requestHeader = new RequestHeader { Tag = "offline" }, chatId = chat, countReq = 1 }));
+				Assert.False(replies.Next("offline").FromServer);
+				Assert.Equal(1202, App.Response(replies.Next("offline")).ServerErrorCode);
+			}
+			App.Service.Start(App.Service.BaseUrl);
+			Stop(chat);
+
 			Assert.NotEqual(0, App.Error(new ModelGetKayakoChat { chatId = 999999 }));
 		}
 	}
