@@ -191,12 +191,14 @@ namespace GALRARIX.BusinessLogics
                         }
 
                         // Polling is started only by the first page request, with state set to the
-                        // original oModel.
+                        // original oModel; the first tick is due only once the field holds the new
+                        // timer, since the callback re-arms it through the field.
                         if (model.startReq == 0)
                         {
                             Console.WriteLine("***Timer created***");
                             timer?.Dispose();
-                            timer = new Timer(this.CheckNewPosts, oModel, 0, tic);
+                            timer = new Timer(this.CheckNewPosts, oModel, Timeout.Infinite, tic);
+                            timer.Change(0, tic);
                         }
                     }
             
