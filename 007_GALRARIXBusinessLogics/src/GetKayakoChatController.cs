@@ -120,7 +120,8 @@ namespace GALRARIX.BusinessLogics
 
                 try
                 {
-                    // Subscribed again on every call, so the handler is attached once per request.
+                    // Removed first, so the handler stays attached once however many requests come.
+                    AppDomain.CurrentDomain.UnhandledException -= MyHandler;
                     AppDomain.CurrentDomain.UnhandledException += MyHandler;
                     this.km = new KayakoManager();
                   
