@@ -211,9 +211,9 @@ namespace GALRARIX.BusinessLogics
                             // Disposing with a wait handle and blocking on it makes sure no
                             // callback is still running once this returns; a timer already
                             // disposed (or none) signals nothing, so there is nothing to wait for.
-                            WaitHandle handle = new AutoResetEvent(false);
-                            if (timer != null && timer.Dispose(handle))
-                                handle.WaitOne();
+                            using (WaitHandle handle = new AutoResetEvent(false))
+                                if (timer != null && timer.Dispose(handle))
+                                    handle.WaitOne();
                         }
                     }
                 }
