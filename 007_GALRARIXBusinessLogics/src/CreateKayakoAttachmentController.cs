@@ -36,13 +36,13 @@ namespace GALRARIX.BusinessLogics
 				Console.WriteLine("***get settings controller***");
 				KayakoUsersController.SetKayakoSettings();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				Console.WriteLine("Kayako login error: ");
 				// Settings failures use the upload-specific error id, while later failures use the
 				// general connection id.
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS_ON_UPLOAD_FILE,
-					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.");
+					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", ex);
 			}
 		
 			try

@@ -36,11 +36,11 @@ namespace GALRARIX.BusinessLogics
 				Console.WriteLine("***get settings controller***");
 				KayakoUsersController.SetKayakoSettings();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				Console.WriteLine("Kayako login error: ");
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS,
-					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.");
+					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", ex);
 			}
 		
 			try
