@@ -97,7 +97,7 @@ namespace GALRARIX.BusinessLogics
 				//
 				ReplyToUI(model);
 			}
-			catch(Exception ex)
+			catch(Exception ex) when (!(ex is NotAuthorizedException))
 			{
 				LogManager.AddLogRecord("Create kayako attachment error" + ex, Log.LogLevel.Error);
 				Console.WriteLine("Create Kayako attachment error: " + ex.Message);

@@ -84,12 +84,12 @@ namespace GALRARIX.BusinessLogics
 				ReplyToUI(model);
 				Console.WriteLine("Create Kyako chat --ok ");
 			}
-			catch(Exception ex)
+			catch(Exception ex) when (!(ex is NotAuthorizedException))
 			{
 				LogManager.AddLogRecord("Create kayako chat error" + ex, Log.LogLevel.Error);
 				Console.WriteLine("Create Kyako chat error: " + ex.Message);
-				// Any error, including a failed authentication check, is turned into a connection
-				// problem for the UI.
+				// Any error but a failed authentication check is turned into a connection problem
+				// for the UI.
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS,
 					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.");
 			}

@@ -75,7 +75,7 @@ namespace GALRARIX.BusinessLogics
 				// reply before the error arrives.
 				SavePost(model.Post.TicketId, model.PostId);
 			}
-			catch(Exception ex)
+			catch(Exception ex) when (!(ex is NotAuthorizedException))
 			{
 				LogManager.AddLogRecord("Create kayako post error" + ex, Log.LogLevel.Error);
 				Console.WriteLine("Create Kayako post error: " + ex.Message);
