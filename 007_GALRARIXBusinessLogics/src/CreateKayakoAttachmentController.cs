@@ -145,7 +145,7 @@ namespace GALRARIX.BusinessLogics
 		public static string ToBase64_NoBreaks(Stream stream)
 		{
 			byte[] bytes = new Byte[stream.Length];
-			long numBytesToRead = stream.Read(bytes, 0, (int)stream.Length);
+			stream.ReadExactly(bytes, 0, (int)stream.Length);
 			stream.Close();
 			return Convert.ToBase64String(bytes, 0, bytes.Length, Base64FormattingOptions.None);
 		}
