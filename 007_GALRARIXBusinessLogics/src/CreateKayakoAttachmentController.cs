@@ -60,7 +60,7 @@ namespace GALRARIX.BusinessLogics
 				// Sets the attributes to Normal before the file is opened.
 				File.SetAttributes(model.Attachment.URL, FileAttributes.Normal);
 				Console.WriteLine ("after - path: " + model.Attachment.URL + "attr: " +  File.GetAttributes (model.Attachment.URL));
-				using (Stream ins = File.Open (model.Attachment.URL, FileMode.Open))
+				using (Stream ins = File.Open (model.Attachment.URL, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				{
 					string base64str = ToBase64_NoBreaks (ins);
 					// A literal '+' would be read as a space in form encoding, so it is escaped as
