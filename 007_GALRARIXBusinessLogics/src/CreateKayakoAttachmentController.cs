@@ -36,13 +36,13 @@ namespace GALRARIX.BusinessLogics
 				Console.WriteLine("***get settings controller***");
 				KayakoUsersController.SetKayakoSettings();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				Console.WriteLine("Kayako login error: ");
 				// Settings failures use the upload-specific error id, while later failures use the
 				// general connection id.
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS_ON_UPLOAD_FILE,
-					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.");
+					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", ex);
 			}
 		
 			try
@@ -60,7 +60,7 @@ namespace GALRARIX.BusinessLogics
 				// Sets the attributes to Normal before the file is opened.
 				File.SetAttributes(model.Attachment.URL, FileAttributes.Normal);
 				Console.WriteLine ("after - path: " + model.Attachment.URL + "attr: " +  File.GetAttributes (model.Attachment.URL));
-				using (Stream ins = File.Open (model.Attachment.URL, FileMode.Open))
+				using (Stream ins = File.Open (model.Attachment.URL, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				{
 					string base64str = ToBase64_NoBreaks (ins);
 					// A literal '+' would be read as a space in form encoding, so it is escaped as
@@ -97,7 +97,7 @@ namespace GALRARIX.BusinessLogics
 				//
 				ReplyToUI(model);
 			}
-			catch(Exception ex)
+			catch(Exception ex) when (!(ex is NotAuthorizedException))
 			{
 				LogManager.AddLogRecord("Create kayako attachment error" + ex, Log.LogLevel.Error);
 				Console.WriteLine("Create Kayako attachment error: " + ex.Message);
@@ -145,7 +145,7 @@ namespace GALRARIX.BusinessLogics
 		public static string ToBase64_NoBreaks(Stream stream)
 		{
 			byte[] bytes = new Byte[stream.Length];
-			long numBytesToRead = stream.Read(bytes, 0, (int)stream.Length);
+			stream.ReadExactly(bytes, 0, (int)stream.Length);
 			stream.Close();
 			return Convert.ToBase64String(bytes, 0, bytes.Length, Base64FormattingOptions.None);
 		}

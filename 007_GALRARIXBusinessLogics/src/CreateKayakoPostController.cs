@@ -36,11 +36,11 @@ namespace GALRARIX.BusinessLogics
 				Console.WriteLine("***get settings controller***");
 				KayakoUsersController.SetKayakoSettings();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				Console.WriteLine("Kayako login error: ");
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS,
-					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.");
+					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", ex);
 			}
 		
 			try
@@ -75,7 +75,7 @@ namespace GALRARIX.BusinessLogics
 				// reply before the error arrives.
 				SavePost(model.Post.TicketId, model.PostId);
 			}
-			catch(Exception ex)
+			catch(Exception ex) when (!(ex is NotAuthorizedException))
 			{
 				LogManager.AddLogRecord("Create kayako post error" + ex, Log.LogLevel.Error);
 				Console.WriteLine("Create Kayako post error: " + ex.Message);

@@ -93,9 +93,9 @@ namespace GALRARIX.BusinessLogics
             }
             catch (Exception)
             {
-                // Runs on a timer thread, so this exception is not caught by the job queue's
-                // ErrorHandler.
-                throw new ServerErrorException("", 1202, "Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", false);
+                // Runs on a timer thread, where the job queue's ErrorHandler does not catch it and
+                // a throw would end the process, so the error is sent to the UI from here.
+                ReplyErrorToUi<EvPutGetKayakoChat>(model[0], new ServerErrorException("", 1202, "Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", false));
             }
             finally
             {
@@ -120,7 +120,8 @@ namespace GALRARIX.BusinessLogics
 
                 try
                 {
-                    // Subscribed again on every call, so the handler is attached once per request.
+                    // Removed first, so the handler stays attached once however many requests come.
+                    AppDomain.CurrentDomain.UnhandledException -= MyHandler;
                     AppDomain.CurrentDomain.UnhandledException += MyHandler;
                     this.km = new KayakoManager();
                   
@@ -191,12 +192,14 @@ namespace GALRARIX.BusinessLogics
                         }
 
                         // Polling is started only by the first page request, with state set to the
-                        // original oModel.
+                        // original oModel; the first tick is due only once the field holds the new
+                        // timer, since the callback re-arms it through the field.
                         if (model.startReq == 0)
                         {
                             Console.WriteLine("***Timer created***");
                             timer?.Dispose();
-                            timer = new Timer(this.CheckNewPosts, oModel, 0, tic);
+                            timer = new Timer(this.CheckNewPosts, oModel, Timeout.Infinite, tic);
+                            timer.Change(0, tic);
                         }
                     }
             
@@ -208,9 +211,9 @@ namespace GALRARIX.BusinessLogics
                             // Disposing with a wait handle and blocking on it makes sure no
                             // callback is still running once this returns; a timer already
                             // disposed (or none) signals nothing, so there is nothing to wait for.
-                            WaitHandle handle = new AutoResetEvent(false);
-                            if (timer != null && timer.Dispose(handle))
-                                handle.WaitOne();
+                            using (WaitHandle handle = new AutoResetEvent(false))
+                                if (timer != null && timer.Dispose(handle))
+                                    handle.WaitOne();
                         }
                     }
                 }
