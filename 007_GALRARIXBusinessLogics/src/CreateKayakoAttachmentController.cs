@@ -114,13 +114,15 @@ namespace GALRARIX.BusinessLogics
 			KayakoAttachment att = new KayakoAttachment()
 			{
 				FileType = attachment.FileType,
-				PostId = attachment.PostId ?? 0,
-				URL = attachment.URL
+				PostId = attachment.PostId ?? 0
 			};
 			
 
-			// The contents are downloaded again from the server and saved from that copy.
+			// The contents are downloaded again from the server and saved from that copy, in a
+			// file of the chat's own as for the attachments read from the server: the user's file
+			// stays as it is, and a sign-in deletes only the chat's files.
 			var info = km.GetAttachment(attachment.TicketId, AttachmentId);
+			att.URL = Path.Combine(Path.GetTempPath(), GetKayakoChatController.NameGenarator(info));
 
 			//save file
 

@@ -129,7 +129,7 @@ namespace GALRARIX.Tests
 		[Fact]
 		public void CreateAttachmentJobSendsAndKeepsTheFile()
 		{
-			SignInPaid();
+			string user = SignInPaid();
 			int chat = NewChat("Скан");
 			int post = NewPost(chat, "Прикладываю");
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
@@ -149,6 +149,9 @@ namespace GALRARIX.Tests
 			Assert.Equal(bytes, File.ReadAllBytes(attachment.URL));
 			var withFile = App.Ok(new ModelGetKayakoChat { chatId = chat, TextFilter = "Прикладываю" }).Items.Single();
 			Assert.Equal(post, withFile.Attachments.Single().PostId);
+			// A sign-in deletes the chat's files, not the user's own.
+			App.Ok(new ModelAuthenticate { UserName = user, Password = "secret" });
+			Assert.Equal(bytes, File.ReadAllBytes(file));
 		}
 
 		[Fact]
