@@ -63,9 +63,9 @@ namespace GALRARIX.BusinessLogics
             {
                 return null;
             }
-            // Orders by Name descending, so "Z" comes before "A"; a null Name compares lowest and
-            // ends up last. A new list is returned and the input is left unchanged.
-            return contractors.OrderByDescending(contractor => contractor.Name).ToList();
+            // Orders by Name ascending, so "A" comes before "Z"; a null Name compares lowest and
+            // comes first. A new list is returned and the input is left unchanged.
+            return contractors.OrderBy(contractor => contractor.Name).ToList();
         }
 
         public static List<ContractorInfo> FilterContractorsByTextFilter(List<ContractorInfo> contractors, string textFilter)

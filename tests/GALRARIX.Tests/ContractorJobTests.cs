@@ -63,9 +63,9 @@ namespace GALRARIX.Tests
 			Assert.Equal("Бета-2", Save(new ContractorInfo { Id = beta.Id, Name = "Бета-2" }).Name);
 			Assert.Equal("Бета-2", App.Ok(new ModelContractor { Id = beta.Id }).Contractor.Name);
 
-			Assert.Equal(new[] { "Гамма", "Бета-2", "Альфа" }, Names());
+			Assert.Equal(new[] { "Альфа", "Бета-2", "Гамма" }, Names());
 			Assert.Equal(new[] { "Бета-2" }, Names("бет"));
-			Assert.Equal(new[] { "Гамма", "Бета-2", "Альфа" }, Names(fromCache: true));
+			Assert.Equal(new[] { "Альфа", "Бета-2", "Гамма" }, Names(fromCache: true));
 
 			Assert.NotEqual(0, App.Error(new ModelContractorModify { Contractor = new ContractorInfo { Name = "" } }));
 			Assert.NotEqual(0, App.Error(new ModelContractorModify { Contractor = new ContractorInfo { Name = "альфа" } }));
@@ -73,7 +73,7 @@ namespace GALRARIX.Tests
 			Assert.NotEqual(0, App.Error(new ModelGetContractors { requestHeader = new RequestHeader { fromCache = true }, PageFrom = 1, PageTo = 2 }));
 
 			App.Ok(new ModelContractorDelete { Id = alpha.Id });
-			Assert.Equal(new[] { "Гамма", "Бета-2" }, Names());
+			Assert.Equal(new[] { "Бета-2", "Гамма" }, Names());
 			Assert.NotEqual(0, App.Error(new ModelContractorDelete { Id = alpha.Id }));
 		}
 
@@ -83,6 +83,7 @@ namespace GALRARIX.Tests
 			App.SignInDemo();
 			var names = Names();
 			Assert.Equal(4, names.Count);
+			Assert.Equal(names.OrderBy(n => n), names);
 			Assert.Equal(names.Where(n => n.ToLower().Contains("ооо")), Names("ооо"));
 
 			var added = Save(new ContractorInfo { Name = "Демо-контрагент" });
