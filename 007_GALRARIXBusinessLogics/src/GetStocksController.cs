@@ -138,12 +138,11 @@ namespace GALRARIX.BusinessLogics
                                 personDataList.Add(new GALRARIX.Cache.DataWithId<StockInfo>() { Id = item.Id, Data = item });
                         using (GALRARIX.Cache.GenericCache cache = new GALRARIX.Cache.GenericCache())
                         {
-                            // Stock cache is wiped before re-adding, even when nothing is added
-                            // back afterwards.
-                            cache.DeleteForType(GenericEntityType.Stocks, 0);
                             // кэшируем ВСЕ значения ТОЛЬКО первой страницы и только если не стоит фильтр
                             if ((m.PageTo == 1) && GALRARIX.CommonClasses.BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
                             {
+                                // Stock cache is wiped only here, right before it is re-added.
+                                cache.DeleteForType(GenericEntityType.Stocks, 0);
                                 cache.AddList<StockInfo>(GenericEntityType.Stocks, personDataList);
                                 // Splits the stored Ids into pages of ItemsOnPage. Example:
                                 // PageFrom 1, PageTo 1 with 50 items and 20 per page stores Ids

@@ -137,12 +137,11 @@ namespace GALRARIX.BusinessLogics
 
 					using (var cache = new GenericCache())
 					{
-						// The whole catalog cache is cleared before writing, but the list is
-						// re-added only for an unfiltered first page; a filtered load leaves it
-						// empty.
-						cache.DeleteForType(GenericEntityType.ServiceGoodInfo);
+						// The whole catalog cache is cleared and re-added only for an unfiltered
+						// first page; a filtered load or a later page leaves it as it is.
                         if (m.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
 						{ 
+							cache.DeleteForType(GenericEntityType.ServiceGoodInfo);
 							cache.AddList(GenericEntityType.ServiceGoodInfo, itemsWithId);
 
 							for (var pageNumber = m.PageFrom; pageNumber <= m.PageTo; pageNumber++)

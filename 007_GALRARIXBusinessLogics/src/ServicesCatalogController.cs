@@ -120,11 +120,11 @@ namespace GALRARIX.BusinessLogics
 							}
 						}
 						using (var cache = new GenericCache()) {
-							// The old list is always cleared; it is refilled only for an
-							// unfiltered first page, so a filtered result never replaces the full
+							// The old list is cleared and refilled only for an unfiltered first
+							// page, so a filtered result or a later page never replaces the full
 							// catalogue.
-							cache.DeleteForType (GenericEntityType.SERVICE_GOOD, 0);
 							if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter)) {
+								cache.DeleteForType (GenericEntityType.SERVICE_GOOD, 0);
 								cache.AddList<ServiceGoodInfo> (GenericEntityType.SERVICE_GOOD, dataWithId);
 								// Example: with 20 items on a page, page 1 takes ids 1 to 20 and
 								// page 2 skips 20 ids.
@@ -138,7 +138,7 @@ namespace GALRARIX.BusinessLogics
 								}
 							}
 						}
-						// The new hash and total are stored even when the list was only cleared,
+						// The new hash and total are stored even when the list was not rewritten,
 						// but only for the unfiltered list.
 						using (var cache = new HashesCache()) {
 							if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))

@@ -113,10 +113,10 @@ namespace GALRARIX.BusinessLogics
 							}
 						}
 						using (var cache = new GenericCache()) {
-							// The previous list is cleared first; only an unfiltered first page is
-							// written back.
-							cache.DeleteForType (GenericEntityType.STOCK_GOOD, 0);
+							// The previous list is cleared and written back only for an unfiltered
+							// first page.
 							if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter)) {
+								cache.DeleteForType (GenericEntityType.STOCK_GOOD, 0);
 								cache.AddList<StockGoodInfo> (GenericEntityType.STOCK_GOOD, dataWithId);
 								for (int i = model.PageFrom; i <= model.PageTo; ++i) {
 									// Each page holds Persistents.ItemsOnPage ids; page i skips

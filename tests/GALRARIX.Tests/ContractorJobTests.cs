@@ -97,12 +97,13 @@ namespace GALRARIX.Tests
 			Assert.Equal(4, Names().Count);
 		}
 
-		/// <summary>An unfiltered load, a filtered one, then the cached page: its page count must be the unfiltered one.</summary>
-		static void KeepsUnfilteredPages(int pages, string filter, Func<RequestHeader, string, int> totalPages)
+		/// <summary>An unfiltered load, a filtered one, then the cached page: it keeps its item and the unfiltered page count.</summary>
+		static void KeepsUnfilteredPages(int pages, string filter, Func<RequestHeader, string, dynamic> list)
 		{
-			Assert.Equal(pages, totalPages(new RequestHeader(), null));
-			Assert.Equal(1, totalPages(new RequestHeader(), filter));
-			Assert.Equal(pages, totalPages(new RequestHeader { fromCache = true }, null));
+			Assert.Equal(pages, (int)list(new RequestHeader(), null).TotalPages);
+			Assert.Equal(1, (int)list(new RequestHeader(), filter).TotalPages);
+			var cached = list(new RequestHeader { fromCache = true }, null);
+			Assert.Equal(new[] { pages, 1 }, new[] { (int)cached.TotalPages, (int)(cached.Items?.Count ?? 0) });
 		}
 
 		[Fact]
@@ -119,13 +120,14 @@ namespace GALRARIX.Tests
 				Bill(id, new DateTime(2024, 5, 1), BillPaymentStatus.NotPaid, 0, Item("Болт", DocItemType.Good, 1, 5), Item("Монтаж", DocItemType.Service, 1, 9), Item("Наладка", DocItemType.Service, 1, 9));
 				Waybill(id, new DateTime(2024, 5, 2), Item("Гвоздь", DocItemType.Good, 1, 1), Item("Шуруп", DocItemType.Good, 1, 1));
 
-				KeepsUnfilteredPages(3, "бет", (h, f) => App.Ok(new ModelGetContractors { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }).TotalPages);
-				KeepsUnfilteredPages(3, "болт", (h, f) => App.Ok(new ModelGoodsCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }).TotalPages);
-				KeepsUnfilteredPages(2, "монт", (h, f) => App.Ok(new ModelServicesCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }).TotalPages);
-				KeepsUnfilteredPages(2, "шур", (h, f) => App.Ok(new ModelStockGoodsCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }).TotalPages);
+				KeepsUnfilteredPages(3, "бет", (h, f) => App.Ok(new ModelGetContractors { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }));
+				KeepsUnfilteredPages(3, "болт", (h, f) => App.Ok(new ModelGoodsCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }));
+				KeepsUnfilteredPages(2, "монт", (h, f) => App.Ok(new ModelServicesCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }));
+				KeepsUnfilteredPages(2, "шур", (h, f) => App.Ok(new ModelStockGoodsCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }));
 				Assert.Equal(1, App.Ok(new ModelGetStocks { PageFrom = 1, PageTo = 1 }).TotalPages);
 				Assert.Equal(0, App.Ok(new ModelGetStocks { TextFilter = "нет такого", PageFrom = 1, PageTo = 1 }).TotalPages);
-				Assert.Equal(1, App.Ok(new ModelGetStocks { requestHeader = new RequestHeader { fromCache = true }, PageFrom = 1, PageTo = 1 }).TotalPages);
+				var stocks = App.Ok(new ModelGetStocks { requestHeader = new RequestHeader { fromCache = true }, PageFrom = 1, PageTo = 1 });
+				Assert.Equal(new[] { 1, 1 }, new[] { stocks.TotalPages, stocks.Items?.Count ?? 0 });
 			}
 			finally
 			{
