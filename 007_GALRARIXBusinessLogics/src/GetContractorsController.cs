@@ -190,11 +190,11 @@ namespace GALRARIX.BusinessLogics
 							}
 						}
 
-						//Hash cache updated for the unfiltered list only
+						//Hash cache updated for the unfiltered first page only
 						using (var hashCache = new HashesCache())
 						{
-							// A filtered answer would replace the unfiltered list's hash and total.
-							if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
+							// A filtered answer or a later page would replace the unfiltered list's hash and total.
+							if ((model.PageTo == 1) && BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
 								hashCache.Add(GenericEntityType.Contractor, new HashInfo() { Hash = response.Hash, TotalItems = response.TotalCount }, model.Sorting.ToInt(), 0, 0);
 						}
 

@@ -162,8 +162,8 @@ namespace GALRARIX.BusinessLogics
                         using (GALRARIX.Cache.HashesCache hashCache = new GALRARIX.Cache.HashesCache())
                         {
                             // Only the unfiltered list's hash and total are kept; a filtered
-                            // answer would replace them.
-                            if (GALRARIX.CommonClasses.BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
+                            // answer or a later page would replace them.
+                            if ((m.PageTo == 1) && GALRARIX.CommonClasses.BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
                                 hashCache.Add(GenericEntityType.Stocks, new HashInfo()
                                 {
                                     Hash = getDocumentsContract.Hash,

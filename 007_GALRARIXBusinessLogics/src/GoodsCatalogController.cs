@@ -161,9 +161,9 @@ namespace GALRARIX.BusinessLogics
 
 					using (var hashcache = new HashesCache())
 					{
-						// The hash and total are stored even when the list itself was not
-						// re-cached, but only for the unfiltered list.
-						if (BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
+						// The hash and total are stored only with the list they belong to: for the
+						// unfiltered first page.
+						if (m.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
 							hashcache.Add(GenericEntityType.ServiceGoodInfo, new HashInfo{ Hash = response.Hash, TotalItems = response.TotalCount }, 0,0,0);
 					}
 				}

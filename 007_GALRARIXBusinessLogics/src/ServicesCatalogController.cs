@@ -138,10 +138,10 @@ namespace GALRARIX.BusinessLogics
 								}
 							}
 						}
-						// The new hash and total are stored even when the list was not rewritten,
-						// but only for the unfiltered list.
+						// The new hash and total are stored only with the list they belong to: for
+						// the unfiltered first page.
 						using (var cache = new HashesCache()) {
-							if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
+							if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
 								cache.Add (GenericEntityType.SERVICE_GOOD, new HashInfo{Hash = data.Hash, TotalItems = data.TotalCount}, 0, 0, 0);
 						}
 

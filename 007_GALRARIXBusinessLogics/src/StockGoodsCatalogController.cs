@@ -131,9 +131,10 @@ namespace GALRARIX.BusinessLogics
 							}
 						}
 						// The hash and TotalCount are recorded so later calls can compare the hash
-						// and report the total; a filtered answer would replace the unfiltered ones.
+						// and report the total; a filtered answer or a later page would replace the
+						// unfiltered list's ones.
 						using (var cache = new HashesCache()) {
-							if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
+							if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
 								cache.Add (GenericEntityType.STOCK_GOOD, new HashInfo{Hash = data.Hash, TotalItems = data.TotalCount}, 0, 0, 0);
 						}
 
