@@ -113,10 +113,10 @@ namespace GALRARIX.BusinessLogics
 							}
 						}
 						using (var cache = new GenericCache()) {
-							// The previous list is cleared first; only an unfiltered first page is
-							// written back.
-							cache.DeleteForType (GenericEntityType.STOCK_GOOD, 0);
+							// The previous list is cleared and written back only for an unfiltered
+							// first page.
 							if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter)) {
+								cache.DeleteForType (GenericEntityType.STOCK_GOOD, 0);
 								cache.AddList<StockGoodInfo> (GenericEntityType.STOCK_GOOD, dataWithId);
 								for (int i = model.PageFrom; i <= model.PageTo; ++i) {
 									// Each page holds Persistents.ItemsOnPage ids; page i skips
@@ -131,9 +131,10 @@ namespace GALRARIX.BusinessLogics
 							}
 						}
 						// The hash and TotalCount are recorded so later calls can compare the hash
-						// and report the total; a filtered answer would replace the unfiltered ones.
+						// and report the total; a filtered answer or a later page would replace the
+						// unfiltered list's ones.
 						using (var cache = new HashesCache()) {
-							if (BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
+							if (model.PageTo == 1 && BasicTypesHelper.IsNullOrEmpty(model.TextFilter))
 								cache.Add (GenericEntityType.STOCK_GOOD, new HashInfo{Hash = data.Hash, TotalItems = data.TotalCount}, 0, 0, 0);
 						}
 

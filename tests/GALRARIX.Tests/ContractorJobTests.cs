@@ -63,9 +63,9 @@ namespace GALRARIX.Tests
 			Assert.Equal("Бета-2", Save(new ContractorInfo { Id = beta.Id, Name = "Бета-2" }).Name);
 			Assert.Equal("Бета-2", App.Ok(new ModelContractor { Id = beta.Id }).Contractor.Name);
 
-			Assert.Equal(new[] { "Гамма", "Бета-2", "Альфа" }, Names());
+			Assert.Equal(new[] { "Альфа", "Бета-2", "Гамма" }, Names());
 			Assert.Equal(new[] { "Бета-2" }, Names("бет"));
-			Assert.Equal(new[] { "Гамма", "Бета-2", "Альфа" }, Names(fromCache: true));
+			Assert.Equal(new[] { "Альфа", "Бета-2", "Гамма" }, Names(fromCache: true));
 
 			Assert.NotEqual(0, App.Error(new ModelContractorModify { Contractor = new ContractorInfo { Name = "" } }));
 			Assert.NotEqual(0, App.Error(new ModelContractorModify { Contractor = new ContractorInfo { Name = "альфа" } }));
@@ -73,7 +73,7 @@ namespace GALRARIX.Tests
 			Assert.NotEqual(0, App.Error(new ModelGetContractors { requestHeader = new RequestHeader { fromCache = true }, PageFrom = 1, PageTo = 2 }));
 
 			App.Ok(new ModelContractorDelete { Id = alpha.Id });
-			Assert.Equal(new[] { "Гамма", "Бета-2" }, Names());
+			Assert.Equal(new[] { "Бета-2", "Гамма" }, Names());
 			Assert.NotEqual(0, App.Error(new ModelContractorDelete { Id = alpha.Id }));
 		}
 
@@ -83,6 +83,7 @@ namespace GALRARIX.Tests
 			App.SignInDemo();
 			var names = Names();
 			Assert.Equal(4, names.Count);
+			Assert.Equal(names.OrderBy(n => n), names);
 			Assert.Equal(names.Where(n => n.ToLower().Contains("ооо")), Names("ооо"));
 
 			var added = Save(new ContractorInfo { Name = "Демо-контрагент" });
@@ -96,12 +97,13 @@ namespace GALRARIX.Tests
 			Assert.Equal(4, Names().Count);
 		}
 
-		/// <summary>An unfiltered load, a filtered one, then the cached page: its page count must be the unfiltered one.</summary>
-		static void KeepsUnfilteredPages(int pages, string filter, Func<RequestHeader, string, int> totalPages)
+		/// <summary>An unfiltered load, a filtered one, then the cached page: it keeps its item and the unfiltered page count.</summary>
+		static void KeepsUnfilteredPages(int pages, string filter, Func<RequestHeader, string, dynamic> list)
 		{
-			Assert.Equal(pages, totalPages(new RequestHeader(), null));
-			Assert.Equal(1, totalPages(new RequestHeader(), filter));
-			Assert.Equal(pages, totalPages(new RequestHeader { fromCache = true }, null));
+			Assert.Equal(pages, (int)list(new RequestHeader(), null).TotalPages);
+			Assert.Equal(1, (int)list(new RequestHeader(), filter).TotalPages);
+			var cached = list(new RequestHeader { fromCache = true }, null);
+			Assert.Equal(new[] { pages, 1 }, new[] { (int)cached.TotalPages, (int)(cached.Items?.Count ?? 0) });
 		}
 
 		[Fact]
@@ -118,13 +120,14 @@ namespace GALRARIX.Tests
 				Bill(id, new DateTime(2024, 5, 1), BillPaymentStatus.NotPaid, 0, Item("Болт", DocItemType.Good, 1, 5), Item("Монтаж", DocItemType.Service, 1, 9), Item("Наладка", DocItemType.Service, 1, 9));
 				Waybill(id, new DateTime(2024, 5, 2), Item("Гвоздь", DocItemType.Good, 1, 1), Item("Шуруп", DocItemType.Good, 1, 1));
 
-				KeepsUnfilteredPages(3, "бет", (h, f) => App.Ok(new ModelGetContractors { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }).TotalPages);
-				KeepsUnfilteredPages(3, "болт", (h, f) => App.Ok(new ModelGoodsCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }).TotalPages);
-				KeepsUnfilteredPages(2, "монт", (h, f) => App.Ok(new ModelServicesCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }).TotalPages);
-				KeepsUnfilteredPages(2, "шур", (h, f) => App.Ok(new ModelStockGoodsCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }).TotalPages);
+				KeepsUnfilteredPages(3, "бет", (h, f) => App.Ok(new ModelGetContractors { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }));
+				KeepsUnfilteredPages(3, "болт", (h, f) => App.Ok(new ModelGoodsCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }));
+				KeepsUnfilteredPages(2, "монт", (h, f) => App.Ok(new ModelServicesCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }));
+				KeepsUnfilteredPages(2, "шур", (h, f) => App.Ok(new ModelStockGoodsCatalog { requestHeader = h, TextFilter = f, PageFrom = 1, PageTo = 1 }));
 				Assert.Equal(1, App.Ok(new ModelGetStocks { PageFrom = 1, PageTo = 1 }).TotalPages);
 				Assert.Equal(0, App.Ok(new ModelGetStocks { TextFilter = "нет такого", PageFrom = 1, PageTo = 1 }).TotalPages);
-				Assert.Equal(1, App.Ok(new ModelGetStocks { requestHeader = new RequestHeader { fromCache = true }, PageFrom = 1, PageTo = 1 }).TotalPages);
+				var stocks = App.Ok(new ModelGetStocks { requestHeader = new RequestHeader { fromCache = true }, PageFrom = 1, PageTo = 1 });
+				Assert.Equal(new[] { 1, 1 }, new[] { stocks.TotalPages, stocks.Items?.Count ?? 0 });
 			}
 			finally
 			{
