@@ -15,6 +15,7 @@ namespace GALRARIX.DataContracts
         /// Sent as a string, while the reply carries ConfigDate as a DateTime.
         /// </summary>
         [DataMember()]
+        [ProtoMember(1)]
         public string ConfigDate { get; set; }        
 
         /// <summary>

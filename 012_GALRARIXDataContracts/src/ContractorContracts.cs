@@ -19,6 +19,7 @@ namespace GALRARIX.DataContracts
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private ContractorInfo _ContractorInfo;
 
+        [ProtoMember(1)]
         [DataMember]
         public ContractorInfo ContractorInfo
         {
@@ -171,12 +172,16 @@ namespace GALRARIX.DataContracts
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _Hash;
 
+        [ProtoMember(1)]
+        [DataMember(Name = "RecOffset", Order = 1)]
         public int RecOffset
         {
             get { return _RecOffset; }
             set { _RecOffset = value; }
         }
 
+        [ProtoMember(2)]
+        [DataMember(Name = "RecOnPage", Order = 2)]
         public int RecOnPage
         {
             get { return _RecOnPage; }
@@ -187,6 +192,8 @@ namespace GALRARIX.DataContracts
         /// Hash is a value sent back from an earlier GetSettlementAccountsContract reply, so the
         /// server can compare it with its current data.
         /// </summary>
+        [ProtoMember(3)]
+        [DataMember(Name = "Hash", Order = 3)]
         public string Hash
         {
             get { return _Hash; }

@@ -40,14 +40,24 @@ namespace GALRARIX.DataContracts
 	[DataContract]
 	public class GetGoodsAndServiceCatalogRequestContract
 	{
+		[ProtoMember(1)]
+		[DataMember(Order=1, Name="RecOffset")]
 		public int RecOffset { get; set; }
 
+		[ProtoMember(2)]
+		[DataMember(Order=2, Name="RecOnPage")]
 		public int RecOnPage { get; set; }
 
+		[ProtoMember(3)]
+		[DataMember(Order=3, Name="TextFilter")]
 		public string TextFilter { get; set; }
 
+		[ProtoMember(4)]
+		[DataMember(Order=4, Name="Type")]
 		public int Type { get; set; }
 
+		[ProtoMember(5)]
+		[DataMember(Order=5, Name="Hash")]
 		public string Hash { get; set; }
 	}
 
@@ -92,12 +102,20 @@ namespace GALRARIX.DataContracts
 	[DataContract]
 	public class GetStockGoodsCatalogRequestContract
 	{
+		[ProtoMember(1)]
+		[DataMember(Order=1, Name="RecOffset")]
 		public int RecOffset { get; set; }
 
+		[ProtoMember(2)]
+		[DataMember(Order=2, Name="RecOnPage")]
 		public int RecOnPage { get; set; }
 
+		[ProtoMember(3)]
+		[DataMember(Order=3, Name="TextFilter")]
 		public string TextFilter { get; set; }
 
+		[ProtoMember(4)]
+		[DataMember(Order=4, Name="Hash")]
 		public string Hash { get; set; }
 	}
 

@@ -10,6 +10,7 @@ namespace GALRARIX.DataContracts
     /// DataMember sets no Name or Order, so this is serialized under its property name.
     /// </summary>
     [DataMember]
+    [ProtoMember(1)]
     public int DocType { get; set; }
   }
 }

@@ -31,36 +31,48 @@ namespace GALRARIX.DataContracts
         {
         }
         
+        [ProtoMember(1)]
+        [DataMember(Name = "Id", Order = 1)]
         public int Id
         {
             get { return this._Id; }
             set { this._Id = value; }
         }
         
+        [ProtoMember(2)]
+        [DataMember(Name = "SettlementNumber", Order = 2)]
         public string SettlementNumber
         {
             get { return this._SettlementNumber; }
             set { this._SettlementNumber = value; }
         }
         
+        [ProtoMember(3)]
+        [DataMember(Name = "RecOffset", Order = 3)]
         public int RecOffset
         {
             get { return this._RecOffset; }
             set { this._RecOffset = value; }
         }
         
+        [ProtoMember(4)]
+        [DataMember(Name = "RecOnPage", Order = 4)]
         public int RecOnPage
         {
             get { return this._RecOnPage; }
             set { this._RecOnPage = value; }
         }
         
+        [ProtoMember(5)]
+        [DataMember(Name = "TextFilter", Order = 5)]
         public string TextFilter
         {
             get { return this._TextFilter; }
             set { this._TextFilter = value; }
         }
         
+        [ProtoMember(6)]
+        [DataMember(Name = "Hash", Order = 6)]
         public string Hash
         {
             get { return this._Hash; }

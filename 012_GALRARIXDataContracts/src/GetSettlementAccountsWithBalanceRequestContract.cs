@@ -15,6 +15,8 @@ namespace GALRARIX.DataContracts
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private string hash;
 
+    [ProtoMember(1)]
+    [DataMember(Name = "Hash", Order = 1)]
     public string Hash
     {
       get

@@ -12,6 +12,7 @@ namespace GALRARIX.DataContracts
 		/// With no Name or Order given, the data contract member name is Id.
 		/// </summary>
 		[DataMember]
+		[ProtoMember(1)]
         public Int32 Id { get; set; }
     }
 }

@@ -19,12 +19,16 @@ namespace GALRARIX.DataContracts
         {
         }
         
+        [ProtoMember(1)]
+        [DataMember(Name = "Id", Order = 1)]
         public int Id
         {
             get { return this._Id; }
             set { this._Id = value; }
         }
         
+        [ProtoMember(2)]
+        [DataMember(Name = "SettlementNumber", Order = 2)]
         public string SettlementNumber
         {
             get { return this._SettlementNumber; }

@@ -10,6 +10,7 @@ namespace GALRARIX.DataContracts
   public class SaveBillRequestContract
   {
     [DataMember]
+    [ProtoMember(1)]
     public BillInfo BillInfo { get; set; }
   }
 }

@@ -12,6 +12,7 @@ namespace GALRARIX.DataContracts
     public class SaveWaybillRequestContract
     {
         [DataMember]
+        [ProtoMember(1)]
         public WaybillInfo WaybillInfo { get; set; }
     }
 }

@@ -52,6 +52,7 @@ namespace GALRARIX.DataContracts
     public class SaveStatementRequestContract
     {
         [DataMember]
+        [ProtoBuf.ProtoMember(1)]
         public StatementInfo StatementInfo{ get; set; }
     }
 
@@ -106,27 +107,35 @@ namespace GALRARIX.DataContracts
     [ProtoBuf.ProtoContract(UseProtoMembersOnly = true, Name = @"GetWaybillsRequestContract")]
     public class GetWaybillsRequestContract
     {
+        [DataMember(Name = "RecOffset", Order = 1), ProtoBuf.ProtoMember(1)]
         public int RecOffset { get; set; }
 
+        [DataMember(Name = "RecOnPage", Order = 2), ProtoBuf.ProtoMember(2)]
         public int RecOnPage { get; set; }
 
+        [DataMember(Name = "TextFilter", Order = 3), ProtoBuf.ProtoMember(3)]
         public string TextFilter { get; set; }
 
+        [DataMember(Name = "WaybillListStatus", Order = 4), ProtoBuf.ProtoMember(4)]
         public int WaybillListStatus { get; set; }
 
         /// <summary>
         /// Nullable, so "no counterparty filter" stays distinct from an id of 0.
         /// </summary>
+        [DataMember(Name = "ContractorId", Order = 5), ProtoBuf.ProtoMember(5)]
         public int? ContractorId { get; set; }
 
         /// <summary>
         /// Dates travel as plain strings; nothing on this side checks their format, so BeginDate
         /// and EndDate must match what the service parses.
         /// </summary>
+        [DataMember(Name = "BeginDate", Order = 6), ProtoBuf.ProtoMember(6)]
         public string BeginDate { get; set; }
 
+        [DataMember(Name = "EndDate", Order = 7), ProtoBuf.ProtoMember(7)]
         public string EndDate { get; set; }
 
+        [DataMember(Name = "Hash", Order = 8), ProtoBuf.ProtoMember(8)]
         public string Hash { get; set; } // помогает определить, изменилась ли таблица ,  null  - вернет все записи
     }
 
