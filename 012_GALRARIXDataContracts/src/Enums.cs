@@ -11,13 +11,17 @@ namespace GALRARIX.DataContracts
         /// <summary>
         /// Zero is the default for any unset enum field, so each enum keeps an Unknown member at 0.
         /// </summary>
+        [EnumMember]
         UnknownAttachType = 0,
         /// <summary>
         /// The members after 0 are numbered implicitly (1, 2, 3). Inserting or reordering them
         /// shifts the values already stored or sent.
         /// </summary>
+        [EnumMember]
         FilesWithSign,
+        [EnumMember]
         FilesWithoutSign,
+        [EnumMember]
         Links
     }
 
@@ -25,9 +29,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum BankIntegrationStatus
     {
+        [EnumMember]
         UnknownBankIntegrationStatus = 0,
+        [EnumMember]
         IntegrationOn,
+        [EnumMember]
         IntegrationOff,
+        [EnumMember]
         IntegrationImpossible
     }
 
@@ -35,9 +43,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum BankStatementRequestStatus
     {
+        [EnumMember]
         UnknownBankStatementRequestStatus = 0,
+        [EnumMember]
         NoBankRequest,
+        [EnumMember]
         BankRequestPending,
+        [EnumMember]
         BankRequestComplete
     }
 
@@ -45,12 +57,16 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum BillPaymentStatus
     {
+        [EnumMember]
         UnknownBillStatus = 0,
         /// <summary>
         /// NotPaid is pinned to 4, so PayPartly is 5 and Paid is 6.
         /// </summary>
+        [EnumMember]
         NotPaid = 4,
+        [EnumMember]
         PayPartly,
+        [EnumMember]
         Paid
     }
 
@@ -58,11 +74,14 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum BillType
     {
+        [EnumMember]
         UnknownBillType = 0,
+        [EnumMember]
         BillDefault = 1,
         /// <summary>
         /// This member is implicitly 2, following BillDefault = 1.
         /// </summary>
+        [EnumMember]
         BiilContract
     }
 
@@ -70,10 +89,15 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum BuildingName
     {
+        [EnumMember]
         UnknownBuildingName = 0,
+        [EnumMember]
         Housing = 1,
+        [EnumMember]
         Building = 2,
+        [EnumMember]
         Construction = 3,
+        [EnumMember]
         Liter = 4
     }
 
@@ -81,9 +105,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum ContractorType
     {
+        [EnumMember]
         UnknownContractorType = 0,
+        [EnumMember]
         Contractor,
+        [EnumMember]
         Client,
+        [EnumMember]
         Partner
     }
 
@@ -91,8 +119,11 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum DirectionType
     {
+        [EnumMember]
         UnknownDirectionType = 0,
+        [EnumMember]
         DirectionOutcome = 1,
+        [EnumMember]
         DirectionIncome = 2
 
 
@@ -102,8 +133,11 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum DocItemType
     {
+        [EnumMember]
         UnknownDocItemType = 0,
+        [EnumMember]
         Good,
+        [EnumMember]
         Service
     }
 
@@ -111,22 +145,31 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum DocType
     {
+        [EnumMember]
         UnknownDocType = 0,
         /// <summary>
         /// WayBill is implicitly 1. The other values are explicit and sparse, so new members need
         /// explicit numbers.
         /// </summary>
+        [EnumMember]
         WayBill,
+        [EnumMember]
         Invoice = 2,
+        [EnumMember]
         Statement = 6,
+        [EnumMember]
         Bill = 13,
+        [EnumMember]
         Project = 14,
         /// <summary>
         /// Document kinds the item and sum jobs tell apart but no earlier member names: a return
         /// waybill, a proforma invoice and an expenditure bill. Numbers follow Project.
         /// </summary>
+        [EnumMember]
         ReturnWaybill = 15,
+        [EnumMember]
         ProformaInvoice = 16,
+        [EnumMember]
         BILL_EXPENDITURE = 17
 
     }
@@ -135,9 +178,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum EditionType
     {
+        [EnumMember]
         UnknownEdition = 0,
+        [EnumMember]
         Business,
+        [EnumMember]
         Professional,
+        [EnumMember]
         Outsourcing
     }
 
@@ -145,9 +192,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum FlatName
     {
+        [EnumMember]
         UnknownFlatName = 0,
+        [EnumMember]
         Flat = 1,
+        [EnumMember]
         Room = 2,
+        [EnumMember]
         Office = 3
     }
 
@@ -155,9 +206,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum HouseName
     {
+        [EnumMember]
         UnknownHouseName = 0,
+        [EnumMember]
         Demesne = 1,
+        [EnumMember]
         House = 2,
+        [EnumMember]
         HouseAndGrounds = 3
     }
 
@@ -165,8 +220,11 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum LegalType
     {
+        [EnumMember]
         UnknownLegalType = 0,
+        [EnumMember]
         Individual,
+        [EnumMember]
         Company
     }
 
@@ -174,12 +232,16 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum NdsMode
     {
+        [EnumMember]
         UnknownNdsMode = 0,
         /// <summary>
         /// These are the VAT calculation modes, one per document.
         /// </summary>
+        [EnumMember]
         NdsNone = 1,
+        [EnumMember]
         NdsTop = 2,
+        [EnumMember]
         NdsInside = 3
 
     }
@@ -191,10 +253,15 @@ namespace GALRARIX.DataContracts
         /// <summary>
         /// These are the VAT rates, kept separate from NdsMode.
         /// </summary>
+        [EnumMember]
         UnknownNds = 0,
+        [EnumMember]
         WithoutNds = 1,
+        [EnumMember]
         NdsZero = 2,
+        [EnumMember]
         Nds10 = 3,
+        [EnumMember]
         Nds18 = 4
     }
 
@@ -202,9 +269,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum OperationType
     {
+        [EnumMember]
         UnknownOperation = 0,
+        [EnumMember]
         IncomeOperation = 1,
+        [EnumMember]
         OutcomeOperation = 2,
+        [EnumMember]
         MoveOperation = 3
     }
 
@@ -212,13 +283,18 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum ProjectStatus
     {
+        [EnumMember]
         UnknownProjectStatus = 0,
+        [EnumMember]
         Coordination = 1,
         /// <summary>
         /// Coordination is pinned to 1, so OnSigning is 2, Signed is 3 and Suspended is 4.
         /// </summary>
+        [EnumMember]
         OnSigning,
+        [EnumMember]
         Signed,
+        [EnumMember]
         Suspended
     }
 
@@ -227,9 +303,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum StatementStatus
     {
+        [EnumMember]
         UnknownStatementStatus = 0,
+        [EnumMember]
         StatementDefault = 1,
+        [EnumMember]
         StatementOnSigning,
+        [EnumMember]
         StatementSigned
     }
 
@@ -237,8 +317,11 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum StatementType
     {
+        [EnumMember]
         UnknownStatementType = 0,
+        [EnumMember]
         StatementOutcome = 1,
+        [EnumMember]
         StatementIncome = 2
     }
 
@@ -246,8 +329,11 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum StockType
     {
+        [EnumMember]
         UnknownStockType = 0,
+        [EnumMember]
         Wholesale = 1,
+        [EnumMember]
         Retail = 2
     }
 
@@ -255,12 +341,16 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum TaxetionSystem
     {
+        [EnumMember]
         UnknownTaxetionSystem = 0,
         /// <summary>
         /// The implicit values are USN 1, ENVD 2 and OSNO 3.
         /// </summary>
+        [EnumMember]
         USN,
+        [EnumMember]
         ENVD,
+        [EnumMember]
         OSNO
     }
 
@@ -268,17 +358,23 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum WaybillReason
     {
+        [EnumMember]
         UnknownWaybillReason = 0,
         /// <summary>
         /// The implicit values run from BillReason 1 to InvoiceReason 4.
         /// </summary>
+        [EnumMember]
         BillReason,
+        [EnumMember]
         ProjectReason,
+        [EnumMember]
         OrderReason,
+        [EnumMember]
         InvoiceReason,
         /// <summary>
         /// Implicitly 5. The only reason that keeps its ReasonNumber on save.
         /// </summary>
+        [EnumMember]
         OwnPower
     }
 
@@ -286,9 +382,13 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum WaybillStatus
     {
+        [EnumMember]
         UnknownWaybillStatus = 0,
+        [EnumMember]
         WaybillDefault = 1,
+        [EnumMember]
         WaybillOnSigning,
+        [EnumMember]
         WaybillSigned
     }
 
@@ -296,17 +396,25 @@ namespace GALRARIX.DataContracts
     [DataContract]
     public enum WaybillType
     {
+        [EnumMember]
         UnknownWaybillType = 0,
         /// <summary>
         /// Incoming types use the 100 range and outgoing types the 200 range, so the hundreds digit
         /// groups the direction. New members should stay inside their range.
         /// </summary>
+        [EnumMember]
         Buy = 100,
+        [EnumMember]
         BuyDonation = 101,
+        [EnumMember]
         BuyWithoutDocuments = 102,
+        [EnumMember]
         ReturnToSupplier = 103,
+        [EnumMember]
         Sale = 200,
+        [EnumMember]
         SaleDonation = 201,
+        [EnumMember]
         ReturnFromClient = 202
     }
 }
