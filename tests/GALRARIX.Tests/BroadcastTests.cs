@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using EventsAndModels;
 using Miretra.EventManager;
 using Xunit;
@@ -128,6 +129,31 @@ namespace GALRARIX.Tests
 				Assert.NotNull(got);
 				Assert.Equal(App.Bytes(model), App.Bytes(got));
 			}
+		}
+
+		// The data contracts declare two formats, [ProtoContract(UseProtoMembersOnly)] and
+		// [DataContract]: every member of a request that the JSON to the service carries must come
+		// through protobuf too, and every value of a [DataContract] enum must be writable by the
+		// data contract serializer.
+		[Fact]
+		public void ContractsKeepEveryMemberInBothFormatsTheyDeclare()
+		{
+			var types = typeof(GALRARIX.DataContracts.GetBillsRequestContract).Assembly.GetTypes().Where(t => t.Namespace == "GALRARIX.DataContracts").ToList();
+			foreach (Type t in types.Where(t => t.Name.EndsWith("RequestContract") && t.IsDefined(typeof(ProtoBuf.ProtoContractAttribute), false)))
+			{
+				object request = Activator.CreateInstance(t);
+				foreach (PropertyInfo p in t.GetProperties().Where(p => p.CanWrite))
+				{
+					Type type = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+					p.SetValue(request, type == typeof(int) ? 7 : type == typeof(bool) ? true : type == typeof(string) ? "7" : type.IsGenericType ? null : Activator.CreateInstance(type));
+				}
+				object got = ProtoBuf.Serializer.NonGeneric.Deserialize(t, new MemoryStream(App.Bytes(request)));
+				Func<object, string> json = o => t.Name + " " + Newtonsoft.Json.JsonConvert.SerializeObject(o, GALRARIX.CommonClasses.NetHelper.JsonSettings);
+				Assert.Equal(json(request), json(got));
+			}
+			foreach (Type t in types.Where(t => t.IsEnum && t.IsDefined(typeof(DataContractAttribute), false)))
+				foreach (object value in Enum.GetValues(t))
+					new DataContractSerializer(t).WriteObject(new MemoryStream(), value);
 		}
 	}
 }
