@@ -21,8 +21,8 @@ namespace GALRARIX.CommonClasses
 
 		/// <summary>
 		/// How contracts are written and read as JSON: by their DataMember names. A [DataContract]
-		/// class that marks no member at all (ContractorsRequestContract, GetStatementsRequestContract
-		/// and other requests) is sent with all its public members, not as an empty object.
+		/// class that marks no member at all is sent with all its public members, not as an empty
+		/// object.
 		/// </summary>
 		public static readonly JsonSerializerSettings JsonSettings = new JsonSerializerSettings { ContractResolver = new ContractsResolver() };
 
