@@ -361,6 +361,10 @@ namespace GALRARIX.LocalStorage
 			Console.WriteLine("EV-BL: Checking that a DB is demo");
 			var demo = false;
 			try {
+				// Opening a missing file would create an empty current DB, and MigrateOlderDb would
+				// then delete the older files unmigrated and never copy the bundled one.
+				if (!File.Exists (GetDbPath ()))
+					return;
 				SQLiteConnection connection = CreateConnection (GetDbPath ());
 				var settings = connection.Table<SettingsEntity> ().FirstOrDefault ();
 				if (settings != null) {

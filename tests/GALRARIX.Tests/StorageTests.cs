@@ -254,6 +254,10 @@ namespace GALRARIX.Tests
 					Assert.Null(cache.GetValue<ContractorInfo>(GenericEntityType.ServiceGoodInfo, 515151));
 					Assert.Equal(100001, cache.GetValue<FirmAccountInfo>(GenericEntityType.TradeFirmInfo).FirmId);
 				}
+
+				// An update of the schema version: the real database is found only under an older
+				// version's name, and leaving demo mode migrates it.
+				File.Move(SqliteConnectionPool.GetDbPath() + "_", SqliteConnectionPool.GetDbPath().Replace("MDbase" + DbMigration.CurrentVersion, "MDbase" + (DbMigration.CurrentVersion - 1)));
 			}
 			finally
 			{
