@@ -368,6 +368,9 @@ namespace GALRARIX.LocalStorage
 				SQLiteConnection connection = CreateConnection (GetDbPath ());
 				var settings = connection.Table<SettingsEntity> ().FirstOrDefault ();
 				if (settings != null) {
+					// The row is only read here: its device id, refresh token and PIN are blanked
+					// so that they stay out of the log.
+					settings.UniqueDeviceId = settings.RefreshToken = settings.Pin = null;
 					Console.WriteLine ("EV-BL: Got SE : {0}", settings.SerializeXml ());
 					
 					demo = settings.IsDemoMode;

@@ -220,8 +220,12 @@ namespace GALRARIX.Tests
 		{
 			using (var cache = new GenericCache())
 				cache.AddOrUpdateEntry(GenericEntityType.ServiceGoodInfo, 424242, new ContractorInfo { Id = 424242, Name = "real" });
+			string deviceId;
 			using (var settings = new SettingsStorage())
+			{
 				Assert.False(settings.Get().IsDemoMode);
+				deviceId = settings.Get().UniqueDeviceId;
+			}
 
 			try
 			{
@@ -245,8 +249,14 @@ namespace GALRARIX.Tests
 				using (var settings = new SettingsStorage())
 					Assert.True(settings.Get().IsDemoMode);
 
-				// Entering demo mode again starts from a fresh copy.
-				SqliteConnectionPool.DemoMode = false;
+				// Leaving demo mode reads the real database's settings; its device id stays out of the
+				// log. Entering demo mode again starts from a fresh copy.
+				var log = new StringWriter();
+				var stdout = Console.Out;
+				Console.SetOut(log);
+				try { SqliteConnectionPool.DemoMode = false; } finally { Console.SetOut(stdout); }
+				Assert.Contains("Got SE", log.ToString());
+				Assert.DoesNotContain(deviceId, log.ToString());
 				SqliteConnectionPool.DemoMode = true;
 				CacheBase<GenericCacheStorage>.ClearAllInmemory();
 				using (var cache = new GenericCache())
