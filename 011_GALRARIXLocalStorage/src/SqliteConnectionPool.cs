@@ -348,6 +348,7 @@ namespace GALRARIX.LocalStorage
 						// force the settings to be read again.
 						connection.Execute ("update SettingsEntity set UniqueDeviceId = '', RefreshToken = ''");
 					}
+					connection.Dispose ();
 				}
 				
 				CreatePool (useDemo);
@@ -471,6 +472,7 @@ namespace GALRARIX.LocalStorage
 
 			if (stream != null) {
 				WriteStreamToFile (stream, GetDbPath ());
+				stream.Dispose ();
 				if (demo)
 					MarkDbAsDemo ();
 				return true;
