@@ -31,11 +31,12 @@ namespace GALRARIX.Cache
             // Page is left at 0, so hashes are kept per list, not per page.
             var key = new TypeSortingPage { Type = type, ParentId = parentId, Sorting = sorting, ItemStatus = itemStatus };
 
-            // This write happens without the lock, unlike the rest of the class, on a shared
-            // static Dictionary.
-            _inmem_lastupdate[key] = DateTime.Now;
+            lock( _lock_object )
+            {
+                _inmem_lastupdate[key] = DateTime.Now;
 
-            _storage.UpdatedHash(type.ToInt(), sorting, itemStatus, parentId);            
+                _storage.UpdatedHash(type.ToInt(), sorting, itemStatus, parentId);            
+            }
         }
 
 
@@ -113,10 +114,13 @@ namespace GALRARIX.Cache
             var key = new TypeSortingPage { Type = type, ParentId = parentId, Sorting = sorting, ItemStatus = itemStatus };
 
             // MinValue plus any normal interval falls before now, so the next IsUpToDate returns
-            // false. This write also skips the lock.
-            _inmem_lastupdate[key] = DateTime.MinValue;            
+            // false.
+            lock( _lock_object )
+            {
+                _inmem_lastupdate[key] = DateTime.MinValue;            
 
-            _storage.ResetHash(type.ToInt(), sorting, itemStatus, parentId);
+                _storage.ResetHash(type.ToInt(), sorting, itemStatus, parentId);
+            }
         }
         
         private static Dictionary<TypeSortingPage, HashInfo> _inmem_cache = new Dictionary<TypeSortingPage, HashInfo>();
