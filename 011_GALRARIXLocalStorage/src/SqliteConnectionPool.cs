@@ -348,6 +348,7 @@ namespace GALRARIX.LocalStorage
 						// force the settings to be read again.
 						connection.Execute ("update SettingsEntity set UniqueDeviceId = '', RefreshToken = ''");
 					}
+					connection.Dispose ();
 				}
 				
 				CreatePool (useDemo);
@@ -361,9 +362,16 @@ namespace GALRARIX.LocalStorage
 			Console.WriteLine("EV-BL: Checking that a DB is demo");
 			var demo = false;
 			try {
+				// Opening a missing file would create an empty current DB, and MigrateOlderDb would
+				// then delete the older files unmigrated and never copy the bundled one.
+				if (!File.Exists (GetDbPath ()))
+					return;
 				SQLiteConnection connection = CreateConnection (GetDbPath ());
 				var settings = connection.Table<SettingsEntity> ().FirstOrDefault ();
 				if (settings != null) {
+					// The row is only read here: its device id, refresh token and PIN are blanked
+					// so that they stay out of the log.
+					settings.UniqueDeviceId = settings.RefreshToken = settings.Pin = null;
 					Console.WriteLine ("EV-BL: Got SE : {0}", settings.SerializeXml ());
 					
 					demo = settings.IsDemoMode;
@@ -464,6 +472,7 @@ namespace GALRARIX.LocalStorage
 
 			if (stream != null) {
 				WriteStreamToFile (stream, GetDbPath ());
+				stream.Dispose ();
 				if (demo)
 					MarkDbAsDemo ();
 				return true;
