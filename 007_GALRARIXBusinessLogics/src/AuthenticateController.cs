@@ -88,7 +88,7 @@ namespace GALRARIX.BusinessLogics
             ReplyToUI<EvPutAuthenticate>(model);
         }
 
-		private void ClearChatCaches()
+		internal static void ClearChatCaches()
 		{
 			using (var chat_storage = new ChatStorage ())
 			{
@@ -110,7 +110,7 @@ namespace GALRARIX.BusinessLogics
 			}
 		}
 
-		private void DeleteAllAttachmentFiles()
+		private static void DeleteAllAttachmentFiles()
 		{
 			List<AttachmentEntity> attachments;
 

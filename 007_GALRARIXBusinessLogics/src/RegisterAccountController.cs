@@ -76,6 +76,8 @@ namespace GALRARIX.BusinessLogics
             }
 
             CacheBase<SettingsStorage>.ClearAllCaches();
+            // The chat history of the previous account is dropped, as at sign-in.
+            AuthenticateController.ClearChatCaches();
             // The helpdesk user is looked up again for the new account at its first chat job.
             KayakoUsersController.isSet = false;
 

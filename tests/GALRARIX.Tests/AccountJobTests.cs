@@ -138,6 +138,7 @@ namespace GALRARIX.Tests
 			string paid = App.SignInServer();
 			App.Service.SetChatEnabled(paid, true);
 			App.Ok(new ModelCreateKayakoChat { Chat = new NewKayakoChat { Subject = "a", Content = "b" } });
+			App.Ok(new ModelGetKayakoChats());
 			string user = "reg" + Guid.NewGuid().ToString("N").Substring(0, 8), email = user + "@example.org";
 			var model = new ModelRegisterAccount { UserName = user, Email = email, Password = "pw", LegalType = LegalType.Company, TaxetionSystem = TaxetionSystem.USN, IsENVD = true };
 			Assert.Equal((int)ErrorCode.InvalidArgument, App.Error(model));
@@ -146,6 +147,8 @@ namespace GALRARIX.Tests
 			Assert.Equal(email, App.Ok(new ModelGetSettings()).LastLoginName);
 			Assert.Equal(new[] { TaxetionSystem.USN, TaxetionSystem.ENVD }, App.Ok(new ModelFirmAccountInfo()).FirmAccountInfo.TaxetionSystem);
 			Assert.Equal(1400, App.Response(App.Send(new ModelGetKayakoChats())).ServerErrorCode);   // no helpdesk user of its own
+			App.Service.SetChatEnabled(user, true);
+			Assert.Null(App.Ok(new ModelGetKayakoChats()).Items);   // not the other account's chats
 			Assert.NotEqual(0, App.Error(model));   // the account exists now
 			App.Ok(new ModelLogout());
 			App.Ok(new ModelAuthenticate { UserName = email, Password = "pw" });
