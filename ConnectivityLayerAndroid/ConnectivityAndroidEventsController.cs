@@ -39,11 +39,11 @@ namespace ConnectivityLayerAndroid
 				.SendBroadcast(intent);
 		}
 
-		public object AddEventObserver(string eventName, Action<byte[]> funcName)
+		public object AddEventObserver(string eventName, Action<byte[]> handler)
 		{
 			// A new receiver is created for every call, so registering the same name twice calls
 			// the handler twice.
-			var connectivityListener = new ConnectivityListener(funcName);
+			var connectivityListener = new ConnectivityListener(handler);
 
 			LocalBroadcastManager.GetInstance(context)
 				.RegisterReceiver(connectivityListener, new IntentFilter(eventName));
@@ -60,11 +60,11 @@ namespace ConnectivityLayerAndroid
 		private class ConnectivityListener : BroadcastReceiver
 		{
 			//Подключаем делегат (параметр - метод, принимает полученные данные)
-			private Action<byte[]> funcName;
+			private Action<byte[]> handler;
 
-			public ConnectivityListener(Action<byte[]> c_funcName)
+			public ConnectivityListener(Action<byte[]> c_handler)
 			{
-				funcName = c_funcName; 
+				handler = c_handler; 
 			}
 
 			/// <summary>
@@ -73,7 +73,7 @@ namespace ConnectivityLayerAndroid
 			public override void OnReceive(Context context, Intent intent)
 			{
 				//Вызываем обработчик делегата с полученными данными
-				funcName(intent.GetByteArrayExtra("data"));
+				handler(intent.GetByteArrayExtra("data"));
 			}
 		}
 	}

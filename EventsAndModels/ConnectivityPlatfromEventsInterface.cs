@@ -10,7 +10,7 @@ namespace EventsAndModels
 		/// <summary>
 		/// Returns a handle that must be passed back to RemoveEventObserver to stop delivery.
 		/// </summary>
-		object AddEventObserver(string eventName, Action<byte[]> funcName);
+		object AddEventObserver(string eventName, Action<byte[]> handler);
 
 		void RemoveEventObserver(object observer);
 	}
