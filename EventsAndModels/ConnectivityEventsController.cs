@@ -162,14 +162,16 @@ namespace EventsAndModels
 		// This package just adds the simplest converters
 		public object AddConverterFromPlatformEventToGSEventForGetting<T, E>(bool priority = false) where T : class where E : EvBase
 		{
+			// Returns the registered receiver. It is needed to unregister later through
+			// RemoveEventObserver, but every caller in this file ignores it.
 			// Builds the channel name, e.g. "ConnectivityGetModelInit" for ModelInit. It must
 			// match the sender's name exactly or the receiver never fires.
-			var addEventObserverResult = platfromEventsController.AddEventObserver(CECHeader_String + CECEventGet_String + typeof(T).Name, (buffer) =>
+			return platfromEventsController.AddEventObserver(CECHeader_String + CECEventGet_String + typeof(T).Name, (buffer) =>
 				{
 					// Stays null when the buffer is null, empty or fails to parse, and the event
 					// is still raised with a null model, so handlers of E must accept a null
 					// payload.
-					T t = null;
+					T model = null;
 
 					if (buffer != null && buffer.Length > 0)
 					{
@@ -177,7 +179,7 @@ namespace EventsAndModels
 						{
 							using (var ms = new MemoryStream(buffer))
 							{
-								t = ProtoBuf.Serializer.Deserialize<T>(ms);
+								model = ProtoBuf.Serializer.Deserialize<T>(ms);
 							}
 						}
 						catch (System.Exception exception)
@@ -191,15 +193,11 @@ namespace EventsAndModels
 					// The event type must have a public constructor taking four arguments in this
 					// order: null, 0, the sender's hash code and the model. If there is none,
 					// CreateInstance throws inside the broadcast callback.
-					var tc = (E)System.Activator.CreateInstance(typeof(E), new object[] {null, 0, this.GetHashCode(), t});
+					var ev = (E)System.Activator.CreateInstance(typeof(E), new object[] {null, 0, this.GetHashCode(), model});
 					// With priority false, which is the default here and the value used by every
 					// registration in this file, the event is queued normally.
-					EvOperator.Instance.AddEvent(tc, priority);
+					EvOperator.Instance.AddEvent(ev, priority);
 				});
-
-			// The registered receiver. It is needed to unregister later through
-			// RemoveEventObserver, but every caller in this file ignores it.
-			return addEventObserverResult;
 		}
 
 		/// <summary>
@@ -208,11 +206,11 @@ namespace EventsAndModels
 		/// </summary>
 		public void ConvertGSEventToPlatformEventForPutting<T>(EvBase appEvent) where T : class
 		{
-			var buffer = new byte [] {};
+			byte[] buffer;
 
 			using (var ms = new MemoryStream())
 			{
-				ProtoBuf.Serializer.Serialize<T>(ms, (T)(object)appEvent._responseData);
+				ProtoBuf.Serializer.Serialize<T>(ms, (T)appEvent._responseData);
 				// Position equals the number of bytes written, since nothing moves the stream
 				// back. GetBuffer returns the whole internal array, which is usually larger, so
 				// only that prefix is copied. For example, 37 bytes written into a 256-byte buffer
