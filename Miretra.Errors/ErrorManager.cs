@@ -26,7 +26,7 @@ namespace Miretra.Errors
             if(listError.Count==0)
                 foreach(FieldInfo f in typeof(ErrorManager).GetFields())
                 {
-                    listError.Add((int)f.GetValue(f));
+                    listError.Add((int)f.GetValue(null));
                 
                 }
 
