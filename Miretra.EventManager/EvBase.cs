@@ -33,22 +33,16 @@ namespace Miretra.EventManager
 		public EvBase(object sender, int errorCode,  int requestId)
 		{
 			this.senderReference = new System.WeakReference(sender);
-			this.requestId = copyValue(requestId);
-			this.errorCode = copyValue(errorCode);
+			this.requestId = requestId;
+			this.errorCode = errorCode;
 		}
 
 		public EvBase(object sender, int errorCode, string errorMessage, int requestId)
 		{
 			this.senderReference = new WeakReference(sender);
-			this.errorCode = copyValue(errorCode);
+			this.errorCode = errorCode;
 			this.errorMessage = errorMessage;
-			this.requestId = copyValue(requestId);
-		}
-
-		private int copyValue(int value)
-		{
-			int result = value;
-			return result;
+			this.requestId = requestId;
 		}
 
 		public System.WeakReference SenderWeakReference
