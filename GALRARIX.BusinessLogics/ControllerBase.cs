@@ -303,7 +303,7 @@ namespace GALRARIX.BusinessLogics
 			// logged and no header is written.
 			if (model != null)
 			{
-				LogManager.AddLogRecord("EV-BL: ERROR: " + e, LogLevel.Info);
+				LogManager.AddLogRecord("EV-BL: ERROR: " + e, LogLevel.INFO);
 				SetModelErrorCode(model, info);
 			}
 
@@ -403,7 +403,7 @@ namespace GALRARIX.BusinessLogics
 				EvType,
 				new object[] { null, ErrorCode, GetHashCode(), Parameter });
 
-			LogManager.AddLogRecord("EV-BL: Sending event of type " + ev.GetType().Name, LogLevel.Info);
+			LogManager.AddLogRecord("EV-BL: Sending event of type " + ev.GetType().Name, LogLevel.INFO);
 			EvOperator.Instance.AddEvent(ev, false);
 		}
 

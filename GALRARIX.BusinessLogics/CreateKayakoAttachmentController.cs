@@ -99,7 +99,7 @@ namespace GALRARIX.BusinessLogics
 			}
 			catch(Exception ex) when (!(ex is NotAuthorizedException))
 			{
-				LogManager.AddLogRecord("Create kayako attachment error" + ex, Log.LogLevel.Error);
+				LogManager.AddLogRecord("Create kayako attachment error" + ex, Log.LogLevel.ERROR);
 				Console.WriteLine("Create Kayako attachment error: " + ex.Message);
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS,
 					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.");

@@ -86,7 +86,7 @@ namespace GALRARIX.BusinessLogics
 			}
 			catch(Exception ex) when (!(ex is NotAuthorizedException))
 			{
-				LogManager.AddLogRecord("Create kayako chat error" + ex, Log.LogLevel.Error);
+				LogManager.AddLogRecord("Create kayako chat error" + ex, Log.LogLevel.ERROR);
 				Console.WriteLine("Create Kyako chat error: " + ex.Message);
 				// Any error but a failed authentication check is turned into a connection problem
 				// for the UI.

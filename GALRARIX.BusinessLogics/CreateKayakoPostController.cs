@@ -77,7 +77,7 @@ namespace GALRARIX.BusinessLogics
 			}
 			catch(Exception ex) when (!(ex is NotAuthorizedException))
 			{
-				LogManager.AddLogRecord("Create kayako post error" + ex, Log.LogLevel.Error);
+				LogManager.AddLogRecord("Create kayako post error" + ex, Log.LogLevel.ERROR);
 				Console.WriteLine("Create Kayako post error: " + ex.Message);
 				// Unlike the other controllers, this one passes true as a fourth argument.
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS,

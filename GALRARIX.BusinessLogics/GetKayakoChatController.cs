@@ -219,7 +219,7 @@ namespace GALRARIX.BusinessLogics
                 }
                 catch (Exception ex)
                 {
-                    Miretra.Logger.LogManager.AddLogRecord("Get kayako posts error" + ex, Miretra.Logger.Log.LogLevel.Error);
+                    Miretra.Logger.LogManager.AddLogRecord("Get kayako posts error" + ex, Miretra.Logger.Log.LogLevel.ERROR);
                     Console.WriteLine("Get Kayako chat error: " + ex.Message);
                     // Rethrowing with "throw ex" resets the stack trace to this line.
                     throw ex;

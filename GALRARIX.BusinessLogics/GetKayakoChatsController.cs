@@ -82,7 +82,7 @@ namespace GALRARIX.BusinessLogics
 			}
 			catch(Exception ex)
 			{
-				LogManager.AddLogRecord("Get kayako chats error" + ex, Log.LogLevel.Error);
+				LogManager.AddLogRecord("Get kayako chats error" + ex, Log.LogLevel.ERROR);
 				Console.WriteLine("Get Kayako chats error: " + ex.Message);
 				// Any failure, local or remote, is reported to the UI as a connection problem.
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS,
@@ -175,7 +175,7 @@ namespace GALRARIX.BusinessLogics
 			}
 			catch (Exception ex)
 			{
-				LogManager.AddLogRecord("Get kayako chats error" + ex, Log.LogLevel.Error);
+				LogManager.AddLogRecord("Get kayako chats error" + ex, Log.LogLevel.ERROR);
 				Console.WriteLine("Get Kayako chats error: " + ex.Message);
 				throw new ServerErrorException ("", ErrorIdStorage.INTERNET_CONNECTION_PROBLEMS,
 					"Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.");

@@ -302,7 +302,7 @@ namespace GALRARIX.BusinessLogics
 						}
 					}
 
-					LogManager.AddLogRecord("EV-BL: Got event of type "+appEvent.GetType().Name, Log.LogLevel.Error);
+					LogManager.AddLogRecord("EV-BL: Got event of type "+appEvent.GetType().Name, Log.LogLevel.ERROR);
 
 					// Rejected requests still get a reply through the handler's error path, so the
 					// form is not left waiting.

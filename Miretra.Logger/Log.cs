@@ -15,9 +15,7 @@ namespace Miretra.Logger
 			DEBUG,
 			WARNING,
 			ERROR,
-			NONE,
-			Info = INFO,
-			Error = ERROR
+			NONE
 		};
 
 		/// <summary>
@@ -55,18 +53,18 @@ namespace Miretra.Logger
 					// NONE highest, so setting WriteLogLevel to NONE drops every message.
 					if (logLevel >= WriteLogLevel)
 					{
-						DateTime dtl = DateTime.Now;
+						DateTime now = DateTime.Now;
 						// Zero-padded fixed-width stamp, so 7 ms on 3 May shows as "-05-03" and
 						// ".007".
-						string dt = String.Format("{0:0000}-{1:00}-{2:00} {3:00}:{4:00}:{5:00}.{6:000}",
-						                          dtl.Year, dtl.Month, dtl.Day,
-						                          dtl.Hour, dtl.Minute, dtl.Second, dtl.Millisecond);
+						string stamp = String.Format("{0:0000}-{1:00}-{2:00} {3:00}:{4:00}:{5:00}.{6:000}",
+						                          now.Year, now.Month, now.Day,
+						                          now.Hour, now.Minute, now.Second, now.Millisecond);
 
 						// The record reads "stamp <PLATFORM_UNDEFINED> <ERROR> <tag>  <message>",
 						// with the platform always PLATFORM_UNDEFINED here; tag and message go in
 						// as arguments, so braces inside them are not parsed.
 						LogManager.AddLogRecord(
-							string.Format(dt + " <{3}> <{2}> <{0}>  <{1}>",
+							string.Format(stamp + " <{3}> <{2}> <{0}>  <{1}>",
 							              tag, message, logLevel.ToString(), 
 							              PlatformID.PLATFORM_UNDEFINED),
 							logLevel);

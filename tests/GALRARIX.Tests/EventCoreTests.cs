@@ -76,8 +76,8 @@ namespace GALRARIX.Tests
 				Log.Info(tag, "info-dropped");
 				Log.Warning(tag, "warning-kept");
 				Log.Error(tag, "error-kept");
-				LogManager.AddLogRecord(tag + " manager-dropped", Log.LogLevel.Info);
-				LogManager.AddLogRecord(tag + " manager-kept", Log.LogLevel.Error);
+				LogManager.AddLogRecord(tag + " manager-dropped", Log.LogLevel.INFO);
+				LogManager.AddLogRecord(tag + " manager-kept", Log.LogLevel.ERROR);
 			}
 			finally
 			{
