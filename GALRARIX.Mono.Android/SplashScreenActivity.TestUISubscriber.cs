@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 
 using EventsAndModels;
+using GALRARIX.CommonClasses;
 
 namespace GALRARIX.Mono.Android
 {
@@ -24,7 +25,7 @@ namespace GALRARIX.Mono.Android
 
             ResponseHeader header = GetResponseHeader(model);
             if (header != null) {
-                if (header.errorCode != 0)
+                if (header.errorCode != EntitiesCommonNames.Ok)
                   HadErrors = true;
                 items.Add(Object2String(header, indent + "responseHeader: "));
                 }

@@ -86,8 +86,8 @@ namespace GALRARIX.Mono.Android
             System.Console.WriteLine("BL MDRT 1");
             // The connectivity controller gets this activity and is registered before the queue
             // controller starts.
-            var conctrl = new ConnectivityLayerAndroid.ConnectivityAndroidEventsController(this);
-			ConnectivityEventsController.InitController(conctrl);
+            var connectivityController = new ConnectivityLayerAndroid.ConnectivityAndroidEventsController(this);
+			ConnectivityEventsController.InitController(connectivityController);
             
             GALRARIX.BusinessLogics.QueueController.InitController();
 
@@ -274,7 +274,7 @@ else Adapter.Add(appEvent.GetType().Name + " response:");
             public void HandleAppEvent(EvBase appEvent) {
 // An error reply leaves Step as it was: the error is shown and the same step can be run again.
 ResponseHeader header = TestUISubscriber.GetResponseHeader(appEvent._responseData);
-if (header != null && header.errorCode != 0) {
+if (header != null && header.errorCode != EntitiesCommonNames.Ok) {
   Activity.RunOnUiThread(() => { 
 Adapter.Clear();
 Adapter.Add(appEvent.GetType().Name + " error " + header.errorCode + ": " + header.errorDescription);
@@ -427,7 +427,6 @@ Button.Text = "Run test scenario (step 11)";
 Button.Enabled = true;
  } );
     }
-  else {}
   }
                 }
             
@@ -609,8 +608,8 @@ Button.Enabled = true;
         void RunTestScenario1() {
             Button button = FindViewById<Button>(GALRARIX.Android.Resource.Id.runTestScenario1);
             ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, GALRARIX.Android.Resource.Layout.Item6);
-            ListView result_list = FindViewById<ListView>(GALRARIX.Android.Resource.Id.resultListView);
-            result_list.Adapter = adapter;
+            ListView resultListView = FindViewById<ListView>(GALRARIX.Android.Resource.Id.resultListView);
+            resultListView.Adapter = adapter;
             
             var subscriber = new TestScenarion1Subscriber() { 
                 Activity = this, 
