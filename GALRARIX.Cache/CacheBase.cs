@@ -51,18 +51,18 @@ namespace GALRARIX.Cache
         }
 
 
-        private static void SerializeObject<T5>(T5 o, System.IO.MemoryStream stream)
+        private static void SerializeObject<TObject>(TObject o, System.IO.MemoryStream stream)
         {
             Init();
             ProtoBuf.Serializer.Serialize(stream, o);
         }
 
 
-        private static T3 DeserializeObject<T3>(System.IO.MemoryStream stream)
+        private static TObject DeserializeObject<TObject>(System.IO.MemoryStream stream)
         {
             Init();
 
-            var ret = ProtoBuf.Serializer.Deserialize<T3>(stream);
+            var ret = ProtoBuf.Serializer.Deserialize<TObject>(stream);
 
             // Deserialized lists that were empty come back as null from protobuf, so this helper
             // is called to replace them with empty lists.
@@ -73,7 +73,7 @@ namespace GALRARIX.Cache
 
 
 
-        protected static byte[] Serialize<T4>(T4 o)
+        protected static byte[] Serialize<TObject>(TObject o)
         {
             using(var stream = new System.IO.MemoryStream())
             {                
@@ -82,7 +82,7 @@ namespace GALRARIX.Cache
             }
         }
 
-        protected static T2 Deserialize<T2>(byte[] array) where T2 : class 
+        protected static TObject Deserialize<TObject>(byte[] array) where TObject : class 
         {    
             // A null byte array gives null, not a default object.
             if (array == null)
@@ -90,7 +90,7 @@ namespace GALRARIX.Cache
 
             using(var stream = new System.IO.MemoryStream(array))
             {    
-                return DeserializeObject<T2>(stream);                        
+                return DeserializeObject<TObject>(stream);                        
             }
         }
 

@@ -217,9 +217,9 @@ namespace GALRARIX.Cache
                     {                 
                         foreach (var entry in list)    
                         {
-                            var key2 = new TypeId() { Type = type, RemoteId = entry.RemoteId, ParentId = parentId };
+                            var itemKey = new TypeId() { Type = type, RemoteId = entry.RemoteId, ParentId = parentId };
 
-                            AddInmem(key2, entry);
+                            AddInmem(itemKey, entry);
                             ret.Add(Deserialize<T>(entry.Serialized));    
                         }
 
