@@ -32,17 +32,17 @@ namespace GALRARIX.CommonClasses
 			if (data == null || data.Count == 0)
 				return new ();
 
-			var rowCountPerPage = GetRecOnPage(pageFrom, pageTo, itemsOnPage);
+			var recCount = GetRecOnPage(pageFrom, pageTo, itemsOnPage);
 			var recOffset = GetRecOffset(pageFrom, itemsOnPage);
 
 			if (recOffset < data.Count)
 			{
-				if (recOffset + rowCountPerPage > data.Count)
+				if (recOffset + recCount > data.Count)
 				{
-					rowCountPerPage = data.Count - recOffset;
+					recCount = data.Count - recOffset;
 				}
 
-				return data.GetRange(recOffset, rowCountPerPage);
+				return data.GetRange(recOffset, recCount);
 			}
 
 			return new ();
