@@ -11,7 +11,7 @@ namespace GALRARIX.CommonClasses
 	public class AuthHelper
 	{
 	    public static async Task<AccessTokenContract> AuthenticateAsync(string userName, string password,
-		    Dictionary<string, string> Headers)
+		    Dictionary<string, string> headers)
 	    {
 		    if (BasicTypesHelper.IsNullOrEmpty(userName) || BasicTypesHelper.IsNullOrEmpty(password))
 			    throw new NotAuthorizedException();
@@ -30,7 +30,7 @@ namespace GALRARIX.CommonClasses
 
 		    var accessTokenContract = ThrowIfServerError(await NetHelper.InvokeJsonSvc<AccessTokenContract>(
 			                              Constants.GetTokenBaseUrl + Constants.GetTokenRelativeUrl,
-			                              request, false, Headers, Constants.ServiceLogin, Constants.ServicePassword)
+			                              request, false, headers, Constants.ServiceLogin, Constants.ServicePassword)
 		                              .ConfigureAwait(false));
 
 		    FillPersistents(accessTokenContract);
@@ -38,7 +38,7 @@ namespace GALRARIX.CommonClasses
 	    }
 
 	    public static async Task<AccessTokenContract> RefreshTokenAsync(string refreshToken, string pushToken,
-		    Dictionary<string, string> Headers)
+		    Dictionary<string, string> headers)
 	    {
 		    if (BasicTypesHelper.IsNullOrEmpty(refreshToken))
 			    throw new ArgumentNullException();
@@ -53,7 +53,7 @@ namespace GALRARIX.CommonClasses
 
 		    var accessTokenContract = ThrowIfServerError(await NetHelper.InvokeJsonSvc<AccessTokenContract>(
 			                              Constants.GetTokenBaseUrl + Constants.RefreshTokenRelativeUrl,
-			                              request, false, Headers, Constants.ServiceLogin, Constants.ServicePassword)
+			                              request, false, headers, Constants.ServiceLogin, Constants.ServicePassword)
 		                              .ConfigureAwait(false));
 
 		    FillPersistents(accessTokenContract);
@@ -61,7 +61,7 @@ namespace GALRARIX.CommonClasses
 		    return accessTokenContract;
 	    }
 
-	    public static async Task<LogoutContract> LogoutAsync(Dictionary<string, string> Headers)
+	    public static async Task<LogoutContract> LogoutAsync(Dictionary<string, string> headers)
 	    {
 		    Console.WriteLine("BL-AUTH: Logout...");
 
@@ -76,7 +76,7 @@ namespace GALRARIX.CommonClasses
 		    {
 			    res = ThrowIfServerError(await NetHelper.InvokeJsonSvc<LogoutContract>(
 				                             Constants.GetTokenBaseUrl + Constants.LogoutRelativeUrl,
-				                             request, false, Headers, Constants.ServiceLogin, Constants.ServicePassword)
+				                             request, false, headers, Constants.ServiceLogin, Constants.ServicePassword)
 			                             .ConfigureAwait(false));
 
 			    Console.WriteLine("BL-AUTH: Logout OK");
