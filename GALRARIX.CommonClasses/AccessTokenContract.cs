@@ -114,7 +114,7 @@ namespace GALRARIX.CommonClasses
         {
             get
             {
-                return !this.ExpiresIn.HasValue ? new DateTime?() : new DateTime?(DateTime.Now.AddSeconds((double)Convert.ToInt32((object)this.ExpiresIn)));
+                return !this.ExpiresIn.HasValue ? new DateTime?() : new DateTime?(DateTime.Now.AddSeconds(Convert.ToInt32(this.ExpiresIn)));
             }
         }
     }

@@ -12,7 +12,7 @@ namespace GALRARIX.CommonClasses
 		/// </summary>
 		public static T Process<T>(T obj)
 		{
-			Process((object)obj, 0);
+			Process(obj, 0);
 			return obj;
 		}
 
