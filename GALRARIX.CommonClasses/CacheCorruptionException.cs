@@ -30,7 +30,7 @@ namespace GALRARIX.CommonClasses
         /// </summary>
         public override string ErrorDescription
         {
-            get { return string.Format("Локальный кэш данных поврежден."); ; }
+            get { return string.Format("Локальный кэш данных поврежден."); }
         }
     }
 }

@@ -29,7 +29,7 @@ namespace GALRARIX.CommonClasses
         /// </summary>
         public override string ErrorDescription
         {
-            get { return string.Format("Данные не изменились."); ; }
+            get { return string.Format("Данные не изменились."); }
         }
     }
 }
