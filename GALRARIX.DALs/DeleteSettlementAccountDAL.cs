@@ -12,8 +12,7 @@ namespace GALRARIX.DALs
 		/// </summary>
 		public async Task<DeleteSettlementAccountContract> GetData(DeleteSettlementAccountRequestContract req)
 		{
-			DeleteSettlementAccountContract resp = ThrowIfServerError(await client.DeleteSettlementAccount(req));
-			return resp;
+			return ThrowIfServerError(await client.DeleteSettlementAccount(req));
 		}
 	}
 }
