@@ -25,7 +25,7 @@ namespace GALRARIX.DALs
 			where T : class
 		{
 			int errorCode = NetHelper.GetErrorCode(response);
-			if (errorCode != 0)
+			if (errorCode != EntitiesCommonNames.Ok)
 			{
 				string errorDescription = NetHelper.GetErrorDescription(response);
 				// With no server description, a generic "server temporarily unavailable" message
