@@ -15,10 +15,10 @@ namespace GALRARIX.DALs
 
 		protected static string LongDateToStringDate(long unixTime)
 		{
-			DateTime reference = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+			DateTime unixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 			// DateTime has Unspecified kind, so the "Z" suffix is a literal; example: 86400 gives
 			// 1970-01-02T00:00:00Z.
-			return reference.AddSeconds(unixTime).ToString("yyyy-MM-ddTHH:mm:ssZ");
+			return unixEpoch.AddSeconds(unixTime).ToString("yyyy-MM-ddTHH:mm:ssZ");
 		}
 
 		public static T ThrowIfServerError<T>(T response)
