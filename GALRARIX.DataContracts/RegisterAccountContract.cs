@@ -43,7 +43,7 @@ namespace GALRARIX.DataContracts
         {
             get
             {
-                return DateTime.Now.AddSeconds(Convert.ToInt32(ExpiresIn));
+                return DateTime.Now.AddSeconds(ExpiresIn);
             }
         }
     }
