@@ -9,12 +9,11 @@ namespace GALRARIX.ServiceFacade
 	{	
 		public static WebServiceClient CreateClient()
 		{
-			var client = new WebServiceClient
+			return new WebServiceClient
 			{
 				// GALRARIX_SERVICE_URL (e.g. a local stand-in) overrides the service address.
 				Endpoint = (Environment.GetEnvironmentVariable("GALRARIX_SERVICE_URL")?.TrimEnd('/') ?? "https://m.service.example") + "/",
 			};
-			return client;
 		}
 	}
 }
