@@ -16,8 +16,7 @@ namespace GALRARIX.LocalStorage
 
 		public List<AttachmentEntity> GetAll()
 		{
-			var result=_connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name);
-			return result;
+			return _connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name);
 		}
 
 		/// <summary>
@@ -25,8 +24,7 @@ namespace GALRARIX.LocalStorage
 		/// </summary>
 		public List<AttachmentEntity> GetAll(int chatId)
 		{
-			var result=_connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where ChatId = ?", chatId);
-			return result;
+			return _connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where ChatId = ?", chatId);
 		}
 			
 		/// <summary>
@@ -34,8 +32,7 @@ namespace GALRARIX.LocalStorage
 		/// </summary>
 		public List<AttachmentEntity> GetAll(int[] postIds)
 		{
-			var result=_connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where PostId in ("+string.Join(",", postIds.Select(id => "?"))+")", postIds.Cast<object>().ToArray());
-			return result;
+			return _connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where PostId in ("+string.Join(",", postIds.Select(id => "?"))+")", postIds.Cast<object>().ToArray());
 		}
 
 		/// <summary>
@@ -43,8 +40,7 @@ namespace GALRARIX.LocalStorage
 		/// </summary>
 		List<AttachmentEntity> GetForPost (int postId)
 		{
-			var result=_connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where PostId = ?", postId);
-			return result;
+			return _connection.Query<AttachmentEntity>("Select * from "+typeof(AttachmentEntity).Name+" where PostId = ?", postId);
 		}
 
 		public void Add (AttachmentEntity entity)

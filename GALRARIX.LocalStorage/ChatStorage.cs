@@ -17,8 +17,7 @@ namespace GALRARIX.LocalStorage
 
 		public List<ChatEntity> GetAll()
 		{
-			var result=_connection.Query<ChatEntity>("Select * from "+typeof(ChatEntity).Name);
-			return result;
+			return _connection.Query<ChatEntity>("Select * from "+typeof(ChatEntity).Name);
 		}
 
 		/// <summary>
@@ -26,8 +25,7 @@ namespace GALRARIX.LocalStorage
 		/// </summary>
 		public List<ChatEntity> GetAll(int[] chatIds)
 		{
-			var result=_connection.Query<ChatEntity>("Select * from "+typeof(ChatEntity).Name+" where ChatId in ("+string.Join(",", chatIds.Select(id => "?"))+")", chatIds.Cast<object>().ToArray());
-			return result;
+			return _connection.Query<ChatEntity>("Select * from "+typeof(ChatEntity).Name+" where ChatId in ("+string.Join(",", chatIds.Select(id => "?"))+")", chatIds.Cast<object>().ToArray());
 		}
 
 		public ChatEntity Get(int chatId)
@@ -37,9 +35,7 @@ namespace GALRARIX.LocalStorage
 			// Null is returned both when no chat matches and when more than one row shares the id.
 			list=_connection.Query<ChatEntity>("Select * from "+typeof(ChatEntity).Name+" where ChatId = ?", chatId);
 
-			var result = list.Count==1?list[0]:null;
-
-			return result;
+			return list.Count==1?list[0]:null;
 		}
 
 		public List<ChatEntity> GetRange(int start, int count)

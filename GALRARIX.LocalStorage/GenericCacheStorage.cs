@@ -57,8 +57,7 @@ namespace GALRARIX.LocalStorage
 		{
 			// Entries without a parent are stored with ParentId 0, which is the default that
 			// GetList uses.
-			var zero = 0;
-			return AddEntry (type, id, zero, data);
+			return AddEntry (type, id, 0, data);
 		}
 		
 		/// <summary>
@@ -131,16 +130,12 @@ namespace GALRARIX.LocalStorage
 		public List<GenericCacheEntity> GetList (GenericEntityType type, List<long> ids, long parentId)
 		{
 			// The ids are joined straight into the SQL text; an empty list gives "in ()".
-			var tmp = _connection.Query<GenericCacheEntity> ("Select * from GenericCacheEntity where Type = ? and ParentId = ? and RemoteId in (" + ids.ToCommaString() +  ")", type.ToInt (), parentId);
-
-			return tmp;
+			return _connection.Query<GenericCacheEntity> ("Select * from GenericCacheEntity where Type = ? and ParentId = ? and RemoteId in (" + ids.ToCommaString() +  ")", type.ToInt (), parentId);
 		}
 
 		public List<GenericCacheEntity> GetList (GenericEntityType type, long parentId = 0)
 		{
-			var tmp = _connection.Query<GenericCacheEntity> ("Select * from GenericCacheEntity where Type = ? and ParentId = ?", type.ToInt (), parentId);
-			
-			return tmp;
+			return _connection.Query<GenericCacheEntity> ("Select * from GenericCacheEntity where Type = ? and ParentId = ?", type.ToInt (), parentId);
 		}
 		
 		#endregion

@@ -74,9 +74,7 @@ namespace GALRARIX.LocalStorage
 			list=_connection.Query<KayakoSettingEntity>("Select * from "+typeof(KayakoSettingEntity).Name, new object[]{ });
 
 			// An empty table gives null rather than an exception.
-			var result = list.Count>0?list[0]:null;
-
-			return result;
+			return list.Count>0?list[0]:null;
 		}
 
 		public override void ClearStorage()

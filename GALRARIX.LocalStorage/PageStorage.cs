@@ -35,8 +35,7 @@ namespace GALRARIX.LocalStorage
         public PageEntity AddEntry(GenericEntityType type, Int32 sorting, Int32 itemStatus, Int32 page, Byte[] data)
         {
             // Parent 0 stands for "no parent", matching the default parentId in GetPage.
-            var res =  AddEntry(type, sorting, itemStatus, page, 0, data);
-            return res;
+            return AddEntry(type, sorting, itemStatus, page, 0, data);
         }
 
         /// <summary>

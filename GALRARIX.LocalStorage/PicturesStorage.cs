@@ -15,8 +15,7 @@ namespace GALRARIX.LocalStorage
 		object GetPicturesFolder ()
 		{
 			var root = FileIoHelper.GetLocalFolder ();
-            var df = FileIoHelper.GetOrCreateSubfolder (root, "PicCache");
-			return df;
+            return FileIoHelper.GetOrCreateSubfolder (root, "PicCache");
 		}
 		
 		string GetUrlExtension (string url)

@@ -17,8 +17,7 @@ namespace GALRARIX.LocalStorage
 
 		public List<PostEntity> GetAll(int chatId)
 		{
-			var result=_connection.Query<PostEntity>("Select * from "+typeof(PostEntity).Name+" where ChatId = ?", chatId);
-			return result;
+			return _connection.Query<PostEntity>("Select * from "+typeof(PostEntity).Name+" where ChatId = ?", chatId);
 		}
 			
 		/// <summary>
@@ -27,8 +26,7 @@ namespace GALRARIX.LocalStorage
 		public List<PostEntity> GetAll(IEnumerable<int> postIds)
 		{
 			var ids = postIds.Cast<object>().ToArray();
-			var result=_connection.Query<PostEntity>("Select * from "+typeof(PostEntity).Name+" where PostId in ("+string.Join(",", ids.Select(id => "?"))+")", ids);
-			return result;
+			return _connection.Query<PostEntity>("Select * from "+typeof(PostEntity).Name+" where PostId in ("+string.Join(",", ids.Select(id => "?"))+")", ids);
 		}
 
 		public List<PostEntity> GetRange(int chatId, int start, int count)
@@ -49,9 +47,7 @@ namespace GALRARIX.LocalStorage
 
 		public int GetPostsCount (int chatId)
 		{
-			var count = _connection.ExecuteScalar<int>("Select count(*) from "+typeof(PostEntity).Name+" where ChatId = ?", chatId);
-
-			return count;
+			return _connection.ExecuteScalar<int>("Select count(*) from "+typeof(PostEntity).Name+" where ChatId = ?", chatId);
 		}
 
 		public void Add (PostEntity entity)

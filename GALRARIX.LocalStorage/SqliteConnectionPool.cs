@@ -36,9 +36,7 @@ namespace GALRARIX.LocalStorage
 		static object GetDbFolder ()
 		{
 			var root = FileIoHelper.GetLocalFolder ();
-			var df = FileIoHelper.GetOrCreateSubfolder (root, "Db");
-			
-			return df;
+			return FileIoHelper.GetOrCreateSubfolder (root, "Db");
 		}
 		static SQLite.SQLiteConnection CreateConnection (string filename = null)
 		{
