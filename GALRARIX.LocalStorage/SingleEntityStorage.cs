@@ -79,7 +79,7 @@ namespace GALRARIX.LocalStorage
 						_connection.DeleteAll<EntityType>();
 						AddDefault ();
 					} else {
-						pkey = (int)getId (data.ElementAt (0));  
+						pkey = getId (data.ElementAt (0));  
 					}
 				}
 			}

@@ -23,7 +23,7 @@ namespace GALRARIX.LocalStorage
 			get { return demo; }
 			set {
 				if (value != demo) {
-					SqliteConnectionPool.Init ((bool?)value);
+					SqliteConnectionPool.Init (value);
 					demo = value;
 				}
 			}
