@@ -69,11 +69,11 @@ namespace GALRARIX.LocalStorage
         /// <returns></returns>
         public PageEntity GetPage(GenericEntityType type, Int32 page, Int32 sorting = 0, Int32 itemStatus = 0, Int32 parentId = 0)
         {
-            List<PageEntity> bytes = null;
+            List<PageEntity> pages = null;
             // The key must match what AddEntry stored, including parent 0 for parentless pages, or
             // the page is not found.
-            bytes = _connection.Query<PageEntity>("Select * from PageEntity where Page = ? and Type = ? and Sorting = ? and ItemStatus = ? and parentId = ?", page, type.ToInt(),sorting,itemStatus,parentId);
-            return bytes.Count > 0 ? bytes[0] : null;
+            pages = _connection.Query<PageEntity>("Select * from PageEntity where Page = ? and Type = ? and Sorting = ? and ItemStatus = ? and parentId = ?", page, type.ToInt(),sorting,itemStatus,parentId);
+            return pages.Count > 0 ? pages[0] : null;
         }
 
         /// <summary>
