@@ -40,11 +40,11 @@ namespace GALRARIX.LocalStorage
 		/// </summary>
 		public async Task<string> Get (string url, bool force = true)
 		{
-			var tn = _connection.GetMapping<PictureEntity>(). TableName;
+			var tableName = _connection.GetMapping<PictureEntity>(). TableName;
 			
 			// One matching row counts as a hit; when there are several, the picture is downloaded
 			// again and another row is added.
-			var entries = _connection.Query<PictureEntity> ("Select * from " + tn + " where Url = ?", url);
+			var entries = _connection.Query<PictureEntity> ("Select * from " + tableName + " where Url = ?", url);
             
             if (entries.Count == 1)
             {
@@ -57,14 +57,14 @@ namespace GALRARIX.LocalStorage
 					return entries[0].Path;
 				}
 				else
-					_connection.Execute ("delete from " + tn + " where Url = ?", url);
+					_connection.Execute ("delete from " + tableName + " where Url = ?", url);
 			}
 			
 			// Passing force false makes this a cache lookup only, returning null on a miss.
 			if (!force)
 				return null;
 			
-			var bts = await NetHelper.GetBytesFromUrl (url);
+			var bytes = await NetHelper.GetBytesFromUrl (url);
 			
 			lock (_lock_object) {
 				var entity = new PictureEntity ();
@@ -78,10 +78,10 @@ namespace GALRARIX.LocalStorage
 				
 				var name = id.ToString () + "." + GetUrlExtension (url);
 				
-				var fldr = GetPicturesFolder ();
-				var file = FileIoHelper.OpenOrCreateFile (fldr, name);
+				var folder = GetPicturesFolder ();
+				var file = FileIoHelper.OpenOrCreateFile (folder, name);
 
-				FileIoHelper.WriteFileContents (file, bts);
+				FileIoHelper.WriteFileContents (file, bytes);
 				
 				var path = FileIoHelper.GetFilePath (file);
 				entity.Path = path;
