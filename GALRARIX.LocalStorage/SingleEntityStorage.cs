@@ -49,8 +49,8 @@ namespace GALRARIX.LocalStorage
 				return true;
 			else
 			{
-				var cnt = _connection.Table<EntityType>();
-				return cnt.Count() != 0;
+				var rows = _connection.Table<EntityType>();
+				return rows.Count() != 0;
 			}
 		}
 		
