@@ -69,11 +69,11 @@ namespace GALRARIX.LocalStorage
 
 		public static string GetDbPath ()
 		{
-			var df = GetDbFolder ();
+			var dbFolder = GetDbFolder ();
 			
 			
 			
-			return FileIoHelper.GetFolderPath (df) + Path.DirectorySeparatorChar + GetDbFilename ();
+			return FileIoHelper.GetFolderPath (dbFolder) + Path.DirectorySeparatorChar + GetDbFilename ();
 		}
 		static List<string> GetMigrateScript (string version)
 		{
@@ -154,11 +154,11 @@ namespace GALRARIX.LocalStorage
 		/// <returns>true if migration detected, false otherwise</returns>
 		static bool MigrateOlderDb ()
 		{
-			var dbFolderPath = GetDbFolder ();
-			var files = FileIoHelper.GetFolderFiles (dbFolderPath);
+			var dbFolder = GetDbFolder ();
+			var files = FileIoHelper.GetFolderFiles (dbFolder);
 			var actualName = GetDbFilename ();
 			// Once a current file exists, older files are only deleted and never migrated.
-			var exists = FileIoHelper.FileExists (dbFolderPath, actualName);
+			var exists = FileIoHelper.FileExists (dbFolder, actualName);
 			Console.WriteLine ("DB exists: {0}", exists);
 
 			
@@ -434,18 +434,18 @@ namespace GALRARIX.LocalStorage
 		
 			var result = new List<byte> ();
 			
-			int position;
+			int bytesRead;
 			do {
-				position = stream.Read (bytes, 0, bytes.Length);
-				if (position > 0) {
+				bytesRead = stream.Read (bytes, 0, bytes.Length);
+				if (bytesRead > 0) {
 					// A short read copies only the bytes that were filled.
-					if (position < bytes.Length) { // This will happen on the end
-						for (int i = 0; i < position; ++i)
+					if (bytesRead < bytes.Length) { // This will happen on the end
+						for (int i = 0; i < bytesRead; ++i)
 							result.Add (bytes [i]);
 					} else
 						result.AddRange (bytes);
 				}
-			} while (position > 0);
+			} while (bytesRead > 0);
 		
 			return result.ToArray ();
 		}
