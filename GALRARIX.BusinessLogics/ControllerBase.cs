@@ -199,7 +199,7 @@ namespace GALRARIX.BusinessLogics
 
 				if (e is ServerErrorException)
 				{
-					if ((e as ServerErrorException).ServerErrorCode == 30100)
+					if ((e as ServerErrorException).ServerErrorCode == ServerErrorCodes.InvalidObject.ToInt())
 					{
 						bErrorCoded = false;
 					}
