@@ -153,8 +153,6 @@ namespace GALRARIX.BusinessLogics
 			{
 				info.Code = ErrorCode.NetworkError;
 
-				var ee = e as System.Net.Http.HttpRequestException;
-
 				info.Description = "Не удается связаться с сервером, проверьте наличие соединения с интернетом.";
 			}
 
