@@ -221,10 +221,10 @@ namespace GALRARIX.BusinessLogics
 
 					info.Description += " (#" + lastHash.ToString("X");
 
-					var ss = e.StackTrace;
+					var stackTrace = e.StackTrace;
 					// StackTrace can be null for an exception that was never thrown, in which case
 					// Split would throw here.
-					var lines = ss.Split('\n');
+					var lines = stackTrace.Split('\n');
 					foreach (var line in lines)
 					{
 						if (line.Contains("GALRARIX."))
@@ -232,40 +232,40 @@ namespace GALRARIX.BusinessLogics
 							// The dots in this pattern are unescaped and match any character;
 							// group 1 is the text between "GALRARIX" plus one character and the
 							// next literal dot, which is taken as the layer name.
-							var gg = System.Text.RegularExpressions.Regex.Match(line, "GALRARIX.([^.]*).");
-							var groups = gg.Groups;
+							var match = System.Text.RegularExpressions.Regex.Match(line, "GALRARIX.([^.]*).");
+							var groups = match.Groups;
 							if (groups.Count > 1)
 							{
-								int n = 0;
-								var s = groups[1].Value;
+								int layerNumber = 0;
+								var layerName = groups[1].Value;
 								// GALRARIX.BusinessLogics.AccountBL.EditPersonalInfo
-								switch (s.ToLowerInvariant())
+								switch (layerName.ToLowerInvariant())
 								{
 								case "businesslogics":
-									n = 1;
+									layerNumber = 1;
 									break;
 								case "cache":
-									n = 2;
+									layerNumber = 2;
 									break;
 								case "commonclasses":
-									n = 3;
+									layerNumber = 3;
 									break;
 								case "dal":
 								case "dals":
-									n = 4;
+									layerNumber = 4;
 									break;
 								case "localstorage":
-									n = 5;
+									layerNumber = 5;
 									break;
 								case "servicefacade":
-									n = 6;
+									layerNumber = 6;
 									break;
 								}
 
 								// Only the first stack line naming a GALRARIX layer is used; an
 								// unlisted layer yields 0, so "Ошибка (#1A2B-1)" means a
 								// BusinessLogics frame.
-								info.Description += "-" + n + ")";
+								info.Description += "-" + layerNumber + ")";
 
 								break;
 							}
@@ -346,11 +346,11 @@ namespace GALRARIX.BusinessLogics
 			}
 		}
 
-		protected ModelType GetModel<ModelType>(object[] paramteres)
+		protected ModelType GetModel<ModelType>(object[] parameters)
 		{
 			// Assumes the model is the first argument; an empty array throws
 			// IndexOutOfRangeException and a mismatched type throws InvalidCastException.
-			var model = (ModelType)paramteres[0];
+			var model = (ModelType)parameters[0];
 			CreateModelResponseHeader(model);
 			return model;
 		}
