@@ -52,7 +52,7 @@ namespace GALRARIX.BusinessLogics
                 using (GenericCache cache = new GenericCache())
                 {
                     List<OperationInfo> items = cache.GetList<OperationInfo>(GenericEntityType.SettlementAccountOperations, model.Id);
-                    items = (List<OperationInfo>)FilterHelper.FilterSettlementAccountOperationsByTextFilter(items, model.TextFilter);
+                    items = FilterHelper.FilterSettlementAccountOperationsByTextFilter(items, model.TextFilter);
                     // Paging is done in memory here because the demo list is read whole rather
                     // than by page.
                     model.Items = PagesHelper.GetPages<OperationInfo>(items, model.PageFrom, model.PageTo, Persistents.ItemsOnPage);
@@ -95,7 +95,7 @@ namespace GALRARIX.BusinessLogics
                         // With a text filter, the whole cached list for the account is filtered
                         // locally as an interim result until the server reply replaces it.
                         List<OperationInfo> items = cache.GetList<OperationInfo>(GenericEntityType.SettlementAccountOperations, model.Id);
-                        model.Items = (List<OperationInfo>)FilterHelper.FilterSettlementAccountOperationsByTextFilter(items, model.TextFilter);
+                        model.Items = FilterHelper.FilterSettlementAccountOperationsByTextFilter(items, model.TextFilter);
                     }
                 }
 

@@ -73,10 +73,10 @@ namespace GALRARIX.BusinessLogics
                     // Demo statements are stored under parent id 0 and filtered locally in the
                     // same order the live path applies them.
                     List<StatementInfo> items = cache.GetList<StatementInfo>(GenericEntityType.Statements, 0);
-                    items = (List<StatementInfo>)FilterHelper.FilterStatementsByStatementStatus(items, model.StatementListStatus);
-                    items = (List<StatementInfo>)FilterHelper.FilterStatementsByContractor(items, model.ContractorId);
-                    items = (List<StatementInfo>)FilterHelper.FilterStatementsByTextFilter(items, model.TextFilter);
-                    items = (List<StatementInfo>)FilterHelper.FilterStatementsByBeginEndDate(items, model.BeginDate, model.EndDate);
+                    items = FilterHelper.FilterStatementsByStatementStatus(items, model.StatementListStatus);
+                    items = FilterHelper.FilterStatementsByContractor(items, model.ContractorId);
+                    items = FilterHelper.FilterStatementsByTextFilter(items, model.TextFilter);
+                    items = FilterHelper.FilterStatementsByBeginEndDate(items, model.BeginDate, model.EndDate);
                     // Newest statement date first, then name descending, gives the demo list a
                     // fixed order before paging.
                     items = items
@@ -124,9 +124,9 @@ namespace GALRARIX.BusinessLogics
                         // The contractor filter is not applied here, unlike in demo mode, so this
                         // interim list may include other contractors.
                         List<StatementInfo> items = cache.GetList<StatementInfo>(GenericEntityType.Statements, 0);
-                        items = (List<StatementInfo>)FilterHelper.FilterStatementsByStatementStatus(items, model.StatementListStatus);
-                        items = (List<StatementInfo>)FilterHelper.FilterStatementsByBeginEndDate(items, model.BeginDate, model.EndDate);
-                        model.Items = (List<StatementInfo>)FilterHelper.FilterStatementsByTextFilter(items, model.TextFilter);
+                        items = FilterHelper.FilterStatementsByStatementStatus(items, model.StatementListStatus);
+                        items = FilterHelper.FilterStatementsByBeginEndDate(items, model.BeginDate, model.EndDate);
+                        model.Items = FilterHelper.FilterStatementsByTextFilter(items, model.TextFilter);
                     }
                 }
 
