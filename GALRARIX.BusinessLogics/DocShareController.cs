@@ -41,7 +41,7 @@ namespace GALRARIX.BusinessLogics
 			};
 			// The response is not inspected; reaching the next line means the send call did not
 			// throw.
-			var response=await dal.GetData(request);
+			await dal.GetData(request);
 			DebugDumpModelInfo(model);
 			ReplyToUI<EvPutDocShare>(model, (int)ErrorCodes.Success, true);
 		}

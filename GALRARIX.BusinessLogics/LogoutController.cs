@@ -34,7 +34,7 @@ namespace GALRARIX.BusinessLogics
 	        // sent while the access token is still held, so that the server ends this session.
 	        if (!demoMode)
 	        {
-	            LogoutContract logoutResult = await LogoutController.Logout();
+	            await LogoutController.Logout();
 			}
 
 	        using (var settingsStorage = new SettingsStorage())
@@ -61,9 +61,7 @@ namespace GALRARIX.BusinessLogics
 
 		public static async Task<LogoutContract> Logout()
 		{
-			LogoutContract logoutResult = await AuthHelper.LogoutAsync(WebServiceClient.GetHeaders());
-
-            return logoutResult;
+			return await AuthHelper.LogoutAsync(WebServiceClient.GetHeaders());
         }
 
 		protected override void ErrorHandler(System.Exception exception, JobQueueItem item)

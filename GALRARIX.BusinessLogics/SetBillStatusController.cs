@@ -46,7 +46,7 @@ namespace GALRARIX.BusinessLogics
 				};
 				// The server call comes first; if it throws, the caches stay untouched and the
 				// error goes to the UI.
-				var data = await dal.GetData (request);
+				await dal.GetData (request);
 
 				using (var cache = new GenericCache()) {
 					// The current-bill entry is patched directly, so it shows the new status
