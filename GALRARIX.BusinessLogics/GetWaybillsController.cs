@@ -149,19 +149,18 @@ namespace GALRARIX.BusinessLogics
                     if ((model.requestHeader.forceUpdate || !isUpToDate || model.PageTo != 1 || !BasicTypesHelper.IsNullOrEmpty(model.TextFilter)))
                     {
 
-                        var c = new GetWaybillsRequestContract();
+                        var request = new GetWaybillsRequestContract();
 
-                        c.TextFilter = model.TextFilter;
+                        request.TextFilter = model.TextFilter;
 
                         // The count and offset cover the whole PageFrom..PageTo range in one
                         // request.
-                        c.RecOnPage = PagesHelper.GetRecOnPage(model.PageFrom, model.PageTo, Persistents.ItemsOnPage);
-                        c.RecOffset = PagesHelper.GetRecOffset(model.PageFrom, Persistents.ItemsOnPage);
-                        c.WaybillListStatus = ConversionHelper.ToInt(model.WaybillStatus);
-                        c.ContractorId = model.ContractorId;
-                        c.BeginDate = model.BeginDate == DateTime.MinValue ? null : model.BeginDate.ToString("yyyy-MM-dd");
-                        c.EndDate = model.EndDate == DateTime.MinValue ? null : model.EndDate.ToString("yyyy-MM-dd");
-                        var request = c;
+                        request.RecOnPage = PagesHelper.GetRecOnPage(model.PageFrom, model.PageTo, Persistents.ItemsOnPage);
+                        request.RecOffset = PagesHelper.GetRecOffset(model.PageFrom, Persistents.ItemsOnPage);
+                        request.WaybillListStatus = ConversionHelper.ToInt(model.WaybillStatus);
+                        request.ContractorId = model.ContractorId;
+                        request.BeginDate = model.BeginDate == DateTime.MinValue ? null : model.BeginDate.ToString("yyyy-MM-dd");
+                        request.EndDate = model.EndDate == DateTime.MinValue ? null : model.EndDate.ToString("yyyy-MM-dd");
 
                         // The stored hash is sent only for the unfiltered list it was computed
                         // for; filtered queries must not reuse it.
