@@ -54,11 +54,11 @@ namespace GALRARIX.BusinessLogics
 				model.Bill = bill;
 			} else {
 
-				GetNewNumberDAL GNNDAL = new GetNewNumberDAL ();
+				GetNewNumberDAL dal = new GetNewNumberDAL ();
 				GetNewNumberRequestContract request = new GetNewNumberRequestContract ();
 				request.DocType = ConversionHelper.ToInt(DocType.Bill);
 				
-				GetNewNumberContract result = await GNNDAL.GetData (request);
+				GetNewNumberContract result = await dal.GetData (request);
 
 				// With no number from the server, nothing is cached and model.Bill is left as the
 				// caller set it.

@@ -31,14 +31,14 @@ namespace GALRARIX.BusinessLogics
 					cache.Delete (GenericEntityType.Bill, model.Id);
 				}
 			} else {
-				DeleteBillDAL DAL = new DeleteBillDAL ();
+				DeleteBillDAL dal = new DeleteBillDAL ();
 				
 				DeleteBillRequestContract request = new DeleteBillRequestContract ();
 				request.Id = model.Id;
 				
 				// If the server call throws, the cache is left untouched and the error goes to the
 				// UI.
-				await DAL.GetData (request);
+				await dal.GetData (request);
 				
 				using (GenericCache cache = new GenericCache ()) {
 					cache.Delete (GenericEntityType.Bill, model.Id);

@@ -60,14 +60,14 @@ namespace GALRARIX.BusinessLogics
 			}
 
 			if (result == null) {
-				GetBillDAL GMCDAL = new GetBillDAL ();
+				GetBillDAL dal = new GetBillDAL ();
 				GetBillRequestContract request = new GetBillRequestContract ();
 				request.Id = billId;
 
-				GetBillContract GMCResult = await GMCDAL.GetData (request);
+				GetBillContract response = await dal.GetData (request);
 
-				if (GMCResult != null) {
-					result = GMCResult.BillInfo;
+				if (response != null) {
+					result = response.BillInfo;
 					using (GenericCache cache = new GenericCache ()) {
 						cache.AddOrUpdateEntry (GenericEntityType.Bill, result.Id, result);
 					}

@@ -95,12 +95,12 @@ namespace GALRARIX.BusinessLogics
 					cache.AddOrUpdateEntry (GenericEntityType.Bill, model.Bill.Id, model.Bill);
 				}
 
-				SaveBillDAL DAL = new SaveBillDAL ();
+				SaveBillDAL dal = new SaveBillDAL ();
 
 				SaveBillRequestContract request = new SaveBillRequestContract ();
 				request.BillInfo = model.Bill;
 				
-				SaveBillContract result = await DAL.GetData (request);
+				SaveBillContract result = await dal.GetData (request);
 
 				// A null server result leaves the cache as it was before the request, apart from
 				// the recalculated entry above.
