@@ -77,18 +77,18 @@ namespace GALRARIX.BusinessLogics
             // Details are required; phone cleanup and conversion below dereference them.
             if (query.FirmRequisitesInfo == null) throw new ArgumentNullException();
             if (DemoMode()) throw new NotAllowedInDemoException { ErrorDescription = "Редактирование реквизитов фирмы в демо-режиме не предусмотрено." };
-            var d = new SaveFirmRequisitesDAL();
+            var dal = new SaveFirmRequisitesDAL();
             var request = BasicTypesHelper.ConvertTo<SaveFirmRequisitesRequestContract>(query.FirmRequisitesInfo);
 			// The phone is normalized after conversion so the server gets the sanitized form,
 			// while the other fields go as converted.
 			request.Phone = BasicTypesHelper.SanitizePhoneNumber(request.Phone);
 
-            SaveFirmRequisitesContract answ =
-                await d.GetData(request);
+            SaveFirmRequisitesContract answer =
+                await dal.GetData(request);
 
             // The server's answer replaces the local model, so the cache and the screen get what
             // the server stored.
-            query.FirmRequisitesInfo = answ.FirmRequisitesInfo;
+            query.FirmRequisitesInfo = answer.FirmRequisitesInfo;
 			using (var cache = new GenericCache())
 			{
 				// The cache key is the firm id from the server answer, not from the request.
@@ -119,11 +119,11 @@ namespace GALRARIX.BusinessLogics
             // check and any server call.
             if ((query.FirmId == 0) || (query.Addresses.IsNullOrEmpty()) || (query.Subject.IsNullOrEmpty())) throw new ArgumentNullException();
             if (DemoMode()) throw new NotAllowedInDemoException { ErrorDescription = "Отправка реквизитов в демо-режиме не предусмотрена." };
-            var d = new ShareFirmRequisitesDAL();
+            var dal = new ShareFirmRequisitesDAL();
             var request = new ShareFirmRequisitesRequestContract  { FirmId = query.FirmId, Addresses = query.Addresses, Subject = query.Subject };
 
             // The send has no payload to read back; the unchanged model is replied to confirm it.
-            await d.GetData(request);
+            await dal.GetData(request);
             DebugDumpModelInfo(query);
             ReplyToUI<EvPutShareFirmRequisites>(query);
         }

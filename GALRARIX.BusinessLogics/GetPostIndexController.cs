@@ -37,13 +37,13 @@ namespace GALRARIX.BusinessLogics
                     throw new NotAllowedInDemoException();
                 }
 
-                var i = new GetPostIndexDAL();
+                var dal = new GetPostIndexDAL();
                 var request = new GetPostIndexRequestContract() { Code = query.Code, House = query.House, Building = query.Building, BuildingName = query.BuildingName };
 
-                GetPostIndexContract answ =
-                    await i.GetData(request);
+                GetPostIndexContract answer =
+                    await dal.GetData(request);
 
-                query.PostIndex = answ.PostIndex;
+                query.PostIndex = answer.PostIndex;
                 DebugDumpModelInfo(query);
                 ReplyToUI<EvPutGetPostIndex>(query);
         }

@@ -28,16 +28,16 @@ namespace GALRARIX.BusinessLogics
             if (query.SettlementAccountInfo.SettlementNumber.IsNullOrEmpty()) throw new ArgumentNullException();
             if ((query.SettlementAccountInfo.FirmId == 0) || (query.SettlementAccountInfo.BankId == 0)) throw new ArgumentException();
             if (DemoMode()) throw new NotAllowedInDemoException { ErrorDescription = "Редактирование расчетных счетов в демо-режиме невозможно." };
-            var d = new SaveSettlementAccountDAL();
+            var dal = new SaveSettlementAccountDAL();
             var request = new SaveSettlementAccountRequestContract { Id = query.SettlementAccountInfo.Id, FirmId = query.SettlementAccountInfo.FirmId,
                 SettlementNumber = query.SettlementAccountInfo.SettlementNumber, BankId = query.SettlementAccountInfo.BankId, IsPrimary = query.SettlementAccountInfo.IsPrimary };
 
-            SaveSettlementAccountContract answ =
-                await d.GetData(request);
+            SaveSettlementAccountContract answer =
+                await dal.GetData(request);
 
             // The server id is copied back so a new account gets its real id, and the account is
             // marked as not deleted.
-            query.SettlementAccountInfo.Id = answ.Id;
+            query.SettlementAccountInfo.Id = answer.Id;
             query.SettlementAccountInfo.IsDeleted = false;
             // Both account lists (plain and with balances) are dropped from the generic, page and
             // hash caches after any save; leaving one would serve the old list.
@@ -82,10 +82,10 @@ namespace GALRARIX.BusinessLogics
             // Both the firm and the account id must be set; zero means not given.
             if ((query.FirmId == 0) || (query.Id == 0)) throw new ArgumentException();
             if (DemoMode()) throw new NotAllowedInDemoException();
-            var d = new DeleteSettlementAccountDAL();
+            var dal = new DeleteSettlementAccountDAL();
             var request = new DeleteSettlementAccountRequestContract { FirmId = query.FirmId, Id = query.Id };
 
-            await d.GetData(request);
+            await dal.GetData(request);
             // Caches are cleared only after the server delete succeeds; on failure the cached data
             // stays.
             using (var cache = new GenericCache())
