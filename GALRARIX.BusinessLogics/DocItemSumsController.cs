@@ -31,7 +31,7 @@ namespace GALRARIX.BusinessLogics
 			//Проверяем вход в аккаунт
 			EnforceAuthenticated();
 			// Sums start at zero so the result depends only on price, count and VAT type.
-			var i=new DocItem(){ 
+			var docItem=new DocItem(){ 
 				Price=model.Price,
 				PriceWithNDS=model.PriceWithNDS,
 				Count=model.Count,
@@ -41,16 +41,16 @@ namespace GALRARIX.BusinessLogics
 				SumWithNDS=0
 			};
 			// The last argument is false here, while whole-document recalculation passes true.
-			i=NdsHelper.CalculateDocItemSums(i, model.NdsOn, model.NdsMode, false);
+			docItem=NdsHelper.CalculateDocItemSums(docItem, model.NdsOn, model.NdsMode, false);
 			// If the helper returns null the model keeps its input values and is still sent back
 			// as success.
-			if (i != null) {
-				model.NdsType=i.NdsType;
-				model.Price=i.Price;
-				model.PriceWithNDS=i.PriceWithNDS;
-				model.Sum=i.Sum;
-				model.SumNDS=i.SumNDS;
-				model.SumWithNDS=i.SumWithNDS;
+			if (docItem != null) {
+				model.NdsType=docItem.NdsType;
+				model.Price=docItem.Price;
+				model.PriceWithNDS=docItem.PriceWithNDS;
+				model.Sum=docItem.Sum;
+				model.SumNDS=docItem.SumNDS;
+				model.SumWithNDS=docItem.SumWithNDS;
 			}
 			DebugDumpModelInfo(model);
 			ReplyToUI<EventsAndModels.EvPutDocItemSums>(model, (int)ErrorCodes.Success, true);
