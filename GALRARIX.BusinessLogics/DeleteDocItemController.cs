@@ -26,23 +26,23 @@ namespace GALRARIX.BusinessLogics
 				{
 					case DocType.WayBill:
 						{
-							var wm = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillFull, m.DocId);
+							var waybill = cache.GetValue<WaybillInfo>(GenericEntityType.WaybillFull, m.DocId);
 
-							if (wm == null)
+							if (waybill == null)
 								throw new ObjectNotFoundException();
 
-							wm.DocItems = DeleteDocItem(wm.DocItems, m.LocalId);
+							waybill.DocItems = DeleteDocItem(waybill.DocItems, m.LocalId);
 							// Item sums are not recalculated here because removing a line leaves
 							// the others unchanged; only the document totals are.
-							wm.Sum = NdsHelper.CalculateDocumentSum(wm.DocItems);
-							wm.SumNDS = NdsHelper.CalculateDocumentSumNDS(wm.DocItems);
-							wm.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(wm.DocItems);
-							cache.AddOrUpdateEntry(GenericEntityType.WaybillFull, m.DocId, wm);
+							waybill.Sum = NdsHelper.CalculateDocumentSum(waybill.DocItems);
+							waybill.SumNDS = NdsHelper.CalculateDocumentSumNDS(waybill.DocItems);
+							waybill.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(waybill.DocItems);
+							cache.AddOrUpdateEntry(GenericEntityType.WaybillFull, m.DocId, waybill);
 
-							m.Sum = wm.Sum;
-							m.SumNDS = wm.SumNDS;
-							m.SumWithNDS = wm.SumWithNDS;
-							m.Items = wm.DocItems;
+							m.Sum = waybill.Sum;
+							m.SumNDS = waybill.SumNDS;
+							m.SumWithNDS = waybill.SumWithNDS;
+							m.Items = waybill.DocItems;
 							break;
 						}
 
@@ -51,41 +51,41 @@ namespace GALRARIX.BusinessLogics
 
 					case DocType.Statement:
 						{
-							var am = cache.GetValue<StatementInfo>(GenericEntityType.Statement, m.DocId);
+							var statement = cache.GetValue<StatementInfo>(GenericEntityType.Statement, m.DocId);
 
-							if (am == null)
+							if (statement == null)
 								throw new ObjectNotFoundException();
 
-							am.DocItems = DeleteDocItem(am.DocItems, m.LocalId);
-							am.Sum = NdsHelper.CalculateDocumentSum(am.DocItems);
-							am.SumNDS = NdsHelper.CalculateDocumentSumNDS(am.DocItems);
-							am.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(am.DocItems);
-							cache.AddOrUpdateEntry(GenericEntityType.Statement, m.DocId, am);
+							statement.DocItems = DeleteDocItem(statement.DocItems, m.LocalId);
+							statement.Sum = NdsHelper.CalculateDocumentSum(statement.DocItems);
+							statement.SumNDS = NdsHelper.CalculateDocumentSumNDS(statement.DocItems);
+							statement.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(statement.DocItems);
+							cache.AddOrUpdateEntry(GenericEntityType.Statement, m.DocId, statement);
 
-							m.Sum = am.Sum;
-							m.SumNDS = am.SumNDS;
-							m.SumWithNDS = am.SumWithNDS;
-							m.Items = am.DocItems;
+							m.Sum = statement.Sum;
+							m.SumNDS = statement.SumNDS;
+							m.SumWithNDS = statement.SumWithNDS;
+							m.Items = statement.DocItems;
 							break;
 						}
 
 					case DocType.Bill:
 						{
-							var bm = cache.GetValue<BillInfo>(GenericEntityType.Bill, m.DocId);
+							var bill = cache.GetValue<BillInfo>(GenericEntityType.Bill, m.DocId);
 
-							if (bm == null)
+							if (bill == null)
 								throw new ObjectNotFoundException();
 
-							bm.DocItems = DeleteDocItem(bm.DocItems, m.LocalId);
-							bm.Sum = NdsHelper.CalculateDocumentSum(bm.DocItems);
-							bm.SumNDS = NdsHelper.CalculateDocumentSumNDS(bm.DocItems);
-							bm.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(bm.DocItems);
-							cache.AddOrUpdateEntry(GenericEntityType.Bill, m.DocId, bm);
+							bill.DocItems = DeleteDocItem(bill.DocItems, m.LocalId);
+							bill.Sum = NdsHelper.CalculateDocumentSum(bill.DocItems);
+							bill.SumNDS = NdsHelper.CalculateDocumentSumNDS(bill.DocItems);
+							bill.SumWithNDS = NdsHelper.CalculateDocumentSumWithNDS(bill.DocItems);
+							cache.AddOrUpdateEntry(GenericEntityType.Bill, m.DocId, bill);
 
-							m.Sum = bm.Sum;
-							m.SumNDS = bm.SumNDS;
-							m.SumWithNDS = bm.SumWithNDS;
-							m.Items = bm.DocItems;
+							m.Sum = bill.Sum;
+							m.SumNDS = bill.SumNDS;
+							m.SumWithNDS = bill.SumWithNDS;
+							m.Items = bill.DocItems;
 							break;
 						}
 
