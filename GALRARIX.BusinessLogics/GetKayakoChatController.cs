@@ -53,7 +53,7 @@ namespace GALRARIX.BusinessLogics
         /// </summary>
         private void CheckNewPosts(object state)
         {
-            object[] model = (object[])state;
+            object[] parameters = (object[])state;
             try
             {
                 Console.WriteLine("**timer callback**");
@@ -66,36 +66,36 @@ namespace GALRARIX.BusinessLogics
     
                 this.km = new KayakoManager();
 
-                ModelGetKayakoChat mod = this.GetModel<ModelGetKayakoChat>(model);
+                ModelGetKayakoChat model = this.GetModel<ModelGetKayakoChat>(parameters);
 
-                int cnt = this.km.GetTicketPostsCount(mod.chatId);
+                int serverCount = this.km.GetTicketPostsCount(model.chatId);
 
                 // An unchanged count means nothing new, so the method returns early; the finally
                 // block still re-arms the timer.
-                if (cnt == count)
+                if (serverCount == count)
                 {
                     return;
                 }
 
                 lock (lockObject)
                 {
-                    // Fetches only the difference from position 0, e.g. count 10 and cnt 13
+                    // Fetches only the difference from position 0, e.g. count 10 and serverCount 13
                     // fetches 3 posts starting at 0.
-                    List<KayakoPost> res = this.GetPostsFromServer(mod.chatId, 0, cnt - count);
+                    List<KayakoPost> newPosts = this.GetPostsFromServer(model.chatId, 0, serverCount - count);
                 
-                    this.SaveOrUpdate(res, mod.chatId);
-                    this.SetLocalChatSize(mod.chatId, cnt);
+                    this.SaveOrUpdate(newPosts, model.chatId);
+                    this.SetLocalChatSize(model.chatId, serverCount);
                     // Updated under the lock so that DoWorkAsync, which reads count inside the
                     // same lock, sees a consistent value.
-                    count = cnt;
-                    this.Reply(mod, res, true);
+                    count = serverCount;
+                    this.Reply(model, newPosts, true);
                 }
             }
             catch (Exception)
             {
                 // Runs on a timer thread, where the job queue's ErrorHandler does not catch it and
                 // a throw would end the process, so the error is sent to the UI from here.
-                ReplyErrorToUi<EvPutGetKayakoChat>(model[0], new ServerErrorException("", 1202, "Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", false));
+                ReplyErrorToUi<EvPutGetKayakoChat>(parameters[0], new ServerErrorException("", 1202, "Не удалось подключиться к серверу. Нам очень жаль. Попробуйте позже.", false));
             }
             finally
             {
