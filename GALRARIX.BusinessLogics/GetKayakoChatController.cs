@@ -35,7 +35,7 @@ namespace GALRARIX.BusinessLogics
         /// Polling period in milliseconds, used both for the first creation and for re-arming after
         /// each callback.
         /// </summary>
-        private static volatile int tic = 20000;
+        private static volatile int pollPeriod = 20000;
         private static object lockObject = new object();
         /// <summary>
         /// The default handler turns any unhandled exception routed through MyHandler into a
@@ -100,7 +100,7 @@ namespace GALRARIX.BusinessLogics
             finally
             {
            
-                timer.Change(tic, tic);
+                timer.Change(pollPeriod, pollPeriod);
            
             }
          }
@@ -198,8 +198,8 @@ namespace GALRARIX.BusinessLogics
                         {
                             Console.WriteLine("***Timer created***");
                             timer?.Dispose();
-                            timer = new Timer(this.CheckNewPosts, oModel, Timeout.Infinite, tic);
-                            timer.Change(0, tic);
+                            timer = new Timer(this.CheckNewPosts, oModel, Timeout.Infinite, pollPeriod);
+                            timer.Change(0, pollPeriod);
                         }
                     }
             
