@@ -92,14 +92,14 @@ namespace GALRARIX.BusinessLogics
                         upToDate = hashCache.IsUpToDate(GenericEntityType.Stocks, 0, 0, 0);
                     }
 
-                    GetStocksContract getDocumentsContract = null;
+                    GetStocksContract response = null;
 
                     // The server is skipped only for an unfiltered first page with a current hash
                     // and no forced update; in that case Items is null and TotalPages is 0.
                     if ((m.requestHeader.forceUpdate) || (upToDate == false) || (m.PageTo != 1) || (!BasicTypesHelper.IsNullOrEmpty(m.TextFilter)))
                     {
                         // получаем реальные данные с сервера
-                        var getDocumentsRequestContract = new GetStocksRequestContract()
+                        var request = new GetStocksRequestContract()
                         {
                             TextFilter = m.TextFilter,
                             RecOnPage = PagesHelper.GetRecOnPage(m.PageFrom, m.PageTo, Persistents.ItemsOnPage),
@@ -107,18 +107,18 @@ namespace GALRARIX.BusinessLogics
                         };
                         // если данные нашлись в кэше и нет фильтра - шлем хэш, по которому сервер может не возвращать данные повторно
                         if ((cachedItems != null) && (hashInfo != null) && GALRARIX.CommonClasses.BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
-                            getDocumentsRequestContract.Hash = hashInfo.Hash;
-                        var dalDocumentsData = new GetStocksDAL();
-                        getDocumentsContract = await dalDocumentsData.GetData(getDocumentsRequestContract);
+                            request.Hash = hashInfo.Hash;
+                        var dal = new GetStocksDAL();
+                        response = await dal.GetData(request);
                         // Only a first page that is out of date, or a forced update, counts as
                         // changed; other pages never mark data as changed unless forced.
                         m.responseHeader.DataChanged = ((((m.PageTo == 1) && (!upToDate)) || m.requestHeader.forceUpdate));
                         // Throws if the DAL returns null, because the contract is read without a
                         // check.
-                        m.Items = getDocumentsContract.Items;
+                        m.Items = response.Items;
                         // Example: TotalCount 45 with ItemsOnPage 20 would give 3 pages if
                         // GetTotalPages rounds up.
-                        m.TotalPages = PagesHelper.GetTotalPages(getDocumentsContract.TotalCount, Persistents.ItemsOnPage);
+                        m.TotalPages = PagesHelper.GetTotalPages(response.TotalCount, Persistents.ItemsOnPage);
                     }
                     else
                     {
@@ -128,14 +128,14 @@ namespace GALRARIX.BusinessLogics
                     }
 
                     // если пришедшие данные не нулл - значит они реально пришли, а значит конечно установлены и реальная страница и хэш - сохраняем онные в кэш и хэши, если есть на то основания
-                    if ((m.responseHeader.DataChanged) && (getDocumentsContract != null))
+                    if ((m.responseHeader.DataChanged) && (response != null))
                     {
-                        List<GALRARIX.Cache.DataWithId<StockInfo>> personDataList = new List<GALRARIX.Cache.DataWithId<StockInfo>>();
+                        List<GALRARIX.Cache.DataWithId<StockInfo>> itemsWithId = new List<GALRARIX.Cache.DataWithId<StockInfo>>();
                         // Only the first page's items are gathered; for other pages the list stays
                         // empty.
                         if (m.PageTo == 1)
-                            foreach (StockInfo item in getDocumentsContract.Items)
-                                personDataList.Add(new GALRARIX.Cache.DataWithId<StockInfo>() { Id = item.Id, Data = item });
+                            foreach (StockInfo item in response.Items)
+                                itemsWithId.Add(new GALRARIX.Cache.DataWithId<StockInfo>() { Id = item.Id, Data = item });
                         using (GALRARIX.Cache.GenericCache cache = new GALRARIX.Cache.GenericCache())
                         {
                             // кэшируем ВСЕ значения ТОЛЬКО первой страницы и только если не стоит фильтр
@@ -143,13 +143,13 @@ namespace GALRARIX.BusinessLogics
                             {
                                 // Stock cache is wiped only here, right before it is re-added.
                                 cache.DeleteForType(GenericEntityType.Stocks, 0);
-                                cache.AddList<StockInfo>(GenericEntityType.Stocks, personDataList);
+                                cache.AddList<StockInfo>(GenericEntityType.Stocks, itemsWithId);
                                 // Splits the stored Ids into pages of ItemsOnPage. Example:
                                 // PageFrom 1, PageTo 1 with 50 items and 20 per page stores Ids
                                 // 1–20 as page 1 only.
                                 for (int i = m.PageFrom; i <= m.PageTo; i++)
                                 {
-                                    List<long> pageIds = personDataList.
+                                    List<long> pageIds = itemsWithId.
                                         Select(a => a.Id).Skip<long>((i - 1) * Persistents.ItemsOnPage).Take<long>(Persistents.ItemsOnPage).ToList<long>();
                                     // Empty slices are skipped, so no empty page record is
                                     // written.
@@ -166,8 +166,8 @@ namespace GALRARIX.BusinessLogics
                             if ((m.PageTo == 1) && GALRARIX.CommonClasses.BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
                                 hashCache.Add(GenericEntityType.Stocks, new HashInfo()
                                 {
-                                    Hash = getDocumentsContract.Hash,
-                                    TotalItems = getDocumentsContract.TotalCount
+                                    Hash = response.Hash,
+                                    TotalItems = response.TotalCount
                                 }, 0, 0, 0);
                         }
                     }
