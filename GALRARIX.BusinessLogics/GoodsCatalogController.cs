@@ -49,9 +49,9 @@ namespace GALRARIX.BusinessLogics
 
 			if (BasicTypesHelper.IsNullOrEmpty(m.TextFilter))
 			{
-				using (var pagecache = new GenericCache())
+				using (var cache = new GenericCache())
 				{
-                    m.Items = pagecache.GetPage<ServiceGoodInfo>(GenericEntityType.ServiceGoodInfo, m.PageTo, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare));
+                    m.Items = cache.GetPage<ServiceGoodInfo>(GenericEntityType.ServiceGoodInfo, m.PageTo, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare));
 					cachedPage = m.Items != null;
 				}
 
@@ -147,12 +147,12 @@ namespace GALRARIX.BusinessLogics
 							for (var pageNumber = m.PageFrom; pageNumber <= m.PageTo; pageNumber++)
 							{
 								// With 20 items on a page, page 2 takes ids 21 to 40.
-								var items = itemsWithId.Select(a => a.Id).Skip((pageNumber - 1) * Persistents.ItemsOnPage).Take(Persistents.ItemsOnPage).ToList();
-								if (items.Count != 0)
+								var ids = itemsWithId.Select(a => a.Id).Skip((pageNumber - 1) * Persistents.ItemsOnPage).Take(Persistents.ItemsOnPage).ToList();
+								if (ids.Count != 0)
 								{
 									using (var pageCache = new PageCache())
 									{
-										pageCache.AddPage(GenericEntityType.ServiceGoodInfo, pageNumber, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), items);
+										pageCache.AddPage(GenericEntityType.ServiceGoodInfo, pageNumber, ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare), ids);
 									}
 								}
 							}
