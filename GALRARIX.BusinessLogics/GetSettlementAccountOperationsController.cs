@@ -188,9 +188,9 @@ namespace GALRARIX.BusinessLogics
                                     // so no empty page is cached.
                                     if (ids.Count != 0)
                                     {
-                                        using (var cache2 = new PageCache())
+                                        using (var pageCache = new PageCache())
                                         {
-                                            cache2.AddPage(GenericEntityType.SettlementAccountOperations, p,
+                                            pageCache.AddPage(GenericEntityType.SettlementAccountOperations, p,
                                                 ConversionHelper.ToInt(UnsortedSortingType.DontCare), ConversionHelper.ToInt(ItemStatusNone.DontCare),
                                                 model.Id, ids);
                                         }

@@ -57,13 +57,13 @@ namespace GALRARIX.BusinessLogics {
                     cachedPage = cache.GetPage<SettlementAccountInfo>(GenericEntityType.TradeSettlementAccount, model.PageTo,
                         UnsortedSortingType.DontCare.ToInt(), ItemStatusNone.DontCare.ToInt());
                     model.Items = cachedPage;
-                    HashInfo hi;
+                    HashInfo hashInfo;
                     using (var hashCache = new HashesCache()) {
-                        hi = hashCache.Get(GenericEntityType.TradeSettlementAccount);
+                        hashInfo = hashCache.Get(GenericEntityType.TradeSettlementAccount);
                         // With no saved hash record, TotalPages keeps whatever value the model
                         // already had.
-                        if (hi != null)
-                            model.TotalPages = PagesHelper.GetTotalPages(hi.TotalItems, Persistents.ItemsOnPage);
+                        if (hashInfo != null)
+                            model.TotalPages = PagesHelper.GetTotalPages(hashInfo.TotalItems, Persistents.ItemsOnPage);
                     }
                 }
 
@@ -136,8 +136,8 @@ namespace GALRARIX.BusinessLogics {
                                         Take(Persistents.ItemsOnPage).ToList();
                                     if (ids.Count == 0)
                                         continue;
-                                    using (var cache2 = new PageCache()) {
-                                        cache2.AddPage(GenericEntityType.TradeSettlementAccount, i,
+                                    using (var pageCache = new PageCache()) {
+                                        pageCache.AddPage(GenericEntityType.TradeSettlementAccount, i,
                                             UnsortedSortingType.DontCare.ToInt(), ItemStatusNone.DontCare.ToInt(),
                                             ids);
                                     }
@@ -221,8 +221,8 @@ namespace GALRARIX.BusinessLogics {
 
                     if (ids.Count != 0)
                     {
-                        using (var cache2 = new PageCache())
-                            cache2.AddPage(GenericEntityType.TradeSettlementAccount, 1,
+                        using (var pageCache = new PageCache())
+                            pageCache.AddPage(GenericEntityType.TradeSettlementAccount, 1,
                                 UnsortedSortingType.DontCare.ToInt(), ItemStatusNone.DontCare.ToInt(), ids);
                     }
                 }

@@ -217,9 +217,9 @@ namespace GALRARIX.BusinessLogics
                                     List<long> ids = itemsWithId.Select(a => a.Id).Skip((p - 1) * Persistents.ItemsOnPage).Take(Persistents.ItemsOnPage).ToList();
                                     if (ids.Count != 0)
                                     {
-                                        using (var cache2 = new PageCache())
+                                        using (var pageCache = new PageCache())
                                         {
-                                            cache2.AddPage(GenericEntityType.Statements, p,
+                                            pageCache.AddPage(GenericEntityType.Statements, p,
                                                 ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                                 ConversionHelper.ToInt(model.StatementListStatus),
                                                 model.ContractorId.HasValue ? model.ContractorId.Value : 0,
