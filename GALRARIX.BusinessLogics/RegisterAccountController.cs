@@ -66,13 +66,13 @@ namespace GALRARIX.BusinessLogics
             Persistents.AccessTokenExpiration = result.ExpirationDate ?? DateTime.MaxValue;
             Persistents.RefreshToken = result.RefreshToken;
             Persistents.FirmId = result.FirmId;
-            using(var c = new SettingsStorage())
+            using(var settingsStorage = new SettingsStorage())
             {
-               var ent = c.Get();
-               ent.RefreshToken = result.RefreshToken;
-               ent.FirmId       = result.FirmId;
-               ent.LastLoginName = model.Email;
-               c.Set(ent);
+               var settings = settingsStorage.Get();
+               settings.RefreshToken = result.RefreshToken;
+               settings.FirmId       = result.FirmId;
+               settings.LastLoginName = model.Email;
+               settingsStorage.Set(settings);
             }
 
             CacheBase<SettingsStorage>.ClearAllCaches();
