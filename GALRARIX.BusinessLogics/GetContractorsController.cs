@@ -177,15 +177,15 @@ namespace GALRARIX.BusinessLogics
 								// The loop runs only when PageTo is 1; the id slicing gives
 								// ItemsOnPage ids per page, e.g. with 20 per page, page 2 takes
 								// ids 21 to 40.
-								for (int pageDescriptor = model.PageFrom; pageDescriptor <= model.PageTo; pageDescriptor++)
+								for (int pageNumber = model.PageFrom; pageNumber <= model.PageTo; pageNumber++)
 								{
 									//for each page create ids
-									var ids = cachedItems.Select(cachedItem => cachedItem.Id).Skip((pageDescriptor - 1) * Persistents.ItemsOnPage).Take(Persistents.ItemsOnPage).ToList();
+									var ids = cachedItems.Select(cachedItem => cachedItem.Id).Skip((pageNumber - 1) * Persistents.ItemsOnPage).Take(Persistents.ItemsOnPage).ToList();
 
 									//Add them to page cache
 									if (ids.Count > 0) 
 										using (var pagecache = new PageCache())
-											pagecache.AddPage(GenericEntityType.Contractor, pageDescriptor, model.Sorting.ToInt(), ItemStatusNone.DontCare.ToInt(), ids);
+											pagecache.AddPage(GenericEntityType.Contractor, pageNumber, model.Sorting.ToInt(), ItemStatusNone.DontCare.ToInt(), ids);
 								}
 							}
 						}
