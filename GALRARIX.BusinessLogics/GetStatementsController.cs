@@ -73,10 +73,10 @@ namespace GALRARIX.BusinessLogics
                     // Demo statements are stored under parent id 0 and filtered locally in the
                     // same order the live path applies them.
                     List<StatementInfo> items = cache.GetList<StatementInfo>(GenericEntityType.Statements, 0);
-                    items = (List<StatementInfo>)FilterHelper.FilterStatementsByStatementStatus(items, model.StatementListStatus);
-                    items = (List<StatementInfo>)FilterHelper.FilterStatementsByContractor(items, model.ContractorId);
-                    items = (List<StatementInfo>)FilterHelper.FilterStatementsByTextFilter(items, model.TextFilter);
-                    items = (List<StatementInfo>)FilterHelper.FilterStatementsByBeginEndDate(items, model.BeginDate, model.EndDate);
+                    items = FilterHelper.FilterStatementsByStatementStatus(items, model.StatementListStatus);
+                    items = FilterHelper.FilterStatementsByContractor(items, model.ContractorId);
+                    items = FilterHelper.FilterStatementsByTextFilter(items, model.TextFilter);
+                    items = FilterHelper.FilterStatementsByBeginEndDate(items, model.BeginDate, model.EndDate);
                     // Newest statement date first, then name descending, gives the demo list a
                     // fixed order before paging.
                     items = items
@@ -124,9 +124,9 @@ namespace GALRARIX.BusinessLogics
                         // The contractor filter is not applied here, unlike in demo mode, so this
                         // interim list may include other contractors.
                         List<StatementInfo> items = cache.GetList<StatementInfo>(GenericEntityType.Statements, 0);
-                        items = (List<StatementInfo>)FilterHelper.FilterStatementsByStatementStatus(items, model.StatementListStatus);
-                        items = (List<StatementInfo>)FilterHelper.FilterStatementsByBeginEndDate(items, model.BeginDate, model.EndDate);
-                        model.Items = (List<StatementInfo>)FilterHelper.FilterStatementsByTextFilter(items, model.TextFilter);
+                        items = FilterHelper.FilterStatementsByStatementStatus(items, model.StatementListStatus);
+                        items = FilterHelper.FilterStatementsByBeginEndDate(items, model.BeginDate, model.EndDate);
+                        model.Items = FilterHelper.FilterStatementsByTextFilter(items, model.TextFilter);
                     }
                 }
 
@@ -217,9 +217,9 @@ namespace GALRARIX.BusinessLogics
                                     List<long> ids = itemsWithId.Select(a => a.Id).Skip((p - 1) * Persistents.ItemsOnPage).Take(Persistents.ItemsOnPage).ToList();
                                     if (ids.Count != 0)
                                     {
-                                        using (var cache2 = new PageCache())
+                                        using (var pageCache = new PageCache())
                                         {
-                                            cache2.AddPage(GenericEntityType.Statements, p,
+                                            pageCache.AddPage(GenericEntityType.Statements, p,
                                                 ConversionHelper.ToInt(UnsortedSortingType.DontCare),
                                                 ConversionHelper.ToInt(model.StatementListStatus),
                                                 model.ContractorId.HasValue ? model.ContractorId.Value : 0,
