@@ -445,7 +445,7 @@ namespace GALRARIX.BusinessLogics
 				}
 				else if (field.FieldType.IsArray)
 				{
-					var array = (Array)val; ;
+					var array = (Array)val;
 					// Only the first dimension is walked, and elements are written without the
 					// field name.
 					for (int j = 0; j < array.GetLength(0); j++)
